@@ -1,0 +1,18 @@
+using DG.Tweening;
+using Sirenix.OdinInspector;
+using Sirenix.Serialization;
+using UnityEngine;
+
+public class Asset4_6AnimControl : MonoBehaviour
+{
+    /// <summary>
+    /// Unused material field.
+    /// </summary>
+    private Material mm;
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using System.Threading.Tasks;
+using UnityEngine;
+
+public class EasyARSessionController : MonoBehaviour
+{
+    public static EasyARSessionController Ins;
+    [SerializeField]
+    private GameObject m_ARCameraDevice;
+    [SerializeField]
+    private easyar.ImageTrackerFrameFilter m_ImageTrackFrameFilter;
+    private void Awake()
+    {
+        Ins = this;
+    }
+    private async void Start()
+    {
+        ARPartControl.Ins.OnOpenARPart += OnOpenARParted;
+        await Task.Delay(3000);
+        this.m_ImageTrackFrameFilter.enabled = false;
+
+    }
+
+    private void OnOpenARParted(bool Open)
+    {
+        this.m_ImageTrackFrameFilter.enabled = Open;
+    }
+    private void OnDestroy()
+    {
+        ARPartControl.Ins.OnOpenARPart -= OnOpenARParted;
+    }
+    /// <summary>
+    /// 开关是否扫描跟踪
+    /// </summary>
+    /// <param name="isTrack"></param>
+    public void SwitchImagetrackState(bool isTrack)
+    {
+        this.m_ImageTrackFrameFilter.enabled = isTrack;
+    }
+    /// <summary>
+    /// 切换摄像机背景与UI的显示
+    /// </summary>
+    /// <param name="isOpen"></param>
+    public void SwitchCameraBackground(bool isOpen)
+    {
+        m_ARCameraDevice.gameObject.SetActive(isOpen);
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace King
+{
+    /// <summary>
+    /// Has no behaviour; both lifecycle methods are empty.
+    /// </summary>
+    public class ApertureLook : MonoBehaviour
+    {
+        // Start is called before the first frame update
+        void Start()
+        {
+
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using DG.Tweening;
+using EPOOutline;
+using UnityEngine;
+
+namespace King
+{
+    /// <summary>
+    /// Pulses the outline colour's alpha with an endless yoyo tween.
+    /// </summary>
+    public class BlinkingControl : MonoBehaviour
+    {
+        private float myValue;
+        // Start is called before the first frame update
+        void Start()
+        {
+            OnBlinking();
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+
+        public void OnBlinking()
+        {
+            // Alpha goes 0 to 1 over one second and back, repeating; the Outlinable is looked up
+            // on every tween update.
+            DOTween.To(() => myValue, x => myValue = x, 1f, 1).SetLoops(-1, LoopType.Yoyo).OnUpdate(() =>
+            {
+                this.GetComponent<Outlinable>().OutlineParameters.Color = new Color(0, 1, 1, myValue);
+            });
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class MeteorShowterControl : MonoBehaviour
+{
+	/// <summary>
+	/// Replays the particle system at once and then every 25 seconds while enabled; the repeat is
+	/// not cancelled when the object is disabled.
+	/// </summary>
+	private void OnEnable ()
+	{
+		InvokeRepeating("_PlayParticaleAnim", 0f, 25f);
+	}
+	
+	private void _PlayParticaleAnim()
+	{
+		GetComponent<ParticleSystem>().Play();
+	}
+	// Update is called once per frame
+	void Update () 
+	{
+
+	}
+}

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps one shared mask for ShowMask and a pool for ShowMaskWithTMP; whichever instance runs Awake
+/// last becomes Ins.
+/// </summary>
+public class TMPMaskControl : MonoBehaviour
+{
+    public static TMPMaskControl Ins;
+
+    [SerializeField] GameObject m_MaskSpPrefab;
+    GameObject m_SR;
+    GameObject m_SR1;
+
+    private void Awake()
+    {
+        Ins = this;
+
+    }
+
+    /// <summary>
+    /// Moves the single shared mask under tmp and sizes it to the text rect plus sizeOffest; hiding
+    /// only deactivates it, so it stays under the last text.
+    /// </summary>
+    public void ShowMask(bool isShow, TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffest = default)
+    {
+        if (isShow)
+        {
+            if (m_SR == null)
+            {
+				m_SR = Instantiate(m_MaskSpPrefab);
+                m_SR1 = m_SR;
+            }
+            // Local scale, rotation and position are reset right after, so the mask lines up with
+            // tmp's origin whatever the world-position flag keeps.
+            m_SR.transform.SetParent(tmp.transform, true);
+
+            var size = tmp.GetComponent<RectTransform>().sizeDelta;
+            m_SR.transform.localScale = Vector3.one;
+            m_SR.transform.localEulerAngles = Vector3.zero;
+            m_SR.transform.localPosition = Vector3.zero;
+            var rect = m_SR.GetComponent<RectTransform>();
+            rect.localPosition += posOffset;
+            m_SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffest;
+            m_SR.GetComponent<SpriteRenderer>().size = size + sizeOffest;
+        }
+        if (m_SR != null)
+        {
+            m_SR1.SetActive(false);
+            m_SR.SetActive(isShow);
+        }
+    }
+
+    //临时用
+    Queue<GameObject> m_SRsQueue = new Queue<GameObject>();
+    /// <summary>
+    /// Takes a pooled mask, or makes one when the pool is empty; hand it back through
+    /// CloseMaskWithTMP so it can be reused.
+    /// </summary>
+    public GameObject ShowMaskWithTMP(TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffest = default)
+    {
+        if (m_SRsQueue.Count == 0)
+        {
+            m_SRsQueue.Enqueue(Instantiate(m_MaskSpPrefab));
+        }
+        var SR = m_SRsQueue.Dequeue();
+        SR.SetActive(true);
+        SR.transform.SetParent(tmp.transform, true);
+        var size = tmp.GetComponent<RectTransform>().sizeDelta;
+        SR.transform.localScale = Vector3.one;
+        SR.transform.localEulerAngles = Vector3.zero;
+        SR.transform.localPosition = Vector3.zero;
+        var rect = SR.GetComponent<RectTransform>();
+        rect.localPosition += posOffset;
+        SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffest;
+        SR.GetComponent<SpriteRenderer>().size = size + sizeOffest;
+
+        return SR;
+    }
+    public void CloseMaskWithTMP(GameObject maskObj)
+    {
+        maskObj.SetActive(false);
+        // Stays parented to its last text until it is taken from the pool again.
+        m_SRsQueue.Enqueue(maskObj);
+    }
+}

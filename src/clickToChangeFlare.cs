@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class clickToChangeFlare : MonoBehaviour
+{
+    private Flare flare1;
+    private Flare flare2;
+    private Light lig;
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Mouse0 is the left button; each press toggles once.
+        if (Input.GetKeyDown(KeyCode.Mouse0))
+        {
+            // Any other flare, including none, switches to flare1.
+            if (lig.flare == flare1)
+            {
+                lig.flare = flare2;
+            }
+            else
+            {
+                lig.flare = flare1;
+            }
+        }
+    }
+}
