@@ -5,14 +5,15 @@ namespace EPOOutline
 {
     public class Outlinable : MonoBehaviour
     {
+        [System.Serializable]
         public class OutlineProperties
         {
             public bool Enabled { get; set; } = true;
             public Color Color { get; set; } = Color.white;
         }
 
-        readonly OutlineProperties m_Parameters = new OutlineProperties();
+        [SerializeField] OutlineProperties m_OutlineParameters = new OutlineProperties();
 
-        public OutlineProperties OutlineParameters => m_Parameters;
+        public OutlineProperties OutlineParameters => m_OutlineParameters;
     }
 }

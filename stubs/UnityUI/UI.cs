@@ -194,8 +194,13 @@ namespace UnityEngine.UI
         {
         }
 
+        [System.Serializable]
         public class OptionData
         {
+            public OptionData()
+            {
+            }
+
             public OptionData(string text)
             {
                 this.text = text;
