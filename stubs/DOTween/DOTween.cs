@@ -37,7 +37,7 @@ namespace DG.Tweening
     {
         internal object target;
         internal float duration;
-        internal float elapsed;
+        internal double elapsed;
         internal Ease ease = Ease.OutQuad;
         internal int loops = 1;
         internal LoopType loopType;
@@ -67,9 +67,9 @@ namespace DG.Tweening
                 Begin();
             }
             elapsed += dt;
-            float d = Math.Max(duration, 1e-5f);
+            double d = Math.Max(duration, 1e-5f);
             long n = (long)(elapsed / d);
-            float frac = (elapsed - n * d) / d;
+            float frac = (float)((elapsed - n * d) / d);
             bool done = loops >= 0 && n >= Math.Max(loops, 1);
             if (done)
             {
