@@ -53,7 +53,7 @@ namespace DG.Tweening
         // Returns false once the tween is over (completed or its target destroyed).
         internal bool Step(float dt)
         {
-            if (target is UnityEngine.Object o && o == null)
+            if (target is UnityEngine.Object o && o == null || target is Component c && c.gameObject == null)
             {
                 return false;
             }
@@ -210,7 +210,7 @@ namespace DG.Tweening
         {
             return new ValueTween<Vector3>(target, get, set, endFrom, duration, (a, b, t) =>
             {
-                Vector3 v = a + (b - a) * t;
+                Vector3 v = Vector3.LerpUnclamped(a, b, t);
                 return snap ? new Vector3(MathF.Round(v.x), MathF.Round(v.y), MathF.Round(v.z)) : v;
             });
         }
@@ -220,14 +220,14 @@ namespace DG.Tweening
         {
             return new ValueTween<Vector2>(target, get, set, _ => end, duration, (a, b, t) =>
             {
-                Vector2 v = a + (b - a) * t;
+                Vector2 v = new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
                 return snap ? new Vector2(MathF.Round(v.x), MathF.Round(v.y)) : v;
             });
         }
 
         internal static Tweener Col(object target, DOGetter<Color> get, DOSetter<Color> set, Color end, float duration)
         {
-            return new ValueTween<Color>(target, get, set, _ => end, duration, (a, b, t) => a + (b - a) * t);
+            return new ValueTween<Color>(target, get, set, _ => end, duration, Color.LerpUnclamped);
         }
 
         // Tweens the alpha only, leaving the colour's other channels as they are at each step.
