@@ -49,7 +49,6 @@ namespace RenderHeads.Media.AVProVideo
         bool m_WantPlay;
         bool m_Playing;
         bool m_Started;
-        bool m_Hooked;
         double m_Time;
 
         public IMediaControl Control => this;
@@ -68,11 +67,8 @@ namespace RenderHeads.Media.AVProVideo
             m_Time = 0;
             m_Playing = m_Started = false;
             m_WantPlay = autoPlay;
-            if (!m_Hooked)
-            {
-                m_Hooked = true;
-                EngineLoop.OnFrame += Tick;
-            }
+            EngineLoop.OnFrame -= Tick;
+            EngineLoop.OnFrame += Tick;
             return !string.IsNullOrEmpty(path);
         }
 
@@ -114,7 +110,7 @@ namespace RenderHeads.Media.AVProVideo
                 EngineLoop.OnFrame -= Tick;
                 return;
             }
-            if (!enabled || !gameObject.activeInHierarchy)
+            if (!isActiveAndEnabled)
             {
                 return;
             }

@@ -110,7 +110,10 @@ namespace UnityEngine.AddressableAssets
             }
             if (type == typeof(Sprite))
             {
-                return new Sprite { name = name };
+                var tex = WebFetch.Texture(File.ReadAllBytes(file));
+                var sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                sprite.name = name;
+                return sprite;
             }
             return null;
         }

@@ -3,8 +3,6 @@ namespace UnityEngine.Playables
 {
     public class PlayableDirector : Behaviour
     {
-        bool m_Playing;
-
         public double time { get; set; }
 
         public void Evaluate()
@@ -13,16 +11,12 @@ namespace UnityEngine.Playables
 
         public void Play()
         {
-            if (!m_Playing)
-            {
-                m_Playing = true;
-                EngineLoop.OnFrame += Tick;
-            }
+            EngineLoop.OnFrame -= Tick;
+            EngineLoop.OnFrame += Tick;
         }
 
         public void Pause()
         {
-            m_Playing = false;
             EngineLoop.OnFrame -= Tick;
         }
 
@@ -38,7 +32,7 @@ namespace UnityEngine.Playables
             {
                 EngineLoop.OnFrame -= Tick;
             }
-            else if (enabled && gameObject.activeInHierarchy)
+            else if (isActiveAndEnabled)
             {
                 time += Time.deltaTime;
             }
