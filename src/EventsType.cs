@@ -1,0 +1,7 @@
+/// <summary>
+/// EventCenter 的事件类型
+/// </summary>
+public enum EventsType
+{
+    ARAssetDownedFinishEvent,
+}
