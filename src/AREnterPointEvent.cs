@@ -4,7 +4,7 @@ using UnityEngine.ResourceManagement.AsyncOperations;
 
 /// <summary>
 /// 课本页上的AR入口点: hands its image target's found and lost events to ARAssetImageTargeManager,
-/// and on tap loads its lesson model and hands it over to be shown
+/// and on tap instantiates its lesson model and hands it over to be shown
 /// </summary>
 public class AREnterPointEvent : MonoBehaviour
 {
@@ -55,7 +55,8 @@ public class AREnterPointEvent : MonoBehaviour
             return;
         }
         m_IsLoading = true;
-        Addressables.LoadAssetAsync<GameObject>(m_LoadName).Completed += _OnLoaded;
+        // An instance, so that ResetDestroyInsObj's ReleaseInstance destroys it.
+        Addressables.InstantiateAsync(m_LoadName).Completed += _OnLoaded;
     }
 
     private void _OnLoaded(AsyncOperationHandle<GameObject> handle)
