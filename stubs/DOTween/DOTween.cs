@@ -174,7 +174,8 @@ namespace DG.Tweening
                 }
                 catch (Exception e)
                 {
-                    UnityEngine.Debug.LogWarning("DOTween: tween killed after an error: " + e);
+                    UnityEngine.EngineLoop.Errors.Add(e);
+                    UnityEngine.Debug.LogError("DOTween: tween killed after an error: " + e);
                     keep = false;
                 }
                 if (!keep)

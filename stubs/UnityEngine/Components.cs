@@ -203,6 +203,8 @@ namespace UnityEngine
         }
     }
 
+    public static class AudioListener { public static float volume { get; set; } = 1; }
+
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }

@@ -168,6 +168,7 @@ namespace UnityEngine
                 foreach (var child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject, messages);
                 foreach (var c in go.m_Components.ToArray()) DestroyNow(c, messages);
                 go.m_Destroyed = true;
+                go.transform.m_Destroyed = true;
                 var p = go.transform.m_Parent;
                 if (p != null) p.m_Children.Remove(go.transform);
                 s_Objects.Remove(go);

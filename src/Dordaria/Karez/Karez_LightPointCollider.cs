@@ -49,7 +49,7 @@ namespace Dordaria.Karez
                 if (isSelect)
                 {
                     Karez_MainAnimatorControl.Ins.PlayAnim(Type);
-                    CameraInteractionControl.Ins.SetCameraPos(m_CameraPos,z,isGradient:false);
+                    CameraInteractionControl.Ins.SetCameraPos(m_CameraPos,z);
                     AudioTextControl.Ins.Play(Type.ToString(), "");
                 }
                 else

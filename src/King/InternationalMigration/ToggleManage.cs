@@ -68,7 +68,7 @@ namespace King.InternationalMigration
                 // Sets the globe's emission to white and fades it to full opacity over 0.2 s.
                 ControlMenuToggle.ins.BaseEarth.materials[0].SetColor("_EmissionColor", new Color(1,1,1));
                 ControlMenuToggle.ins.BaseEarth.materials[0].DOFade(1f, 0.2f);
-                TMPMaskControl.Ins.ShowMask(false);
+                TMPMaskControl.Ins.ShowMask(false, null);
                 ControlMenuToggle.ins.OnHotcontrol(0);
             }
 

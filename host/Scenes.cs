@@ -1,0 +1,43 @@
+// The scenes of the app, built with the scripts' real classes: the launcher (build index 0) and the main scene (1).
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Scenes
+    {
+        public static void Register()
+        {
+            SceneManager.Register(0, "Launcher", Launcher);
+            SceneManager.Register((int)GameScene.MainScene, "Main", MainScene);
+        }
+
+        public static void Launcher()
+        {
+            var b = new SceneBuilder();
+            b.Add<LauncherSceneManager>(b.Obj("LauncherSceneManager"));
+            b.Finish();
+        }
+
+        // The main scene: the splash and the managers.
+        public static void MainScene()
+        {
+            var b = new SceneBuilder();
+            b.Obj("Main Camera").tag = "MainCamera";
+            Splash(b);
+            b.Finish();
+        }
+
+        static void Splash(SceneBuilder b)
+        {
+            var canvas = b.Obj("Launcher Canvas");
+            b.Add<Canvas>(canvas);
+            b.Add<CanvasGroup>(canvas);
+            b.Add<LauncherManager>(canvas,
+                "m_LaunchImage", b.Child<Image>(canvas, "LaunchImage"),
+                "m_EarthImage", b.Child<Image>(canvas, "EarthImage"),
+                "m_VersionText", b.Child<Text>(canvas, "VersionText"));
+        }
+    }
+}
