@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public static void Register()
         {
@@ -26,6 +26,9 @@ namespace Host
             var b = new SceneBuilder();
             b.Obj("Main Camera").tag = "MainCamera";
             Splash(b);
+            Login(b);
+            Home(b);
+            AR(b);
             b.Finish();
         }
 
