@@ -56,6 +56,17 @@ namespace RenderHeads.Media.AVProVideo
         public bool Loop { get; set; }
         public string MediaPath { get; private set; }
 
+        // Inspector setting (host/tests): a path set here is opened and played when the player starts, as AVPro's auto-open does.
+        [SerializeField] string m_AutoOpenPath;
+
+        void Start()
+        {
+            if (!string.IsNullOrEmpty(m_AutoOpenPath))
+            {
+                OpenMedia(MediaPathType.RelativeToStreamingAssetsFolder, m_AutoOpenPath, true);
+            }
+        }
+
         public bool OpenMedia(MediaPathType pathType, string path, bool autoPlay = true)
         {
             if (m_Stage != 0)

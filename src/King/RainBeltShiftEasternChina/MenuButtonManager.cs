@@ -124,13 +124,16 @@ namespace King.RainBeltShiftEasternChina
                 OnComplete(() =>
                 {
 
+                    // After December playback is over and the menu takes input again.
+                    if (num == SelectMenuManager.ins.Monthr.Length)
+                    {
+                        isup = false;
+                    }
                     if (isup)
                     {
                         Debug.Log("type--" + type);
                         ArrowsControl.ins.AwakeBool = true ;
-                        // During playback this uses Monthr[num] before num is incremented; after
-                        // the last month, num equals Monthr.Length, so one more completion would
-                        // index past the end.
+                        // During playback this uses Monthr[num] before num is incremented.
                         ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[num]);
                         ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[num].GetComponent<MenuButtonControl>());
                         // In August the clouds are shown at once and then cleared half a second
