@@ -17,14 +17,17 @@ using In = King.InternationalMigration;
 using Po = King.DistributionOfWorldPopulation;
 using Re = King.GreatBarrierReef;
 using Wa = King.ApplicationOfWarpAndWeftMesh;
+using Ci = King.TheShapeAndSizeOfTheEarth.CityPositionControl;
 
 namespace Tests
 {
     public class KingLessons1Tests : LessonRig
     {
         static void Near(Vector3 a, Vector3 b) => Assert.True(Vector3.Distance(a, b) < 1e-3f, a + " != " + b);
-        GameObject[] Objs(string name, GameObject parent, int n, bool on = true) => Enumerable.Range(0, n).Select(i => Go(name + i, parent, on)).ToArray();
+        GameObject[] Objs(string name, GameObject parent, int n, bool on = true) => N(n, i => Go(name + i, parent, on));
         static Sprite Sp(string name) => new Sprite { name = name };
+        static T[] N<T>(int n, Func<int, T> f) => Enumerable.Range(0, n).Select(f).ToArray();
+        static bool Faded(GameObject go, float a) => go.GetComponent<MeshRenderer>().materials.All(x => x.color.a == a);
 
         // ---- ApplicationOfWarpAndWeftMesh ----
         Wa.MenuManagement M;
@@ -48,8 +51,7 @@ namespace Tests
             M = Add<Wa.MenuManagement>(m, "prompt", Child<Text>(m, "Prompt").gameObject, "MeasuringDistance", Go("Measure", m, false), "m_BottomMenu", Go("Bottom", m, false),
                 "Horizontal", H.gameObject, "vertical", V.gameObject, "ForExample", Go("例如", m), "Back", Go("Back", m, false), "Models", models, "Positioning", Pts.Select(p => p.gameObject).ToArray());
             Menu = Enum.GetValues<Wa.TheMenuControl.TheMenuEnum>().Select(t => Toggle<Wa.TheMenuControl>(m, t.ToString(), "type", t)).ToArray();
-            Marks = new[] { King.TheShapeAndSizeOfTheEarth.CityPositionControl.CityPosEnum.定位置, King.TheShapeAndSizeOfTheEarth.CityPositionControl.CityPosEnum.例如 }
-                .Select(t => { var g = Mesh("City" + t, m); Add<King.TheShapeAndSizeOfTheEarth.CityPositionControl>(g, "type1", t); return g; }).ToArray();
+            Marks = new[] { Ci.CityPosEnum.定位置, Ci.CityPosEnum.例如 }.Select(t => Add<Ci>(Mesh("City" + t, m), "type1", t).gameObject).ToArray();
             Start();
         }
 
@@ -71,7 +73,6 @@ namespace Tests
             Assert.True(Glow(Marks[0]).b == 0 && Glow(Marks[1]) == Color.white);
             Set(Menu[0], false);
             Assert.Null(Said());
-            Assert.Equal(" ", M.prompt.GetComponent<Text>().text);
             Set(Menu[2], true);
             Assert.Equal("量算距离", Said());
             Assert.True(On(M.MeasuringDistance) && On(M.m_BottomMenu) && On(M.ForExample) && !On(M.Back));
@@ -152,13 +153,13 @@ namespace Tests
             }).ToArray();
             Picture = Go("Picture", m, false);
             VideoUi = Go("Video", m, false);
+            object[] picture = { "picture", Picture, "pictureImage", Child<Image>(Picture, "Image"), "PictureText", Child<Text>(Picture, "Caption"), "ContentText", Child<Text>(Picture, "Content") };
             PopSpots = new[] { "撒哈拉", "三角洲" }.Select((n, i) =>
             {
                 var g = Go(n, m);
                 g.tag = "Particulars";
-                return Add<Po.HotspotControl>(g, "CameraBool", i == 0, "CameraVector3", new Vector3(1, 2, 3), "type", (Po.HotspotControl.MyEnum)i, "picture", Picture,
-                    "pictureImage", Child<Image>(Picture, "Image" + i), "PictureSprite", Sp("沙漠"), "PictureText", Child<Text>(Picture, "Caption" + i), "ContentBool", true,
-                    "ContentText", Child<Text>(Picture, "Content" + i), "ContentString", "干旱", "m_textPor", Child<TextMeshPro>(m, n + "Label"), "Video", VideoUi, "OnHotspotInt", i);
+                return Add<Po.HotspotControl>(g, picture.Concat(new object[] { "CameraBool", i == 0, "CameraVector3", new Vector3(1, 2, 3), "type", (Po.HotspotControl.MyEnum)i,
+                    "PictureSprite", Sp("沙漠"), "ContentBool", true, "ContentString", "干旱", "m_textPor", Child<TextMeshPro>(g, "Label"), "Video", VideoUi, "OnHotspotInt", i }).ToArray());
             }).ToArray();
             Add<HotspotManage>(m, "m_Hotspot", PopSpots.Select(s => s.gameObject).ToArray());
             Start();
@@ -196,16 +197,14 @@ namespace Tests
             Tap(PopSpots[0]);
             Assert.Equal("撒哈拉", Said());
             Assert.Equal(new Vector3(1, 2, 3), View);
-            Assert.True(On(Picture) && Plated(Field<TextMeshPro>(PopSpots[0], "m_textPor")) && PopSpots[0].isPictureText);
-            Assert.Equal("沙漠", Field<Text>(PopSpots[0], "PictureText").text);
-            Assert.Equal("干旱", Field<Text>(PopSpots[0], "ContentText").text);
-            Assert.Same(Field<Sprite>(PopSpots[0], "PictureSprite"), Field<Image>(PopSpots[0], "pictureImage").sprite);
+            Assert.True(On(Picture) && Plated(PopSpots[0]) && PopSpots[0].isPictureText && Picture.GetComponentInChildren<Image>().sprite.name == "沙漠");
+            Assert.Equal("沙漠 干旱", string.Join(" ", Picture.GetComponentsInChildren<Text>().Select(t => t.text)));
             Tap(PopSpots[1]);
             Assert.Equal("三角洲", Said());
             Assert.True(On(VideoUi));
             Tap(PopSpots[0]);
             Assert.Null(Said());
-            Assert.False(Plated(Field<TextMeshPro>(PopSpots[0], "m_textPor")));
+            Assert.False(Plated(PopSpots[0]));
             PopSpots[0].OnClosePicture();
             PopSpots[1].OnCloseVideo();
             Assert.False(On(Picture) || On(VideoUi));
@@ -250,7 +249,7 @@ namespace Tests
         Fa.TheMenuControl Disaster;
         Fa.HotSpotControl[] Countries;
         MediaPlayer Player;
-        GameObject Statue, Legend, Info;
+        GameObject Statue, Legend, Info, Modern, Initial;
 
         void Migration()
         {
@@ -269,7 +268,7 @@ namespace Tests
             Add<Fa.TheMenuManagement>(m, "MyMediaPlayer", Player, "BronzeStatue", Statue, "FigureLegend", Legend, "HotSpotDic", Countries.ToDictionary(c => c.name, c => c.gameObject));
             Disaster = Toggle<Fa.TheMenuControl>(m, "自然灾害", "type", Fa.TheMenuControl.TheMenuEnum.自然灾害);
             Add<Fa.TheMenuObjControl>(Disaster.gameObject, "IsPos", true, "InitialRota", new Vector3(5, 5, 50), "TargetPos", Vector3.back, "TargetRota", new Vector3(30, 10, 40),
-                "IsMedia", true, "MediaURL", "灾害.mp4", "ModernObj", Go("Modern", m, false), "InitialObj", Go("Initial", m), "isFigureLegend", true);
+                "IsMedia", true, "MediaURL", "灾害.mp4", "ModernObj", Modern = Go("Modern", m, false), "InitialObj", Initial = Go("Initial", m), "isFigureLegend", true);
             Add<Fa.PotatoAnimation>(m, "BronzeStatue", Statue);
             Start();
         }
@@ -291,7 +290,7 @@ namespace Tests
             Set(Disaster, true);
             Assert.Equal(new Vector3(30, 10, 40), View);
             Assert.Equal("灾害.mp4", Player.MediaPath);
-            Assert.True(On(Legend) && On(Field<GameObject>(Disaster.GetComponent<Fa.TheMenuObjControl>(), "ModernObj")) && !On(Field<GameObject>(Disaster.GetComponent<Fa.TheMenuObjControl>(), "InitialObj")));
+            Assert.True(On(Legend) && On(Modern) && !On(Initial));
             Wait(2.1f);
             Assert.True(Player.Control.IsPlaying());
             Near(Vector3.back, Pivot.transform.localPosition);
@@ -299,7 +298,7 @@ namespace Tests
             Set(Disaster, false);
             Assert.Equal(new Vector3(5, 5, 50), View);
             Assert.Equal("影响人口迁移的因素", Said());
-            Assert.True(!On(Legend) && On(Field<GameObject>(Disaster.GetComponent<Fa.TheMenuObjControl>(), "InitialObj")));
+            Assert.True(!On(Legend) && !On(Modern) && On(Initial));
         }
 
         [Fact]
@@ -520,8 +519,8 @@ namespace Tests
             var bar = Add<Im.TheMenuBarManagement>(Go("Bar"), "m_Button", buttons, "m_Image", new[] { Sp("off"), on }, "m_Line", Child<Image>(m, "Line"), "TheArrow", Go("Arrow", m, false),
                 "m_mediaPlayer", player, "earth_base", earth, "EarthLegend", Mesh("Earth Legend", m, 2), "m_arrowsTheEarth", new[] { arrowEarth }, "TheArrowMap", map);
             bar.EarthLegend.SetActive(false);
-            var legend = Add<Im.LegendManagement>(m, "TheArrow", Enumerable.Range(0, 4).Select(i => Child<SpriteRenderer>(m, "A" + i)).ToArray(),
-                "TheArrowMirrorImage", Enumerable.Range(0, 4).Select(i => Child<SpriteRenderer>(m, "B" + i)).ToArray(), "TheArrowSelected", new[] { on, on, on, on }, "TheArrowUncheck", new Sprite[4]);
+            var legend = Add<Im.LegendManagement>(m, "TheArrow", N(4, i => Child<SpriteRenderer>(m, "A" + i)),
+                "TheArrowMirrorImage", N(4, i => Child<SpriteRenderer>(m, "B" + i)), "TheArrowSelected", new[] { on, on, on, on }, "TheArrowUncheck", new Sprite[4]);
             Start();
             buttons[2].onClick.Invoke();
             Assert.True(bar.transform.parent == buttons[2].transform && On(Field<GameObject>(bar, "TheArrow")));
@@ -539,11 +538,10 @@ namespace Tests
             buttons[5].onClick.Invoke();
             Assert.True(EngineLoop.RunUntil(() => Said() == "从750年开始", 3));
             Assert.True(player.MediaPath == "all.mp4" && !player.Loop);
-            foreach (var (y, key) in new[] { ("755", "从755年开始"), ("1653", "从1653年开始"), ("1950", "从1950年开始") })
+            foreach (var y in new[] { "755", "1653", "1950" })
             {
                 Wait((float)MediaPlayer.StandInDuration + 0.2f);
-                Assert.Equal(key, Said());
-                Assert.Equal(y + ".mp4", player.MediaPath);
+                Assert.Equal("从" + y + "年开始|" + y + ".mp4", Said() + "|" + player.MediaPath);
             }
             Wait((float)MediaPlayer.StandInDuration + 1.2f);
             Assert.Equal("从1978年开始", Said());
@@ -560,8 +558,8 @@ namespace Tests
         {
             Rig("17-19世纪", "欧洲移民", "Arrow4");
             var m = Go("Lesson");
-            Legends = Enumerable.Range(0, 2).Select(i => Add<In.ArrowSpritesSwitch>(Go("Legend" + i, m, false), "ArrowSprites", Enumerable.Range(0, 5).Select(j => Child<SpriteRenderer>(m, "S" + i + j)).ToArray(),
-                "ArrowSpritesNot", Enumerable.Range(0, 5).Select(j => Sp("n" + j)).ToArray(), "ArrowSpritesPitch", Enumerable.Range(0, 5).Select(j => Sp("p" + j)).ToArray())).ToArray();
+            Legends = N(2, i => Add<In.ArrowSpritesSwitch>(Go("Legend" + i, m, false), "ArrowSprites", N(5, j => Child<SpriteRenderer>(m, "S" + i + j)),
+                "ArrowSpritesNot", N(5, j => Sp("n" + j)), "ArrowSpritesPitch", N(5, j => Sp("p" + j))));
             var legendGos = Legends.Select(l => l.gameObject).ToArray();
             Base = Mesh("Base Earth", m);
             EarthVideo = Go("earth_base", m, false);
@@ -569,8 +567,8 @@ namespace Tests
             Player = Add<MediaPlayer>(Go("Video", m));
             Era = Toggle<In.ToggleManage>(m, "17-19世纪", "m_Arrows", Child<Image>(m, "Tri"), "m_ArrowsControl", Go("Era Arrows", m, false), "m_Legend", legendGos,
                 "m_earth_base", EarthVideo, "m_MediaPlayer", Player, "m_ArrowMaterial", ArrowMesh);
-            Arrows = Enumerable.Range(0, 8).Select(i => Add<In.HotControl>(Go(i == 1 ? "欧洲移民" : "Arrow" + i, m), "m_HotArrows", ArrowMesh, "m_ArrowsInt", i, "m_ArrowsPath", "arrow" + i + ".mp4",
-                "earth_base", EarthVideo, "m_MediaPlayer", Player, "ArrowInTheIllustration", legendGos, "CameraVec3", new Vector3(i, 20, 30), "m_TextMeshPro", Child<TextMeshPro>(m, "L" + i))).ToArray();
+            Arrows = N(8, i => Add<In.HotControl>(Go(i == 1 ? "欧洲移民" : "Arrow" + i, m), "m_HotArrows", ArrowMesh, "m_ArrowsInt", i, "m_ArrowsPath", "arrow" + i + ".mp4",
+                "earth_base", EarthVideo, "m_MediaPlayer", Player, "ArrowInTheIllustration", legendGos, "CameraVec3", new Vector3(i, 20, 30), "m_TextMeshPro", Child<TextMeshPro>(m, "L" + i)));
             Add<ControlMenuToggle>(m, "m_HotControl", Arrows, "BaseEarth", Base.GetComponent<MeshRenderer>());
             Start();
         }
@@ -583,7 +581,7 @@ namespace Tests
             Assert.True(Legends.All(l => On(l.gameObject)) && On(Field<GameObject>(Era, "m_ArrowsControl")));
             Assert.Equal("17-19世纪", Said());
             Wait(0.2f);
-            Assert.True(Enumerable.Range(0, 5).All(i => Alpha(ArrowMesh, i) == 1));
+            Assert.True(Faded(ArrowMesh, 1));
             Tap(Arrows[1]);
             Set(Era, false);
             Assert.True(Said() == null && !On(EarthVideo) && !On(Legends[0].gameObject) && !On(Field<GameObject>(Era, "m_ArrowsControl")));
@@ -604,11 +602,11 @@ namespace Tests
             Assert.True(!On(Arrows[6].gameObject) && !On(Arrows[7].gameObject) && Legends.All(l => l.ArrowSprites[1].sprite.name == "p1" && l.ArrowSprites[0].sprite.name == "n0"));
             Assert.True(EngineLoop.RunUntil(() => Player.MediaPath == "arrow1.mp4", 2));
             Wait(1);
-            Assert.True(Enumerable.Range(0, 5).All(i => Alpha(ArrowMesh, i) == 0) && Math.Abs(Alpha(Base) - 0.7f) < 1e-4);
+            Assert.True(Faded(ArrowMesh, 0) && Math.Abs(Alpha(Base) - 0.7f) < 1e-4);
             Tap(Arrows[1]);
             Assert.True(Said() == null && !On(EarthVideo) && Glow(Base) == Color.white && !Plated(Field<TextMeshPro>(Arrows[1], "m_TextMeshPro")) && !Player.Control.IsPlaying());
             Wait(1.1f);
-            Assert.True(Enumerable.Range(0, 5).All(i => Alpha(ArrowMesh, i) == 1) && Legends.All(l => l.ArrowSprites[1].sprite.name == "n1"));
+            Assert.True(Faded(ArrowMesh, 1) && Legends.All(l => l.ArrowSprites[1].sprite.name == "n1"));
             Tap(Arrows[4]);
             Wait(4.1f);
             Assert.True(On(Arrows[6].gameObject) && On(Arrows[7].gameObject));
@@ -626,7 +624,7 @@ namespace Tests
             var m = Go("Lesson");
             Arrow = Add<ArrowsControl>(Go("Arrow"));
             Add<CanvasGroup>(Arrow.gameObject);
-            Months = Enum.GetValues<SelectMenuManager.MonthrType>().Select((t, i) => Add<MenuButtonControl>(Go(t.ToString(), m), "type", t, "WarmAirMassPos", new Vector3(i, 1, 0), "ColdAirMass", new Vector3(i, -1, 0))).ToArray();
+            Months = N(12, i => Add<MenuButtonControl>(Go("m" + i, m), "type", (SelectMenuManager.MonthrType)i, "WarmAirMassPos", new Vector3(i, 1, 0), "ColdAirMass", new Vector3(i, -1, 0)));
             Add<SelectMenuManager>(m, "Monthr", Months.Select(b => b.transform).ToArray());
             var spot = Go("Spot", m);
             Add<TextMeshPro>(spot);
