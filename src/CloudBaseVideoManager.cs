@@ -52,9 +52,9 @@ public class CloudBaseVideoManager
         foreach (var item in infolist)
         {
             string[] date = item.date.Split('/');
-            if (int.Parse(date[0]) == DateTime.Now.Year)
+            if (int.Parse(date[0]) == DateTime.Now.AddMonths(1).Year)
             {
-                if (int.Parse(date[1]) == DateTime.Now.Month + 1)
+                if (int.Parse(date[1]) == DateTime.Now.AddMonths(1).Month)
                 {
                     readyInfoList.Add(item);
                 }

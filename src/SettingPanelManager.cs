@@ -48,8 +48,8 @@ public class SettingPanelManager : MonoBehaviour
                 }
             }
         }
-        // The handle is not awaited, so Result is read before the clear may have finished.
         var handle = Addressables.ClearDependencyCacheAsync(assetKeyList, true);
+        await handle.Task;
         m_LoadingImage.transform.DOPause();
         m_LoadingImage.transform.localEulerAngles = Vector3.zero;//强制归零
         m_LoadingImage.gameObject.SetActive(false);

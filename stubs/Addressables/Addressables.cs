@@ -194,9 +194,7 @@ namespace UnityEngine.AddressableAssets
         public static AsyncOperationHandle<bool> ClearDependencyCacheAsync(IEnumerable keys, bool autoReleaseHandle)
         {
             SetCached(Keys(keys), false);
-            var op = new Op<bool>();
-            op.Finish(true, true, autoReleaseHandle);
-            return new AsyncOperationHandle<bool>(op);
+            return Later(true, null, autoReleaseHandle);
         }
 
         public static void Release<TObject>(AsyncOperationHandle<TObject> handle)
