@@ -9,6 +9,6 @@ public class GameSetting
 
     // 是否输出日志
     public bool EnableLog = true;
-    // 目标帧率
-    public int TargetFrame = 60;
+    // 目标帧率: the launcher's 45, so the splash and HomeSceneManager agree whichever Start runs last
+    public int TargetFrame = 45;
 }
