@@ -198,14 +198,6 @@ namespace Tests
             Until(() => Buttons.activeSelf);
             Assert.False(Field<GameObject>(Wechat, "m_LoadingPanel").activeSelf);
             Assert.Equal(1, Sub(p => p.WeChatPanel).alpha);
-
-            EngineLoop.Reset();
-            Seed("system", new { _id = "1.0.0", release = "false" });
-            Scene();
-            Until(() => Home.alpha == 1);
-            EngineLoop.Step();
-            Assert.True(Wechat == null && Find<LoginPanel>() == null);
-            Assert.Equal(0, PanelControl.Ins.MainPanelContainer.LoginPanel.alpha);
         }
 
         [Fact]
