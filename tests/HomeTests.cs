@@ -23,7 +23,6 @@ namespace Tests
 
         public HomeTests()
         {
-            Environment.SetEnvironmentVariable("APP_VERSION", "1.0");
             Directory.CreateDirectory(DataPath);
         }
 
