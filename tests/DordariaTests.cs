@@ -18,11 +18,16 @@ using City = Dordaria.WorldClimateTypes.SelectPointManager.WorldClimateCityEnum;
 
 namespace Tests
 {
-    // Dordaria lessons and SolarActivity: each lesson model with its narration, lesson camera and label plate.
-    public class DordariaTests : AppTest
+    // Objects built as a scene would; a test fails too when a handler threw (Unity would only log it).
+    public abstract class BuiltTest : AppTest
     {
-        readonly SceneBuilder S = new SceneBuilder();
+        protected readonly SceneBuilder S = new SceneBuilder();
         public override void Dispose() { var e = string.Join("\n", EngineLoop.Errors); base.Dispose(); Assert.True(e == "", e); }
+    }
+
+    // Dordaria lessons and SolarActivity: each lesson model with its narration, lesson camera and label plate.
+    public class DordariaTests : BuiltTest
+    {
         GameObject m_Root;
         LeanPitchYaw m_Pivot;
         LeanPinchCamera m_Cam;
