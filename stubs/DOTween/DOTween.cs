@@ -158,6 +158,7 @@ namespace DG.Tweening
             {
                 hooked = true;
                 UnityEngine.EngineLoop.OnFrame += Update;
+                UnityEngine.EngineLoop.Resetting += live.Clear;
             }
             live.Add(t);
         }

@@ -15,6 +15,8 @@ namespace UnityEngine
     {
         public const float FrameLength = 1f / 30f;
         public static event Action OnFrame;
+        // Raised by Reset, for stand-ins that keep state of their own (the tween engine drops its tweens).
+        internal static event Action Resetting;
         public static bool QuitRequested { get; set; }
         public static readonly List<string> Log = new List<string>();
         public static readonly List<Exception> Errors = new List<Exception>();
@@ -70,6 +72,7 @@ namespace UnityEngine
             lock (Log) Log.Clear();
             Errors.Clear();
             QuitRequested = false;
+            Resetting?.Invoke();
             PlayerPrefs.Reload();
             SceneManagement.SceneManager.ResetState();
         }

@@ -40,8 +40,9 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy) continue;
                 if (typeof(T) == typeof(GameObject)) return go as T;
+                // As in Unity: inactive objects are skipped, disabled components on active ones are found.
                 foreach (var c in go.m_Components)
-                    if (c is T t && !(c is Behaviour b && !b.enabled)) return t;
+                    if (c is T t) return t;
             }
             return null;
         }
