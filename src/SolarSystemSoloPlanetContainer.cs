@@ -51,6 +51,9 @@ public class SolarSystemSoloPlanetContainer : MonoBehaviour
         {
             "Neptune",new planetInfo("海王星","24764.00","4495.06","0.67","164.79","14","自西向东")
         },
+        {
+            "Halley",new planetInfo("哈雷彗星","5.50","2667.93","2.20","76.00","0","自东向西")
+        },
     };
 
     [System.Serializable]
@@ -140,7 +143,7 @@ public class SolarSystemSoloPlanetContainer : MonoBehaviour
                 planetVoice = "海王星";
                 break;
             case "Halley":
-                planetVoice = "哈雷彗星";
+                planetVoice = "彗星";
                 break;
 
         }

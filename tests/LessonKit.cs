@@ -6,9 +6,25 @@ using Lean.Touch;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 namespace Tests
 {
+    // Base of lesson tests: a scene builder B, Go<T> (a root object with one component), and no script may throw on the loop.
+    public abstract class LessonTest : AppTest
+    {
+        protected readonly SceneBuilder B = new SceneBuilder();
+
+        protected T Go<T>(string name, params object[] fields) where T : Component { return B.Add<T>(B.Obj(name), fields); }
+
+        public override void Dispose()
+        {
+            var errors = string.Join("\n", EngineLoop.Errors.Select(e => e.ToString()));
+            base.Dispose();
+            Assert.Equal("", errors);
+        }
+    }
+
     public static class LessonKit
     {
         // The narration text a lesson's AudioTextAssetEvent holds (scene data): {"title", "text": {trigger: body}}.

@@ -13,15 +13,8 @@ using static Tests.LessonKit;
 namespace Tests
 {
     // Narration, the shared lesson helpers (F1-F14) and the effects (K1, K2).
-    public class NarrationTests : AppTest
+    public class NarrationTests : LessonTest
     {
-        readonly SceneBuilder B = new SceneBuilder();
-
-        // No script may have thrown on the loop.
-        public override void Dispose() { var e = EngineLoop.Errors.ToArray(); base.Dispose(); Assert.Equal("", string.Join("\n", e.Select(x => x.ToString()))); }
-
-        T Go<T>(string name, params object[] fields) where T : Component { return B.Add<T>(B.Obj(name), fields); }
-
         [Fact]
         public void F1_TopicShowsItsTextAndClipEmptyKeyClears()
         {
