@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class clickToChangeFlare : MonoBehaviour
 {
-    private Flare flare1;
-    private Flare flare2;
-    private Light lig;
+    [SerializeField] private Flare flare1;
+    [SerializeField] private Flare flare2;
+    [SerializeField] private Light lig;
 
     // Update is called once per frame
     void Update()
