@@ -3,9 +3,7 @@ using System.Linq;
 using Dordaria.Karez;
 using Dordaria.Magellan;
 using Dordaria.WorldClimateTypes;
-using Host;
 using Lean.Touch;
-using Newtonsoft.Json.Linq;
 using SolarActivity;
 using TMPro;
 using UnityEngine;
@@ -16,416 +14,397 @@ using Xunit;
 using Climate = Dordaria.WorldClimateTypes.SelectPointManager.WorldClimateEnum;
 using City = Dordaria.WorldClimateTypes.SelectPointManager.WorldClimateCityEnum;
 
-namespace Tests
+namespace Tests;
+
+// Dordaria lessons and SolarActivity: each lesson model beside the lesson rig (narration, lesson camera, label plate).
+public class DordariaTests : LessonTest
 {
-    // Objects built as a scene would; a test fails too when a handler threw (Unity would only log it).
-    public abstract class BuiltTest : AppTest
+    GameObject m_Root;
+    LeanPitchYaw m_Pivot;
+    LeanPinchCamera m_Cam;
+
+    // The rig (the narration text of each key is the key + "。") and the lesson model's root.
+    GameObject Lesson(params string[] keys)
     {
-        protected readonly SceneBuilder S = new SceneBuilder();
-        public override void Dispose() { var e = string.Join("\n", EngineLoop.Errors); base.Dispose(); Assert.True(e == "", e); }
+        var rig = LessonKit.Rig(B, LessonKit.Text("", keys.SelectMany(k => new[] { k, k + "。" }).ToArray()));
+        m_Pivot = rig.GetComponentInChildren<LeanPitchYaw>(true);
+        m_Cam = rig.GetComponentInChildren<LeanPinchCamera>(true);
+        return m_Root = B.Obj("Lesson");
     }
 
-    // Dordaria lessons and SolarActivity: each lesson model with its narration, lesson camera and label plate.
-    public class DordariaTests : BuiltTest
+    void Start() { B.Finish(); EngineLoop.Step(2); }
+    Vector3 View => new Vector3(m_Pivot.Yaw, m_Pivot.Pitch, m_Cam.Zoom);
+
+    // The narration panel's title while it is shown (it takes touches at once), else null; Body is its text.
+    static string Narration { get { var p = Find<AudioTextPanel>(); return p != null && p.GetComponent<CanvasGroup>().interactable ? LessonKit.Said().title : null; } }
+    static string Body => LessonKit.Said().body;
+
+    // The label plate's label, or null when it is hidden.
+    static Transform Plate { get { var p = Field<GameObject>(TMPMaskControl.Ins, "m_SR"); return p != null && p.activeSelf ? p.transform.parent : null; } }
+
+    static void Tap(Component c) { EngineLoop.Click(c.gameObject); EngineLoop.Step(); }
+    static void Pointer(Component c, string message) { EngineLoop.Send(c.gameObject, message, new PointerEventData(EventSystem.current)); EngineLoop.Step(); }
+
+    Animator Model(string name = "Model") { return B.Child<Animator>(m_Root, name); }
+
+    [Fact]
+    public void I1_KarezPartToggleAnimatesNarratesAndOffGoesBackToDefault()
     {
-        GameObject m_Root;
-        LeanPitchYaw m_Pivot;
-        LeanPinchCamera m_Cam;
-
-        // The lesson root: narration (text for each key is the key + "。"), camera rig and plate, as the model holds them.
-        GameObject Lesson(params string[] keys)
+        Lesson("地下暗渠的施工过程");
+        var anim = Model();
+        B.Add<Karez_MainAnimatorControl>(m_Root, "m_Animator", anim);
+        var menu = B.Obj("Menu", m_Root);
+        B.Add<Karez_MainTogglePanel>(menu);
+        Toggle Part(Karez_ToggleType type)
         {
-            m_Root = S.Obj("Lesson");
-            var text = new JObject { ["title"] = "", ["text"] = new JObject(keys.Select(k => new JProperty(k, k + "。"))) };
-            S.Add<AudioTextControl>(m_Root);
-            S.Add<AudioTextAssetEvent>(m_Root, "m_VoiceTextFile", new TextAsset(text.ToString()), "m_AudioClipList", new List<AudioClip>());
-            m_Pivot = S.Child<LeanPitchYaw>(m_Root, "Pivot");
-            m_Cam = S.Child<LeanPinchCamera>(m_Pivot.gameObject, "Camera");
-            S.Add<LeanDragCamera>(m_Cam.gameObject);
-            S.Add<CameraInteractionControl>(m_Root);
-            S.Add<TMPMaskControl>(m_Root, "m_MaskSpPrefab", S.Child<SpriteRenderer>(m_Root, "Plate").gameObject);
-            S.Find("Plate").SetActive(false);
-            return m_Root;
+            var t = B.Child<Toggle>(menu, type.ToString());
+            B.Add<Karez_MainToggleEvent>(t.gameObject, "m_ToggleType", type, "m_CameraPos", new Vector3(30, 20, 8), "z", -12f);
+            B.Child<Text>(t.gameObject, "Label");
+            return t;
         }
+        var part = Part(Karez_ToggleType.地下暗渠的施工过程);
+        var other = Part((Karez_ToggleType)2);
+        Start();
 
-        static void Start(SceneBuilder s) { s.Finish(); EngineLoop.Step(2); }
-        Vector3 View => new Vector3(m_Pivot.Yaw, m_Pivot.Pitch, m_Cam.Zoom);
+        part.isOn = true;
+        EngineLoop.Run(0.5f);
+        Assert.Equal("地下暗渠的施工过程", anim.CurrentState);
+        Assert.Equal("地下暗渠的施工过程", Narration);
+        Assert.Equal("地下暗渠的施工过程。", Body);
+        Assert.Equal(new Vector3(30, 20, 8), View);
+        Assert.Equal(-12f, m_Cam.transform.localPosition.z, 3);
+        Assert.Equal(Color.white, part.GetComponentInChildren<Text>().color);
+        Assert.Equal(Color.black, other.GetComponentInChildren<Text>().color);
 
-        // The narration panel's title while it is shown, else null; Body is its text.
-        static AudioTextPanel Panel => Field<AudioTextPanel>(AudioTextControl.Ins, "m_AudioTextPanel");
-        static string Narration => Panel != null && Panel.GetComponent<CanvasGroup>().interactable ? Field<Text>(Panel, "m_TitleText").text : null;
-        static string Body => Field<TextMeshProUGUI>(Panel, "m_InfoTMP").text.Trim();
+        part.isOn = false;
+        EngineLoop.Step();
+        Assert.Equal("默认", anim.CurrentState);
+        Assert.Null(Narration);
+        Assert.Equal(Color.black, part.GetComponentInChildren<Text>().color);
+    }
 
-        // The label plate's label, or null when it is hidden.
-        static Transform Plate { get { var p = Field<GameObject>(TMPMaskControl.Ins, "m_SR"); return p != null && p.activeSelf ? p.transform.parent : null; } }
-
-        static void Tap(Component c) { EngineLoop.Click(c.gameObject); EngineLoop.Step(); }
-        static void Pointer(Component c, string message) { EngineLoop.Send(c.gameObject, message, new PointerEventData(EventSystem.current)); EngineLoop.Step(); }
-
-        Animator Model(string name = "Model") { return S.Child<Animator>(m_Root, name); }
-
-        [Fact]
-        public void I1_KarezPartToggleAnimatesNarratesAndOffGoesBackToDefault()
+    [Fact]
+    public void I2_KarezLightPointSelectsOneWithPlateAndAgainShowsTheBuildProcess()
+    {
+        Lesson("地下暗渠的施工过程", "2");
+        var anim = Model();
+        B.Add<Karez_MainAnimatorControl>(m_Root, "m_Animator", anim);
+        Sprite idle = new Sprite(), lit = new Sprite();
+        var points = B.Obj("Points", m_Root);
+        B.Add<Karez_LightPointColliderControl>(points, "Sprites", new[] { idle, lit });
+        Karez_LightPointCollider Point(Karez_ToggleType type, float yaw)
         {
-            Lesson("地下暗渠的施工过程");
-            var anim = Model();
-            S.Add<Karez_MainAnimatorControl>(m_Root, "m_Animator", anim);
-            var menu = S.Obj("Menu", m_Root);
-            S.Add<Karez_MainTogglePanel>(menu);
-            Toggle Part(Karez_ToggleType type)
-            {
-                var t = S.Child<Toggle>(menu, type.ToString());
-                S.Add<Karez_MainToggleEvent>(t.gameObject, "m_ToggleType", type, "m_CameraPos", new Vector3(30, 20, 8), "z", -12f);
-                S.Child<Text>(t.gameObject, "Label");
-                return t;
-            }
-            var part = Part(Karez_ToggleType.地下暗渠的施工过程);
-            var other = Part((Karez_ToggleType)2);
-            Start(S);
-
-            part.isOn = true;
-            EngineLoop.Run(0.5f);
-            Assert.Equal("地下暗渠的施工过程", anim.CurrentState);
-            Assert.Equal("地下暗渠的施工过程", Narration);
-            Assert.Equal("地下暗渠的施工过程。", Body);
-            Assert.Equal(new Vector3(30, 20, 8), View);
-            Assert.Equal(-12f, m_Cam.transform.localPosition.z, 3);
-            Assert.Equal(Color.white, part.GetComponentInChildren<Text>().color);
-            Assert.Equal(Color.black, other.GetComponentInChildren<Text>().color);
-
-            part.isOn = false;
-            EngineLoop.Step();
-            Assert.Equal("默认", anim.CurrentState);
-            Assert.Null(Narration);
-            Assert.Equal(Color.black, part.GetComponentInChildren<Text>().color);
+            var p = B.Child<Karez_LightPointCollider>(points, type.ToString(), "Type", type, "m_CameraPos", new Vector3(yaw, 10, 5), "z", -9f,
+                "m_SelectObj", B.Obj("Selected " + type, points, false));
+            B.Add<SpriteRenderer>(p.gameObject);
+            B.Child<TextMeshPro>(p.gameObject, "Label");
+            return p;
         }
+        var a = Point(Karez_ToggleType.地下暗渠的施工过程, 40);
+        var b = Point((Karez_ToggleType)2, 70);
+        Start();
 
-        [Fact]
-        public void I2_KarezLightPointSelectsOneWithPlateAndAgainShowsTheBuildProcess()
+        Tap(a);
+        Tap(b);
+        EngineLoop.Run(0.4f);
+        Assert.Same(lit, b.GetComponent<SpriteRenderer>().sprite);
+        Assert.Same(idle, a.GetComponent<SpriteRenderer>().sprite);
+        Assert.Same(b.GetComponentInChildren<TextMeshPro>().transform, Plate);
+        Assert.Equal("2", anim.CurrentState);
+        Assert.Equal("2", Narration);
+        Assert.Equal(new Vector3(70, 10, 5), View);
+
+        Tap(b);
+        Assert.Same(idle, b.GetComponent<SpriteRenderer>().sprite);
+        Assert.Null(Plate);
+        Assert.Equal("地下暗渠的施工过程", anim.CurrentState);
+        Assert.Equal("地下暗渠的施工过程", Narration);
+    }
+
+    // The voyage: director, play toggle with its label, two chapters (发现新海峡 at frame 601), a ship and a star strip 700 wide.
+    (PlayableDirector dir, UIPanelControl ui, Toggle play, Toggle[] chapters, RectTransform stars) Magellan()
+    {
+        var types = new[] { MagellanControl.ProcessType.发现新海峡, MagellanControl.ProcessType.横渡太平洋 };
+        Lesson(types[0].ToString(), types[1].ToString(), "扬帆起航_1");
+        var dir = B.Child<PlayableDirector>(m_Root, "Timeline");
+        B.Add<MagellanControl>(m_Root, "MainPlayableDirector", dir, "ProcessFrameDic",
+            new Dictionary<MagellanControl.ProcessType, float> { [types[0]] = 601, [types[1]] = 1201 });
+        var play = B.Child<Toggle>(m_Root, "Play");
+        var ui = B.Child<UIPanelControl>(m_Root, "UI", "m_PlayToggleText", B.Child<Text>(play.gameObject, "Label"));
+        var chapters = types.Select((t, i) =>
         {
-            Lesson("地下暗渠的施工过程", "2");
-            var anim = Model();
-            S.Add<Karez_MainAnimatorControl>(m_Root, "m_Animator", anim);
-            Sprite idle = new Sprite(), lit = new Sprite();
-            var points = S.Obj("Points", m_Root);
-            S.Add<Karez_LightPointColliderControl>(points, "Sprites", new[] { idle, lit });
-            Karez_LightPointCollider Point(Karez_ToggleType type, float yaw)
-            {
-                var p = S.Child<Karez_LightPointCollider>(points, type.ToString(), "Type", type, "m_CameraPos", new Vector3(yaw, 10, 5), "z", -9f,
-                    "m_SelectObj", S.Obj("Selected " + type, points, false));
-                S.Add<SpriteRenderer>(p.gameObject);
-                S.Child<TextMeshPro>(p.gameObject, "Label");
-                return p;
-            }
-            var a = Point(Karez_ToggleType.地下暗渠的施工过程, 40);
-            var b = Point((Karez_ToggleType)2, 70);
-            Start(S);
+            var c = B.Child<Toggle>(m_Root, "Chapter" + i);
+            B.Add<Magellan_ProcessBtnEvent>(c.gameObject, "m_ProcessType", t, "m_CameraRotPos", new Vector3(10 * i + 5, 15, 6));
+            B.Child<Text>(c.gameObject, "Label");
+            return c;
+        }).ToArray();
+        var stars = (RectTransform)B.Child<StarsHorLayerSort>(m_Root, "Stars").transform;
+        stars.sizeDelta = new Vector2(700, 50);
+        for (int i = 0; i < 4; i++) B.Obj("Star" + i, stars.gameObject);
+        Start();
+        play.onValueChanged.AddListener(ui.SwitchPlayToggle);
+        return (dir, ui, play, chapters, stars);
+    }
 
-            Tap(a);
-            Tap(b);
-            EngineLoop.Run(0.4f);
-            Assert.Same(lit, b.GetComponent<SpriteRenderer>().sprite);
-            Assert.Same(idle, a.GetComponent<SpriteRenderer>().sprite);
-            Assert.Same(b.GetComponentInChildren<TextMeshPro>().transform, Plate);
-            Assert.Equal("2", anim.CurrentState);
-            Assert.Equal("2", Narration);
-            Assert.Equal(new Vector3(70, 10, 5), View);
+    [Fact]
+    public void I3_MagellanPlayToggleSailsAndPausesTheVoyage()
+    {
+        var (dir, _, play, _, _) = Magellan();
+        play.isOn = true;
+        EngineLoop.Run(1);
+        Assert.Equal("正在航行", play.GetComponentInChildren<Text>().text);
+        Assert.Equal(1, dir.time, 1);
 
-            Tap(b);
-            Assert.Same(idle, b.GetComponent<SpriteRenderer>().sprite);
-            Assert.Null(Plate);
-            Assert.Equal("地下暗渠的施工过程", anim.CurrentState);
-            Assert.Equal("地下暗渠的施工过程", Narration);
-        }
+        play.isOn = false;
+        EngineLoop.Run(1);
+        Assert.Equal("开始航行", play.GetComponentInChildren<Text>().text);
+        Assert.Equal(1, dir.time, 1);
+    }
 
-        // The voyage: director, play toggle with its label, two chapters (发现新海峡 at frame 601), a ship and the star strip.
-        (PlayableDirector dir, UIPanelControl ui, Toggle play, Toggle[] chapters) Magellan()
+    [Fact]
+    public void I4_MagellanChapterJumpsTimelineAndNarratesOnlyWhileSailing()
+    {
+        var (dir, _, play, chapters, _) = Magellan();
+        Assert.Equal("发现新海峡", chapters[0].GetComponentInChildren<Text>().text);
+        Pointer(chapters[0], "OnPointerClick");
+        EngineLoop.Run(0.5f);
+        Assert.Equal(10, dir.time, 3);
+        Assert.Equal(new Vector3(5, 15, 6), View);
+        Assert.Null(Narration);
+
+        play.isOn = true;
+        EngineLoop.Step();
+        Assert.Equal("发现新海峡", Narration);
+        Pointer(chapters[1], "OnPointerClick");
+        EngineLoop.Run(1);
+        Assert.Equal("横渡太平洋", Narration);
+        Assert.Equal(21, dir.time, 1);
+        Assert.Equal(new Vector3(15, 15, 6), View);
+    }
+
+    [Fact]
+    public void I5_MagellanSignalsNarrateTurnCameraToShipAndLayOutStars()
+    {
+        var (_, ui, _, chapters, stars) = Magellan();
+        Assert.Equal(new Vector2(300, 0), ((RectTransform)stars.GetChild(3)).anchoredPosition);
+
+        MagellanControl.Ins.PlayVoiceText("扬帆起航_1");
+        EngineLoop.Step();
+        Assert.Equal("扬帆起航", Narration);
+        Assert.Equal("扬帆起航_1。", Body);
+        MagellanControl.Ins.StopPlayVoiceText();
+        Assert.Null(Narration);
+
+        ui.SwitchToggleIsOn(chapters[1]);
+        Assert.True(chapters[1].isOn);
+        var ship = B.Obj("Ship", m_Root);
+        ship.transform.position = new Vector3(-10, 0, 0);
+        ui.SetCameraToShip(ship);
+        Assert.Equal(90, m_Pivot.Yaw, 3);
+    }
+    // World climate types: two climates on the strip, the selector frame, the overlay globe, the legend, 上海 and its picture panel.
+    class ClimateLesson
+    {
+        public PointOnClickEvent[] Points;
+        public Canvas Frame;
+        public Text Info;
+        public MeshRenderer Overlay, Earth, Earth2;
+        public SpriteRenderer Glow;
+        public Texture2D[] Maps;
+        public LegendEvent[] Legend;
+        public CityPointEvent City;
+        public ImagePanel Panel;
+    }
+
+    static readonly Climate[] s_Climates = { Climate.热带雨林气候, Climate.亚热带季风和季风性湿润气候 };
+
+    ClimateLesson Climates()
+    {
+        Lesson(s_Climates.Select(c => c.ToString()).ToArray());
+        var l = new ClimateLesson { Maps = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) } };
+        B.Add<SelectPointManager>(m_Root, "climateColorDic", new Dictionary<Climate, WorldClimateInfos>
         {
-            Lesson(MagellanControl.ProcessType.发现新海峡.ToString(), MagellanControl.ProcessType.横渡太平洋.ToString(), "扬帆起航_1");
-            var dir = S.Child<PlayableDirector>(m_Root, "Timeline");
-            S.Add<MagellanControl>(m_Root, "MainPlayableDirector", dir, "ProcessFrameDic", new Dictionary<MagellanControl.ProcessType, float>
-                { [MagellanControl.ProcessType.发现新海峡] = 601, [MagellanControl.ProcessType.横渡太平洋] = 1201 });
-            var ui = S.Child<UIPanelControl>(m_Root, "UI");
-            var play = S.Child<Toggle>(ui.gameObject, "Play");
-            SceneBuilder.Set(ui, "m_PlayToggleText", S.Child<Text>(play.gameObject, "Label"));
-            var chapters = new[] { MagellanControl.ProcessType.发现新海峡, MagellanControl.ProcessType.横渡太平洋 }.Select((t, i) =>
-            {
-                var c = S.Child<Toggle>(ui.gameObject, "Chapter" + i);
-                S.Add<Magellan_ProcessBtnEvent>(c.gameObject, "m_ProcessType", t, "m_CameraRotPos", new Vector3(10 * i + 5, 15, 6));
-                S.Child<Text>(c.gameObject, "Label");
-                return c;
-            }).ToArray();
-            Start(S);
-            play.onValueChanged.AddListener(ui.SwitchPlayToggle);
-            return (dir, ui, play, chapters);
-        }
+            [s_Climates[0]] = new WorldClimateInfos { Color = Color.red, Tex = l.Maps[0], City = City.新加坡 },
+            [s_Climates[1]] = new WorldClimateInfos { Color = Color.black, Tex = l.Maps[1], City = City.上海 | City.北京 },
+        });
+        l.Frame = B.Child<Canvas>(m_Root, "Frame");
+        l.Info = B.Child<Text>(l.Frame.gameObject, "Info");
+        B.Add<SelectFramePanel>(l.Frame.gameObject, "m_InfoText", l.Info);
+        l.Points = s_Climates.Select(c => B.Child<PointOnClickEvent>(m_Root, "Point " + c, "ClimateType", c)).ToArray();
+        foreach (var p in l.Points) B.Child<Image>(p.gameObject, "Dot");
 
-        [Fact]
-        public void I3_MagellanPlayToggleSailsAndPausesTheVoyage()
+        l.Earth = B.Child<MeshRenderer>(m_Root, "Earth");
+        l.Earth2 = B.Child<MeshRenderer>(l.Earth.gameObject, "Earth2");
+        l.Glow = B.Child<SpriteRenderer>(m_Root, "Glow");
+        l.Overlay = B.Child<MeshRenderer>(m_Root, "Overlay");
+        l.Overlay.enabled = false;
+        foreach (var r in new[] { l.Earth, l.Earth, l.Earth2, l.Overlay }) r.materials = r.materials.Append(new Material()).ToArray();
+        B.Add<EarthMapTypeChangEvent>(l.Overlay.gameObject, "m_EarthBase", l.Earth, "m_SpRenderEmission", l.Glow,
+            "m_BaseColorMap", l.Maps[2], "m_BaseNoColorMap", l.Maps[3]);
+
+        l.Legend = s_Climates.Select(c =>
         {
-            var (dir, _, play, _) = Magellan();
-            play.isOn = true;
-            EngineLoop.Run(1);
-            Assert.Equal("正在航行", play.GetComponentInChildren<Text>().text);
-            Assert.Equal(1, dir.time, 1);
+            var e = B.Child<SpriteRenderer>(m_Root, "Legend " + c);
+            B.Child<TextMesh>(e.gameObject, "Name");
+            return B.Add<LegendEvent>(e.gameObject, "ClimateEnum", c, "m_SelectFrameSpRender", B.Obj("Frame " + c, e.gameObject).transform);
+        }).ToArray();
 
-            play.isOn = false;
-            EngineLoop.Run(1);
-            Assert.Equal("开始航行", play.GetComponentInChildren<Text>().text);
-            Assert.Equal(1, dir.time, 1);
-        }
+        var label = B.Add<TextMeshPro>(B.Obj("City Label", m_Root, false));
+        B.Add<CityTMPPointEvent>(label.gameObject);
+        l.City = B.Child<CityPointEvent>(m_Root, "上海", "m_City", City.上海, "m_TextTrans", label.transform, "Sp_JG", new Sprite(), "Sp_TB", new Sprite());
+        B.Add<MeshRenderer>(l.City.gameObject);
+        l.City.transform.position = new Vector3(0, 3, 4);
+        var panel = B.Child<CanvasGroup>(m_Root, "Image Panel");
+        panel.alpha = 0;
+        l.Panel = B.Add<ImagePanel>(panel.gameObject, "m_Text", B.Child<Text>(panel.gameObject, "Title"),
+            "m_JG_Image", B.Child<Image>(panel.gameObject, "JG"), "m_TB_Image", B.Child<Image>(panel.gameObject, "TB"));
+        Start();
+        return l;
+    }
 
-        [Fact]
-        public void I4_MagellanChapterJumpsTimelineAndNarratesOnlyWhileSailing()
+    // Presses on one point, drags over the others given and lets go.
+    static void Slide(params PointOnClickEvent[] path)
+    {
+        Pointer(path[0], "OnPointerDown");
+        foreach (var p in path.Skip(1)) Pointer(p, "OnPointerEnter");
+        Pointer(path[0], "OnPointerUp");
+        EngineLoop.Run(0.4f);
+    }
+
+    [Fact]
+    public void I6_ClimateStripFrameFollowsTheFingerReleaseSelectsAgainDeselects()
+    {
+        var l = Climates();
+        Pointer(l.Points[0], "OnPointerDown");
+        Assert.True(l.Frame.enabled);
+        Assert.Equal("热带雨林气候", l.Info.text);
+        Pointer(l.Points[1], "OnPointerEnter");
+        Assert.Same(l.Points[1].transform, l.Frame.transform.parent);
+        Assert.Equal("亚热带季风和季风性湿润气候", l.Info.text);
+        Pointer(l.Points[0], "OnPointerUp");
+        Assert.True(l.Points[1].IsSelect);
+        Assert.False(l.Info.enabled);
+        Assert.Equal("亚热带季风和季风性湿润气候", Narration);
+
+        Slide(l.Points[1]);
+        Assert.False(l.Points[1].IsSelect);
+        Assert.False(l.Frame.enabled);
+        Assert.Null(Narration);
+    }
+
+    [Fact]
+    public void I7_ClimateOverlayDimsTheGlobeShowsTheMapAndDeselectRestores()
+    {
+        var l = Climates();
+        Slide(l.Points[0]);
+        Assert.True(l.Overlay.enabled);
+        Assert.Same(l.Maps[0], l.Overlay.material.GetTexture("_BaseMap"));
+        Assert.Equal(0, l.Earth.materials[0].color.a, 3);
+        Assert.Equal(0.2f, l.Earth.materials[1].color.a, 3);
+        Assert.Equal(0.6f, l.Glow.color.a, 3);
+        Assert.Same(l.Maps[3], l.Earth2.material.GetTexture("_BaseMap"));
+
+        Slide(l.Points[1]);
+        Assert.Same(l.Maps[1], l.Overlay.material.GetTexture("_EmissionMap"));
+        Assert.Equal(0.2f, l.Earth.materials[1].color.a, 3);
+
+        Slide(l.Points[1]);
+        Assert.False(l.Overlay.enabled);
+        Assert.Equal(1, l.Earth.materials[0].color.a, 3);
+        Assert.Equal(0, l.Glow.color.a, 3);
+        Assert.Same(l.Maps[2], l.Earth.materials[0].GetTexture("_BaseMap"));
+    }
+
+    [Fact]
+    public void I8_ClimateLegendKeepsTheChosenEntryAndDimsTheRest()
+    {
+        var l = Climates();
+        var (rain, monsoon) = (l.Legend[0], l.Legend[1]);
+        Assert.Equal(Color.red, rain.GetComponent<SpriteRenderer>().color);
+        Assert.Equal("热带雨林气候", rain.GetComponentInChildren<TextMesh>().text);
+
+        Slide(l.Points[1]);
+        Assert.Equal(0.2f, rain.GetComponent<SpriteRenderer>().color.a, 3);
+        Assert.Equal(0.2f, rain.GetComponentInChildren<TextMesh>().color.a, 3);
+        Assert.Equal(1, monsoon.GetComponent<SpriteRenderer>().color.a, 3);
+        Assert.Equal(Color.white, monsoon.GetComponentInChildren<TextMesh>().color);
+
+        Slide(l.Points[1]);
+        Assert.Equal(1, rain.GetComponent<SpriteRenderer>().color.a, 3);
+        Assert.False(rain.transform.Find("Frame " + s_Climates[0]).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void I9_CityLabelOfTheClimateOpensItsPictureAndChartPanel()
+    {
+        var l = Climates();
+        Slide(l.Points[1]);
+        var label = l.City.GetComponentInChildren<CityTMPPointEvent>();
+        Assert.Equal("上海", label.GetComponent<TextMeshPro>().text);
+
+        Tap(label);
+        EngineLoop.Run(0.4f);
+        var group = l.Panel.GetComponent<CanvasGroup>();
+        Assert.Equal(1, group.alpha, 3);
+        Assert.Equal("上海-亚热带季风和季风性湿润气候", Field<Text>(l.Panel, "m_Text").text);
+        Assert.Same(l.City.Sp_JG, Field<Image>(l.Panel, "m_JG_Image").sprite);
+        Assert.Same(l.City.Sp_TB, Field<Image>(l.Panel, "m_TB_Image").sprite);
+
+        l.Panel.ClosePanel();
+        EngineLoop.Run(0.4f);
+        Assert.Equal(0, group.alpha, 3);
+        Assert.False(group.interactable);
+        Slide(l.Points[0]);
+        Assert.Null(l.City.GetComponentInChildren<CityTMPPointEvent>());
+    }
+
+    // The sun: its Animator and two phenomena points with their labels.
+    (Animator sun, SolarActivityPointEvent[] points, SolarActivityPointControl control) Solar()
+    {
+        var types = new[] { SolarActivityPointControl.PointType.黑子, SolarActivityPointControl.PointType.耀斑 };
+        Lesson(types.Select(t => t.ToString()).ToArray());
+        var sun = Model("Sun");
+        B.Add<SolarActivityAnimControl>(sun.gameObject);
+        var control = B.Child<SolarActivityPointControl>(m_Root, "Points", "SelectSprite", new Sprite(), "DeSelectSprite", new Sprite());
+        var points = types.Select(t =>
         {
-            var (dir, _, play, chapters) = Magellan();
-            Assert.Equal("发现新海峡", chapters[0].GetComponentInChildren<Text>().text);
-            Pointer(chapters[0], "OnPointerClick");
-            EngineLoop.Run(0.5f);
-            Assert.Equal(10, dir.time, 3);
-            Assert.Equal(new Vector3(5, 15, 6), View);
-            Assert.Null(Narration);
+            var p = B.Child<SolarActivityPointEvent>(control.gameObject, t.ToString(), "m_PointType", t);
+            B.Add<SpriteRenderer>(p.gameObject);
+            B.Child<TextMeshPro>(p.gameObject, "Label");
+            return p;
+        }).ToArray();
+        Start();
+        return (sun, points, control);
+    }
 
-            play.isOn = true;
-            EngineLoop.Step();
-            Assert.Equal("发现新海峡", Narration);
-            Pointer(chapters[1], "OnPointerClick");
-            EngineLoop.Run(1);
-            Assert.Equal("横渡太平洋", Narration);
-            Assert.Equal(21, dir.time, 1);
-            Assert.Equal(new Vector3(15, 15, 6), View);
-        }
+    [Fact]
+    public void I10_SolarPhenomenonTapSelectsOneNarratesAndSetsItsAnimatorBool()
+    {
+        var (sun, p, control) = Solar();
+        Tap(p[0]);
+        Tap(p[1]);
+        Assert.Same(control.SelectSprite, p[1].GetComponent<SpriteRenderer>().sprite);
+        Assert.Same(control.DeSelectSprite, p[0].GetComponent<SpriteRenderer>().sprite);
+        Assert.True(sun.GetBool("耀斑"));
+        Assert.False(sun.GetBool("黑子"));
+        Assert.Equal("耀斑", Narration);
+        Assert.Same(p[1].GetComponentInChildren<TextMeshPro>().transform, Plate);
 
-        [Fact]
-        public void I5_MagellanSignalsNarrateTurnCameraToShipAndLayOutStars()
-        {
-            var (_, ui, _, chapters) = Magellan();
-            var ship = S.Obj("Ship", m_Root);
-            var stars = S.Obj("Stars", m_Root);
-            S.Add<StarsHorLayerSort>(stars);
-            ((RectTransform)stars.transform).sizeDelta = new Vector2(700, 50);
-            for (int i = 0; i < 4; i++) S.Obj("Star" + i, stars);
-            S.Finish();
-            EngineLoop.Step(2);
-            Assert.Equal(new Vector2(300, 0), ((RectTransform)stars.transform.GetChild(3)).anchoredPosition);
+        Tap(p[1]);
+        Assert.False(sun.GetBool("耀斑"));
+        Assert.Null(Narration);
+        Assert.Null(Plate);
+    }
 
-            MagellanControl.Ins.PlayVoiceText("扬帆起航_1");
-            EngineLoop.Step();
-            Assert.Equal("扬帆起航", Narration);
-            Assert.Equal("扬帆起航_1。", Body);
-            MagellanControl.Ins.StopPlayVoiceText();
-            Assert.Null(Narration);
-
-            ui.SwitchToggleIsOn(chapters[1]);
-            Assert.True(chapters[1].isOn);
-            ship.transform.position = new Vector3(-10, 0, 0);
-            ui.SetCameraToShip(ship);
-            Assert.Equal(90, m_Pivot.Yaw, 3);
-        }
-        // World climate types: two climates on the strip, the selector frame, the overlay globe, the legend, 上海 and its picture panel.
-        class ClimateLesson
-        {
-            public PointOnClickEvent[] Points;
-            public Canvas Frame;
-            public Text Info;
-            public MeshRenderer Overlay, Earth, Earth2;
-            public SpriteRenderer Glow;
-            public Texture2D[] Maps;
-            public LegendEvent[] Legend;
-            public CityPointEvent City;
-            public ImagePanel Panel;
-        }
-
-        static readonly Climate[] s_Climates = { Climate.热带雨林气候, Climate.亚热带季风和季风性湿润气候 };
-
-        ClimateLesson Climates()
-        {
-            Lesson(s_Climates.Select(c => c.ToString()).ToArray());
-            var l = new ClimateLesson { Maps = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) } };
-            S.Add<SelectPointManager>(m_Root, "climateColorDic", new Dictionary<Climate, WorldClimateInfos>
-            {
-                [s_Climates[0]] = new WorldClimateInfos { Color = Color.red, Tex = l.Maps[0], City = City.新加坡 },
-                [s_Climates[1]] = new WorldClimateInfos { Color = Color.black, Tex = l.Maps[1], City = City.上海 | City.北京 },
-            });
-            l.Frame = S.Child<Canvas>(m_Root, "Frame");
-            l.Info = S.Child<Text>(l.Frame.gameObject, "Info");
-            S.Add<SelectFramePanel>(l.Frame.gameObject, "m_InfoText", l.Info);
-            l.Points = s_Climates.Select(c => S.Child<PointOnClickEvent>(m_Root, "Point " + c, "ClimateType", c)).ToArray();
-            foreach (var p in l.Points) S.Child<Image>(p.gameObject, "Dot");
-
-            l.Earth = S.Child<MeshRenderer>(m_Root, "Earth");
-            l.Earth2 = S.Child<MeshRenderer>(l.Earth.gameObject, "Earth2");
-            l.Glow = S.Child<SpriteRenderer>(m_Root, "Glow");
-            l.Overlay = S.Child<MeshRenderer>(m_Root, "Overlay");
-            l.Overlay.enabled = false;
-            foreach (var r in new[] { l.Earth, l.Earth, l.Earth2, l.Overlay }) r.materials = r.materials.Append(new Material()).ToArray();
-            S.Add<EarthMapTypeChangEvent>(l.Overlay.gameObject, "m_EarthBase", l.Earth, "m_SpRenderEmission", l.Glow,
-                "m_BaseColorMap", l.Maps[2], "m_BaseNoColorMap", l.Maps[3]);
-
-            l.Legend = s_Climates.Select(c =>
-            {
-                var e = S.Child<SpriteRenderer>(m_Root, "Legend " + c);
-                S.Child<TextMesh>(e.gameObject, "Name");
-                return S.Add<LegendEvent>(e.gameObject, "ClimateEnum", c, "m_SelectFrameSpRender", S.Obj("Frame " + c, e.gameObject).transform);
-            }).ToArray();
-
-            var label = S.Add<TextMeshPro>(S.Obj("City Label", m_Root, false));
-            S.Add<CityTMPPointEvent>(label.gameObject);
-            l.City = S.Child<CityPointEvent>(m_Root, "上海", "m_City", City.上海, "m_TextTrans", label.transform, "Sp_JG", new Sprite(), "Sp_TB", new Sprite());
-            S.Add<MeshRenderer>(l.City.gameObject);
-            l.City.transform.position = new Vector3(0, 3, 4);
-            var panel = S.Child<CanvasGroup>(m_Root, "Image Panel");
-            panel.alpha = 0;
-            l.Panel = S.Add<ImagePanel>(panel.gameObject, "m_Text", S.Child<Text>(panel.gameObject, "Title"),
-                "m_JG_Image", S.Child<Image>(panel.gameObject, "JG"), "m_TB_Image", S.Child<Image>(panel.gameObject, "TB"));
-            Start(S);
-            return l;
-        }
-
-        // Presses on one point, drags over the others given and lets go.
-        static void Slide(params PointOnClickEvent[] path)
-        {
-            Pointer(path[0], "OnPointerDown");
-            foreach (var p in path.Skip(1)) Pointer(p, "OnPointerEnter");
-            Pointer(path[0], "OnPointerUp");
-            EngineLoop.Run(0.4f);
-        }
-
-        [Fact]
-        public void I6_ClimateStripFrameFollowsTheFingerReleaseSelectsAgainDeselects()
-        {
-            var l = Climates();
-            Pointer(l.Points[0], "OnPointerDown");
-            Assert.True(l.Frame.enabled);
-            Assert.Equal("热带雨林气候", l.Info.text);
-            Pointer(l.Points[1], "OnPointerEnter");
-            Assert.Same(l.Points[1].transform, l.Frame.transform.parent);
-            Assert.Equal("亚热带季风和季风性湿润气候", l.Info.text);
-            Pointer(l.Points[0], "OnPointerUp");
-            Assert.True(l.Points[1].IsSelect);
-            Assert.False(l.Info.enabled);
-            Assert.Equal("亚热带季风和季风性湿润气候", Narration);
-
-            Slide(l.Points[1]);
-            Assert.False(l.Points[1].IsSelect);
-            Assert.False(l.Frame.enabled);
-            Assert.Null(Narration);
-        }
-
-        [Fact]
-        public void I7_ClimateOverlayDimsTheGlobeShowsTheMapAndDeselectRestores()
-        {
-            var l = Climates();
-            Slide(l.Points[0]);
-            Assert.True(l.Overlay.enabled);
-            Assert.Same(l.Maps[0], l.Overlay.material.GetTexture("_BaseMap"));
-            Assert.Equal(0, l.Earth.materials[0].color.a, 3);
-            Assert.Equal(0.2f, l.Earth.materials[1].color.a, 3);
-            Assert.Equal(0.6f, l.Glow.color.a, 3);
-            Assert.Same(l.Maps[3], l.Earth2.material.GetTexture("_BaseMap"));
-
-            Slide(l.Points[1]);
-            Assert.Same(l.Maps[1], l.Overlay.material.GetTexture("_EmissionMap"));
-            Assert.Equal(0.2f, l.Earth.materials[1].color.a, 3);
-
-            Slide(l.Points[1]);
-            Assert.False(l.Overlay.enabled);
-            Assert.Equal(1, l.Earth.materials[0].color.a, 3);
-            Assert.Equal(0, l.Glow.color.a, 3);
-            Assert.Same(l.Maps[2], l.Earth.materials[0].GetTexture("_BaseMap"));
-        }
-
-        [Fact]
-        public void I8_ClimateLegendKeepsTheChosenEntryAndDimsTheRest()
-        {
-            var l = Climates();
-            var (rain, monsoon) = (l.Legend[0], l.Legend[1]);
-            Assert.Equal(Color.red, rain.GetComponent<SpriteRenderer>().color);
-            Assert.Equal("热带雨林气候", rain.GetComponentInChildren<TextMesh>().text);
-
-            Slide(l.Points[1]);
-            Assert.Equal(0.2f, rain.GetComponent<SpriteRenderer>().color.a, 3);
-            Assert.Equal(0.2f, rain.GetComponentInChildren<TextMesh>().color.a, 3);
-            Assert.Equal(1, monsoon.GetComponent<SpriteRenderer>().color.a, 3);
-            Assert.Equal(Color.white, monsoon.GetComponentInChildren<TextMesh>().color);
-
-            Slide(l.Points[1]);
-            Assert.Equal(1, rain.GetComponent<SpriteRenderer>().color.a, 3);
-            Assert.False(rain.transform.Find("Frame " + s_Climates[0]).gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void I9_CityLabelOfTheClimateOpensItsPictureAndChartPanel()
-        {
-            var l = Climates();
-            Slide(l.Points[1]);
-            var label = l.City.GetComponentInChildren<CityTMPPointEvent>();
-            Assert.Equal("上海", label.GetComponent<TextMeshPro>().text);
-
-            Tap(label);
-            EngineLoop.Run(0.4f);
-            var group = l.Panel.GetComponent<CanvasGroup>();
-            Assert.Equal(1, group.alpha, 3);
-            Assert.Equal("上海-亚热带季风和季风性湿润气候", Field<Text>(l.Panel, "m_Text").text);
-            Assert.Same(l.City.Sp_JG, Field<Image>(l.Panel, "m_JG_Image").sprite);
-            Assert.Same(l.City.Sp_TB, Field<Image>(l.Panel, "m_TB_Image").sprite);
-
-            l.Panel.ClosePanel();
-            EngineLoop.Run(0.4f);
-            Assert.Equal(0, group.alpha, 3);
-            Assert.False(group.interactable);
-            Slide(l.Points[0]);
-            Assert.Null(l.City.GetComponentInChildren<CityTMPPointEvent>());
-        }
-
-        // The sun: its Animator and two phenomena points with their labels.
-        (Animator sun, SolarActivityPointEvent[] points, SolarActivityPointControl control) Solar()
-        {
-            var types = new[] { SolarActivityPointControl.PointType.黑子, SolarActivityPointControl.PointType.耀斑 };
-            Lesson(types.Select(t => t.ToString()).ToArray());
-            var sun = Model("Sun");
-            S.Add<SolarActivityAnimControl>(sun.gameObject);
-            var control = S.Child<SolarActivityPointControl>(m_Root, "Points", "SelectSprite", new Sprite(), "DeSelectSprite", new Sprite());
-            var points = types.Select(t =>
-            {
-                var p = S.Child<SolarActivityPointEvent>(control.gameObject, t.ToString(), "m_PointType", t);
-                S.Add<SpriteRenderer>(p.gameObject);
-                S.Child<TextMeshPro>(p.gameObject, "Label");
-                return p;
-            }).ToArray();
-            Start(S);
-            return (sun, points, control);
-        }
-
-        [Fact]
-        public void I10_SolarPhenomenonTapSelectsOneNarratesAndSetsItsAnimatorBool()
-        {
-            var (sun, p, control) = Solar();
-            Tap(p[0]);
-            Tap(p[1]);
-            Assert.Same(control.SelectSprite, p[1].GetComponent<SpriteRenderer>().sprite);
-            Assert.Same(control.DeSelectSprite, p[0].GetComponent<SpriteRenderer>().sprite);
-            Assert.True(sun.GetBool("耀斑"));
-            Assert.False(sun.GetBool("黑子"));
-            Assert.Equal("耀斑", Narration);
-            Assert.Same(p[1].GetComponentInChildren<TextMeshPro>().transform, Plate);
-
-            Tap(p[1]);
-            Assert.False(sun.GetBool("耀斑"));
-            Assert.Null(Narration);
-            Assert.Null(Plate);
-        }
-
-        [Fact]
-        public void I11_SunSliderHoldsTheAnimationAtThatPoint()
-        {
-            var (sun, _, _) = Solar();
-            var slider = S.Child<Slider>(m_Root, "Slider");
-            slider.onValueChanged.AddListener(SolarActivityAnimControl.Ins.PlayAnim);
-            slider.value = 0.4f;
-            Assert.Equal("SunGameAnimation", sun.CurrentState);
-            Assert.Equal(0.4f, sun.CurrentNormalizedTime);
-            Assert.Equal(0, sun.speed);
-        }
+    [Fact]
+    public void I11_SunSliderHoldsTheAnimationAtThatPoint()
+    {
+        var (sun, _, _) = Solar();
+        var slider = B.Child<Slider>(m_Root, "Slider");
+        slider.onValueChanged.AddListener(SolarActivityAnimControl.Ins.PlayAnim);
+        slider.value = 0.4f;
+        Assert.Equal("SunGameAnimation", sun.CurrentState);
+        Assert.Equal(0.4f, sun.CurrentNormalizedTime);
+        Assert.Equal(0, sun.speed);
     }
 }
