@@ -63,7 +63,7 @@ public class DordariaTests : LessonTest
             return t;
         }
         var part = Part(Karez_ToggleType.地下暗渠的施工过程);
-        var other = Part((Karez_ToggleType)2);
+        var other = Part((Karez_ToggleType)2); // a part the scene holds by number: its name is not in the enum
         Start();
 
         part.isOn = true;
