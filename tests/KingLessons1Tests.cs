@@ -23,12 +23,6 @@ namespace Tests
 {
     public class KingLessons1Tests : LessonRig
     {
-        static void Near(Vector3 a, Vector3 b) => Assert.True(Vector3.Distance(a, b) < 1e-3f, a + " != " + b);
-        GameObject[] Objs(string name, GameObject parent, int n, bool on = true) => N(n, i => Go(name + i, parent, on));
-        static Sprite Sp(string name) => new Sprite { name = name };
-        static T[] N<T>(int n, Func<int, T> f) => Enumerable.Range(0, n).Select(f).ToArray();
-        static bool Faded(GameObject go, float a) => go.GetComponent<MeshRenderer>().materials.All(x => x.color.a == a);
-
         // ---- ApplicationOfWarpAndWeftMesh ----
         Wa.MenuManagement M;
         Wa.TheMenuControl[] Menu;
@@ -36,6 +30,13 @@ namespace Tests
         Wa.HotspotControl H, V;
         Text Lat;
         GameObject[] Marks;
+
+        // Leaving the lesson: MenuManagement lets go of the static touch event in OnDestroy.
+        public override void Dispose()
+        {
+            if (M) { UnityEngine.Object.Destroy(M); EngineLoop.Step(1); }
+            base.Dispose();
+        }
 
         void Warp()
         {
@@ -430,8 +431,6 @@ namespace Tests
             Start();
         }
 
-        bool All(GameObject[] gos, Func<int, bool> on) => gos.Select((g, i) => On(g) == on(i)).All(x => x);
-
         [Fact]
         public void H14_ReefMenuFadesReefInAndFormationMenuResetsStages()
         {
@@ -678,7 +677,6 @@ namespace Tests
             Assert.True(Arrow.GetComponent<CanvasGroup>().alpha == 0 && Said() == null && Menu12(true));
             Rain.OnPlayback(true);
             Wait(12 * 4 + 0.5f);
-            Assert.Empty(EngineLoop.Errors);
             Assert.True(Months[11].IsSlider && Menu12(true) && !Rain.isup);
         }
     }

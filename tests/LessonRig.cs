@@ -1,48 +1,31 @@
-// A lesson scene's shared objects (narration, label plates, lesson camera, event system) and short builders for its own.
-using System.Collections.Generic;
+// Short builders and readers for the King lesson tests.
+using System;
 using System.Linq;
-using Host;
 using Lean.Touch;
-using Newtonsoft.Json.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Xunit;
 
 namespace Tests
 {
-    public abstract class LessonRig : AppTest
+    // A King lesson: the shared rig (LessonKit) with the narration text of the keys given, and an event system.
+    public abstract class LessonRig : LessonTest
     {
-        protected readonly SceneBuilder B = new SceneBuilder();
         protected LeanPitchYaw Pivot;
         protected LeanPinchCamera Pinch;
 
         // The narration JSON gives each key its own name as text.
         protected void Rig(params string[] keys)
         {
-            var n = B.Obj("Narration");
-            B.Add<AudioTextControl>(n);
-            var json = new JObject { ["title"] = "", ["text"] = new JObject(keys.Select(k => new JProperty(k, k))) };
-            B.Add<AudioTextAssetEvent>(n, "m_VoiceTextFile", new TextAsset(json.ToString()), "m_AudioClipList", new List<AudioClip>());
-            B.Add<TMPMaskControl>(n, "m_MaskSpPrefab", B.Child<SpriteRenderer>(n, "Plate").gameObject);
-            B.Find("Plate").SetActive(false);
-            var cam = B.Obj("Camera Rig");
-            B.Add<CameraInteractionControl>(cam);
-            Pivot = B.Child<LeanPitchYaw>(cam, "Pivot");
-            Pinch = B.Child<LeanPinchCamera>(Pivot.gameObject, "Camera");
-            B.Add<LeanDragCamera>(Pinch.gameObject);
-            B.Add<ConstrainLocalPosition>(Pinch.gameObject);
+            var rig = LessonKit.Rig(B, LessonKit.Text("", keys.SelectMany(k => new[] { k, k }).ToArray()));
+            Pivot = rig.GetComponentInChildren<LeanPitchYaw>(true);
+            Pinch = rig.GetComponentInChildren<LeanPinchCamera>(true);
             B.Add<EventSystem>(B.Obj("EventSystem"));
         }
 
         protected void Start() { B.Finish(); EngineLoop.Step(1); }
-
-        // Leaving the lesson unloads its scene (OnDestroy runs, static events are let go) before the engine resets.
-        public override void Dispose()
-        {
-            UnityEngine.SceneManagement.SceneManager.Load(-1);
-            base.Dispose();
-        }
 
         // The narration shown: its title when the body is the title's text, null when none is shown.
         protected static string Said()
@@ -57,10 +40,17 @@ namespace Tests
         protected Vector3 View => new Vector3(Pivot.Yaw, Pivot.Pitch, Pinch.Zoom);
         protected static bool Plated(Component label) => label.GetComponentInChildren<SpriteRenderer>() != null;
         protected static bool On(GameObject go) => go.activeSelf;
+        // Each object shown exactly where on(index) holds.
+        protected static bool All(GameObject[] gos, Func<int, bool> on) => gos.Select((g, i) => On(g) == on(i)).All(x => x);
+        protected static bool Faded(GameObject go, float a) => go.GetComponent<MeshRenderer>().materials.All(x => x.color.a == a);
+        protected static void Near(Vector3 a, Vector3 b) => Assert.True(Vector3.Distance(a, b) < 1e-3f, a + " != " + b);
         protected static float Alpha(GameObject go, int i = 0) => go.GetComponent<MeshRenderer>().materials[i].color.a;
         protected static Color Glow(GameObject go) => go.GetComponent<MeshRenderer>().materials[0].GetColor("_EmissionColor");
 
         protected GameObject Go(string name, GameObject parent = null, bool active = true) => B.Obj(name, parent, active);
+        protected GameObject[] Objs(string name, GameObject parent, int n, bool on = true) => N(n, i => Go(name + i, parent, on));
+        protected static T[] N<T>(int n, Func<int, T> f) => Enumerable.Range(0, n).Select(f).ToArray();
+        protected static Sprite Sp(string name) => new Sprite { name = name };
         protected T Add<T>(GameObject go, params object[] f) where T : Component => B.Add<T>(go, f);
         protected T Child<T>(GameObject parent, string name, params object[] f) where T : Component => B.Child<T>(parent, name, f);
 
@@ -68,7 +58,7 @@ namespace Tests
         protected GameObject Mesh(string name, GameObject parent, int n = 1, float alpha = 1)
         {
             var go = Go(name, parent);
-            Add<MeshRenderer>(go).materials = Enumerable.Range(0, n).Select(_ => new Material { color = new Color(1, 1, 1, alpha) }).ToArray();
+            Add<MeshRenderer>(go).materials = N(n, _ => new Material { color = new Color(1, 1, 1, alpha) });
             return go;
         }
 
