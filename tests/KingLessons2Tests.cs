@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EPOOutline;
+using Host;
+using Lean.Touch;
+using RenderHeads.Media.AVProVideo;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Belt = King.WorldBarometricBelt;
+using Jan = King.WorldAverageTemperatureForJanuary;
+using Jul = King.WorldAverageTemperatureInJuly;
+using Land = King.WorldLandAndSea;
+using Mon = King.WorldSeaLevelPressureMonsoon;
+using Rain = King.RainBeltShiftEasternChina;
+using Shape = King.TheShapeAndSizeOfTheEarth;
+using Solar = King.SolarRadiation;
+using Sun = King.StructureOfTheSun;
+using Tel = King.TellurionUpOfGraticules;
+
+namespace Tests
+{
+    // King lessons, part 2 (H22-H42): each test builds the lesson's objects under one root, with the lesson rig
+    // (narration, label plate, lesson camera, event system), then acts as the user.
+    public class KingLessons2Tests : AppTest
+    {
+        readonly SceneBuilder S = new SceneBuilder();
+        GameObject Root;
+        AudioTextPanel Panel;
+        LeanPitchYaw Yaw;
+        LeanPinchCamera Pinch;
+
+        // The rig; keys are the narration texts the lesson's AudioTextAssetEvent holds (each text is the key and "。").
+        void Rig(params string[] keys)
+        {
+            Root = S.Obj("Lesson");
+            var ctl = S.Add<AudioTextControl>(Root);
+            var json = "{\"title\":\"\",\"text\":{" + string.Join(",", keys.Select(k => $"\"{k}\":\"{k}。\"")) + "}}";
+            S.Add<AudioTextAssetEvent>(Root, "m_VoiceTextFile", new TextAsset(json), "m_AudioClipList", new List<AudioClip>());
+            S.Add<TMPMaskControl>(Root, "m_MaskSpPrefab", S.Add<SpriteRenderer>(O("Plate", false)).gameObject);
+            S.Add<EventSystem>(Root);
+            Yaw = S.Child<LeanPitchYaw>(O("Camera"), "Pivot");
+            S.Add<CameraInteractionControl>(Yaw.transform.parent.gameObject);
+            Pinch = S.Child<LeanPinchCamera>(Yaw.gameObject, "Lens");
+            var p = O("Audio Text Panel");
+            S.Add<CanvasGroup>(p);
+            Panel = S.Add<AudioTextPanel>(p, "m_ExpanedToggle", S.Child<Toggle>(p, "Expand"), "m_InfoTrans", (RectTransform)S.Obj("Info", p).transform,
+                "m_TitleText", S.Child<Text>(S.Child<HorizontalLayoutGroup>(p, "Head").gameObject, "Title"), "m_InfoTMP", S.Child<TextMeshProUGUI>(p, "Body"),
+                "m_AudioPanel", S.Obj("Voice", p), "m_AudioToggle", S.Child<Toggle>(p, "Mute"), "m_AudioSource", S.Add<AudioSource>(p));
+            SceneBuilder.Set(ctl, "m_InsObj", p);
+            SceneBuilder.Set(ctl, "m_AudioTextPanel", Panel);
+        }
+
+        void Go() { S.Finish(); EngineLoop.Step(); }
+        GameObject O(string n, bool on = true) => S.Obj(n, Root, on);
+        GameObject[] Os(bool on, params string[] n) => n.Select(x => O(x, on)).ToArray();
+        T C<T>(string n, params object[] f) where T : Component => S.Child<T>(Root, n, f);
+        TextMeshPro Label(string n) => C<TextMeshPro>(n);
+        Toggle Tog<T>(string n, params object[] f) where T : Component { var t = C<Toggle>(n); S.Add<T>(t.gameObject, f); return t; }
+        MeshRenderer Mr(string n, int k = 1, float a = 1)
+        {
+            var r = C<MeshRenderer>(n);
+            r.materials = Enumerable.Range(0, k).Select(_ => new Material { color = new Color(1, 1, 1, a) }).ToArray();
+            return r;
+        }
+        static Sprite Sp(string n) => new Sprite { name = n };
+        GameObject G(string n) => Root.GetComponentsInChildren<Transform>(true).First(t => t.name == n).gameObject;
+        bool On(string n) => G(n).activeSelf;
+        Toggle T(string n) => G(n).GetComponent<Toggle>();
+        float A(string n, int i = 0) => G(n).GetComponent<MeshRenderer>().materials[i].color.a;
+        static Color Em(Renderer r) => r.materials[0].GetColor("_EmissionColor");
+        static void Click(Component c) => EngineLoop.Click(c.gameObject);
+
+        // The narration shown (null: stopped).
+        void Said(string key)
+        {
+            Assert.Equal(key != null, Panel.GetComponent<CanvasGroup>().interactable);
+            if (key != null) Assert.Equal((key, "        " + key + "。"), (Field<Text>(Panel, "m_TitleText").text, Field<TMP_Text>(Panel, "m_InfoTMP").text));
+        }
+        void View(float yaw, float pitch, float zoom) => Assert.Equal(new Vector3(yaw, pitch, zoom), new Vector3(Yaw.Yaw, Yaw.Pitch, Pinch.Zoom));
+        static bool Plated(Component label)
+        {
+            var p = Field<GameObject>(TMPMaskControl.Ins, "m_SR");
+            return p != null && p.activeSelf && p.transform.parent == label.transform;
+        }
+
+        public override void Dispose()
+        {
+            var errors = EngineLoop.Errors.ToArray();
+            base.Dispose();
+            Assert.Empty(errors);
+        }
+
+        [Fact]
+        public void H22_RainBeltHotspotShowsPlatePictureAndNarration()
+        {
+            Rig("梅雨锋", "华北雨季");
+            var info = O("Info", false);
+            var pic = C<Image>("Picture");
+            var name = C<Text>("Name");
+            var spots = new[] { "梅雨锋", "华北雨季" }.Select((n, i) => S.Add<Rain.HotSpotControl>(Label(n).gameObject, "HotSpotImage", pic,
+                "hotSpot", info, "hotSpotName", name, "hotSpotSprite", Sp(n + "图"), "num", i)).ToArray();
+            C<Rain.MenuButtonManager>("Map", "HotSpot", spots.Select(s => s.gameObject).ToArray());
+            Go();
+            Click(spots[0]);
+            Assert.True(info.activeSelf && Plated(spots[0]));
+            Assert.Equal(("梅雨锋", "梅雨锋图"), (name.text, pic.sprite.name));
+            Said("梅雨锋");
+            Click(spots[1]);
+            Assert.False(spots[0].HotspotBool);
+            Assert.True(Plated(spots[1]));
+            Said("华北雨季");
+            Click(spots[1]);
+            Assert.False(Plated(spots[1]));
+            Said(null);
+            spots[1].CloseHotSpot();
+            Assert.False(info.activeSelf);
+        }
+
+        [Fact]
+        public void H23_SolarRadiationHotspotsSwitchVideoWavesAndMenu()
+        {
+            Rig("太阳辐射", "电磁波");
+            var video = O("Video", false);
+            var player = S.Child<MediaPlayer>(video, "Player");
+            player.OpenMedia(MediaPathType.RelativeToStreamingAssetsFolder, "太阳辐射.mp4"); // the player's auto-open in the scene
+            S.Add<VideoManage>(video, "m_MediaPlayer", player, "PlayButton", S.Obj("PlayBtn", video, false), "RebroadcastButton",
+                S.Obj("Replay", video, false), "Loding", S.Obj("Loading", video, false));
+            var waves = Os(true, "W0", "W1", "W2");
+            var sun = O("Sun");
+            var spots = new[] { "太阳辐射", "电磁波", "地球" }.Select((n, i) => { var l = Label(n); return S.Add<Solar.HotControl>(l.gameObject,
+                "HotInt", i, "m_textMeshPro", l, "SolarRadiation", sun, "m_Video", video, "ElectromagneticWave", waves,
+                "pos", new Vector3(10, 20, 30), "focusPos", Vector3.one); }).ToArray();
+            C<Solar.SolarRadiationManage>("Manage", "HotControl", spots.Select(s => s.gameObject).ToArray(), "InitializeUI", O("Init"),
+                "MenuBar", Enumerable.Range(0, 3).Select(i => C<Toggle>("Bar" + i).gameObject).ToArray(), "RadiationMenu", O("Menu", false),
+                "RadiationLegend", Os(false, "L0", "L1"));
+            Go();
+            Click(spots[0]);
+            Assert.True(video.activeSelf && On("W2") && Plated(spots[0]));
+            Assert.False(On("Init") || On("Sun") || On("W0"));
+            Said("太阳辐射");
+            View(0, 0, 35);
+            EngineLoop.Run(1);
+            Assert.False(On("Loading"));
+            Assert.True(player.Control.GetCurrentTime() > 0.5);
+            spots[0].OnClose();
+            Assert.Equal(0, player.Control.GetCurrentTime());
+            Assert.False(video.activeSelf);
+            Click(spots[1]);
+            Assert.False(spots[0].isup || On("W2"));
+            Assert.True(On("W0"));
+            Said("电磁波");
+            Click(spots[2]);
+            Said(null);
+            Assert.True(On("Menu"));
+            View(10, 20, 30);
+            Click(spots[2]);
+            Assert.True(On("Init") && On("Sun") && On("W2"));
+            Assert.False(On("Menu") || Plated(spots[2]));
+            View(0, 0, 35);
+        }
+
+        [Fact]
+        public void H24_RadiationMenuShowsLegendsAndEarthLayers()
+        {
+            Rig("太阳辐射能量", "地球热量");
+            var e0 = Mr("Earth");
+            S.Add<Outlinable>(e0.gameObject).OutlineParameters.Enabled = false;
+            var e1 = Mr("Earth2", 1, 0);
+            C<Solar.SolarRadiationManage>("Manage", "RadiationLegend", Os(false, "L0", "L1"), "HotSumControl", O("Spots"),
+                "Eath", new[] { e0.gameObject, e1.gameObject }, "EathCircle", O("Circle"));
+            var text = C<Text>("Label");
+            var t1 = Tog<Solar.MenuBarControl>("太阳辐射能量", "HotInt", 1, "HotText", text);
+            var t2 = Tog<Solar.MenuBarControl>("地球热量", "HotInt", 2, "HotText", text);
+            Go();
+            t1.isOn = true;
+            EngineLoop.Run(2.05f);
+            Said("太阳辐射能量");
+            Assert.False(On("Spots") || On("Circle"));
+            Assert.True(On("L0") && e0.GetComponent<Outlinable>().OutlineParameters.Enabled);
+            Assert.Equal((2f, new Color(28 / 255f, 230 / 255f, 233 / 255f)), (e0.material.GetFloat("alpha"), text.color));
+            t1.isOn = false;
+            EngineLoop.Run(2.05f);
+            Said(null);
+            Assert.True(On("Spots") && On("Circle"));
+            Assert.False(On("L0") || e0.GetComponent<Outlinable>().OutlineParameters.Enabled);
+            Assert.Equal(0, e0.material.GetFloat("alpha"));
+            t2.isOn = true;
+            EngineLoop.Run(2.05f);
+            Assert.True(On("L1"));
+            Assert.Equal(1, e1.material.color.a);
+            t2.isOn = false;
+            EngineLoop.Run(2.05f);
+            Assert.False(On("L1"));
+            Assert.Equal(0, e1.material.color.a);
+        }
+
+        [Fact]
+        public void H25_SunMenuNarratesAndDissolvesIntoCutaways()
+        {
+            Rig("太阳", "太阳的结构-内部", "太阳的结构-大气层");
+            C<Sun.TheMenuEvent>("MenuEvent", "Corona", Mr("Corona").gameObject, "Aperture", O("Aperture"), "SpecialEffects", O("Effects"));
+            C<Sun.HotSpotEvent>("HotSpots", "BlinkingMater", new GameObject[0], "HotSpotSprite", new SpriteRenderer[0]);
+            C<Sun.SunTheMenuManage>("SunMenu", "DefaultPos", new Vector3(0, 0, 50));
+            var cut = new object[] { "SunEntire", O("Sun"), "Cake", Mr("Cake").gameObject, "Piece", Mr("Piece").gameObject, "DefaultPos", new Vector3(0, 0, 50) };
+            C<Sun.LnsideTheSunManage>("Inside", cut.Concat(new object[] { "SunIllustration", O("InPicture", false), "HotSpot", O("InSpots", false), "Pos", new Vector3(30, 10, 40) }).ToArray());
+            C<Sun.SolarAtmosphereManage>("Atmosphere", cut.Concat(new object[] { "SunIllustration", O("AtPicture", false), "HotSpot", O("AtSpots", false), "Pos", new Vector3(60, 10, 40) }).ToArray());
+            var tabs = Enum.GetValues<Sun.TheMenuEnum.TheMenuenum>().Select(e => Tog<Sun.TheMenuControl>(e.ToString(), "m_typeface", C<Text>(e + "字"), "type", e)).ToArray();
+            Go();
+            tabs[0].isOn = true;
+            Said("太阳");
+            View(0, 0, 50);
+            tabs[0].isOn = false;
+            Said(null);
+            tabs[1].isOn = true;
+            EngineLoop.Run(1.05f);
+            Said("太阳的结构-内部");
+            Assert.True(On("InPicture") && On("InSpots"));
+            Assert.False(On("Sun"));
+            Assert.Equal((1f, 1f), (G("Cake").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve"), G("Piece").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve")));
+            View(30, 10, 40);
+            tabs[1].isOn = false;
+            EngineLoop.Run(1.05f);
+            Said(null);
+            Assert.True(On("Sun"));
+            Assert.False(On("InPicture"));
+            Assert.Equal(0, G("Piece").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve"));
+            View(0, 0, 50);
+            tabs[2].isOn = true;
+            Said("太阳的结构-大气层");
+            Assert.True(On("AtPicture") && On("AtSpots"));
+            View(60, 10, 40);
+        }
+
+        [Fact]
+        public void H26_SunLayerHotspotsBlinkAndShowCorona()
+        {
+            Rig("光球层", "日冕层", "太阳的结构-大气层");
+            var corona = Mr("Corona", 1, 0);
+            var glow = Mr("Glow");
+            var selected = Sp("选中");
+            var ev = C<Sun.HotSpotEvent>("HotSpots", "BlinkingMater", new[] { glow.gameObject }, "SelectedSprite", selected, "CurrentSprite", Sp("默认"));
+            var icons = new List<SpriteRenderer>();
+            var fx = O("Effects");
+            var spots = new[] { Sun.TheMenuEnum.HotSpot.光球层, Sun.TheMenuEnum.HotSpot.日冕层 }.Select(e =>
+            {
+                var blink = O(e + "闪", false);
+                S.Add<Image>(blink);
+                S.Add<Sun.BlinkingControl>(blink);
+                icons.Add(C<SpriteRenderer>(e + "图"));
+                var l = Label(e.ToString());
+                ev.HotSpotDic[e] = new List<GameObject> { l.gameObject, blink };
+                return S.Add<Sun.HotSpotControl>(l.gameObject, "type", e, "Blinking", blink, "Corona", corona.gameObject, "Aperture", O(e + "光圈", false),
+                    "SpecialEffects", fx, "BlinkingMater", glow.gameObject, "ObjectivesColor", Color.red, "HotSpotSprite", icons.Last());
+            }).ToArray();
+            SceneBuilder.Set(ev, "HotSpotSprite", icons.ToArray());
+            Go();
+            Click(spots[0]);
+            EngineLoop.Run(0.5f);
+            Said("光球层");
+            Assert.True(Plated(spots[0]) && On("光球层闪") && On("Effects"));
+            Assert.Equal(selected, icons[0].sprite);
+            Assert.True(G("光球层闪").GetComponent<Image>().color.a < 0.5f);
+            Assert.NotEqual(Color.white, glow.material.GetColor("_EmissionColor"));
+            Click(spots[1]);
+            EngineLoop.Run(1.05f);
+            Said("日冕层");
+            Assert.False(spots[0].IsHotSpot || On("光球层闪") || On("Effects"));
+            Assert.Equal(("默认", "选中"), (icons[0].sprite.name, icons[1].sprite.name));
+            Assert.Equal(Color.white, glow.material.GetColor("_EmissionColor"));
+            Assert.Equal(0.9098039f, corona.material.color.a, 4);
+            Assert.True(On("日冕层光圈"));
+            Click(spots[1]);
+            EngineLoop.Run(1.05f);
+            Said("太阳的结构-大气层");
+            Assert.False(Plated(spots[1]) || On("日冕层光圈"));
+            Assert.Equal(0, corona.material.color.a);
+        }
+
+        // The graticule globe: hotspots (named, index = HotSpotInt) over their parallels, and the globe's markers.
+        Tel.HotSpotManage[] Globe(params string[] spots)
+        {
+            var m = spots.Select((n, i) => { var l = Label(n); return S.Add<Tel.HotSpotManage>(l.gameObject, "m_TextPro", l, "HotSpotInt", i); }).ToArray();
+            C<Tel.HotSpot>("Globe", "m_HotSpotManage", m, "ParallelLatitude", spots.Select(n => Mr(n + "线").gameObject).ToArray(),
+                "Dipolar", O("Poles"), "FabricWith", O("Zones", false), "Line", O("Lines"), "Number", O("Numbers"));
+            return m;
+        }
+
+        [Fact]
+        public void H27_GraticuleMenuShowsModelsAndCamera()
+        {
+            Rig("极点");
+            var spot = Globe("赤道")[0];
+            C<Tel.MainMenuManage>("Menu", "MenuModel", Os(false, "M0", "M1", "M2", "M3"), "HotSpot", Os(false, "H1", "H2", "H3"),
+                "BottomMenu", new[] { C<Toggle>("南北", "m_IsOn", true).gameObject }, "UpAndDown", new GameObject[0], "Around", new GameObject[0]);
+            var pole = Tog<Tel.MainMenu>("极点", "MenuLabel", C<Text>("l0"), "menuType", Tel.MainMenu.Menu.极点, "CameraPos", new Vector3(0, 60, 30));
+            var lat = Tog<Tel.MainMenu>("纬线纬度", "MenuLabel", C<Text>("l1"), "menuType", Tel.MainMenu.Menu.纬线纬度, "CameraPos", new Vector3(90, 0, 35));
+            Go();
+            EngineLoop.Run(0.25f);
+            View(-242.7086f, 2.083309f, 35);
+            spot.HotSpotBool = true;
+            pole.isOn = true;
+            Assert.True(On("M0"));
+            Assert.False(On("M1") || On("H1") || spot.HotSpotBool || T("南北").isOn);
+            View(0, 60, 30);
+            Said("极点");
+            pole.isOn = false;
+            Assert.False(On("M0"));
+            View(-242.7086f, 2.083309f, 35);
+            Said(null);
+            lat.isOn = true;
+            Assert.True(On("M1") && On("H1"));
+            View(90, 0, 35);
+            Said(null);
+        }
+
+        [Fact]
+        public void H28_GraticuleHotspotsRedenTheirParallels()
+        {
+            Rig("北回归线", "赤道");
+            var spots = Globe("北极圈", "北回归线", "赤道");
+            var lines = spots.Select(s => G(s.name + "线").GetComponent<MeshRenderer>()).ToArray();
+            Go();
+            Click(spots[2]);
+            Assert.Equal(new[] { Color.red, Color.white, Color.red }, lines.Select(Em));
+            Assert.True(Plated(spots[2]));
+            Said("赤道");
+            Click(spots[1]);
+            Assert.Equal(new[] { Color.white, Color.red, Color.white }, lines.Select(Em));
+            Assert.False(spots[2].HotSpotBool);
+            Said("北回归线");
+            Click(spots[1]);
+            Assert.All(lines, l => Assert.Equal(Color.white, Em(l)));
+            Assert.False(Plated(spots[1]));
+            Said(null);
+        }
+
+        [Fact]
+        public void H29_HemisphereTogglesPartTintAndShowZones()
+        {
+            Rig("南北半球", "东西半球", "纬度带");
+            C<King.BottomMenuManage>("Bottom");
+            Globe();
+            C<Tel.MainMenuManage>("Menu", "UpAndDown", Os(false, "UpDown"), "Around", Os(false, "Around"));
+            var north = Mr("北半球");
+            var meridians = Mr("经线");
+            var half = S.Add<NorthOrSouthEvent>(O("Half"), "TargetEndValue", new Vector3(0, 2, 0), "EndValue", Vector3.zero, "TargetEndValueZ", new Vector3(0, 0, 2),
+                "EndValueZ", Vector3.zero, "ColorBool", true, "TargetColor", Color.red, "DefaultColor", Color.white, "ColorObj", north.gameObject,
+                "ColorObjZ", meridians.gameObject, "Legend", O("Legend", false), "LegendZ", O("LegendZ", false)).transform;
+            var east = Mr("东半球");
+            S.Add<Tel.EastAndWestEvent>(east.gameObject, "TargetEndValue", -2f, "EndValue", 0f, "TargetColor", Color.black, "DefaultColor", Color.white);
+            var tabs = Enum.GetValues<Tel.BottomMenu.M_BottomMenu>().Select(e => Tog<Tel.BottomMenu>(e.ToString(), "ToggleImag", O(e + "选中", false), "type", e)).ToArray();
+            Go();
+            tabs[0].isOn = true;
+            EngineLoop.Run(0.8f);
+            Said("南北半球");
+            Assert.Equal(new Vector3(0, 2, 0), half.position);
+            Assert.True(On("UpDown") && On("Legend") && On("南北半球选中"));
+            Assert.False(On("Numbers"));
+            Assert.Equal(Color.red, Em(north));
+            tabs[0].isOn = false;
+            EngineLoop.Run(0.4f);
+            Said(null);
+            Assert.Equal(Vector3.zero, half.position);
+            Assert.False(On("Legend") || On("UpDown"));
+            Assert.Equal(Color.white, Em(north));
+            tabs[1].isOn = true;
+            EngineLoop.Run(0.8f);
+            Said("东西半球");
+            Assert.Equal((new Vector3(0, 0, 2), -2f), (half.position, east.transform.position.z));
+            Assert.Equal((Color.black, Color.red), (Em(east), Em(meridians)));
+            Assert.True(On("Around") && On("LegendZ"));
+            Assert.False(On("Poles"));
+            tabs[1].isOn = false;
+            EngineLoop.Run(0.4f);
+            Assert.Equal((0f, Color.white), (east.transform.position.z, Em(east)));
+            tabs[2].isOn = true;
+            Said("纬度带");
+            View(179.6382f, 1.859507f, 35);
+            Assert.False(On("Lines") || On("Poles"));
+            Assert.True(On("Zones"));
+        }
+    }
+}
