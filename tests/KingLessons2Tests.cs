@@ -383,5 +383,103 @@ namespace Tests
             Assert.False(On("Lines") || On("Poles"));
             Assert.True(On("Zones"));
         }
+
+        [Fact]
+        public void H30_EarthTabsShowSizeOrShadowWithTurningMoon()
+        {
+            Rig("地球的形状和大小", "地球的影子");
+            var pivot = O("MoonPivot");
+            pivot.transform.localRotation = Quaternion.Euler(0, 90, 0);
+            S.Add<LoadingEvent>(pivot, "m_RotateSpeed", 20f, "Direction", Vector3.up).enabled = false;
+            C<Shape.EarthManage>("Earth", "EarhSize", Os(true, "Size"), "EarhSizeHotspot", O("SizeSpot", false), "EarhSizeEquator", O("Equator", false),
+                "EarhEclipseMoon", new[] { O("Shadow", false), pivot, O("Moon", false) });
+            var size = Tog<Shape.ToggleManage>("形状", "TitleText", C<Text>("t0"), "TitleInt", 0);
+            var shadow = Tog<Shape.ToggleManage>("影子", "TitleText", C<Text>("t1"), "TitleInt", 1);
+            Go();
+            size.isOn = true;
+            Said("地球的形状和大小");
+            Assert.False(On("Size"));
+            Assert.True(On("SizeSpot") && On("Equator"));
+            View(46, 30, 25);
+            size.isOn = false;
+            Said(null);
+            View(0, 0, 52);
+            shadow.isOn = true;
+            EngineLoop.Run(1);
+            Said("地球的影子");
+            Assert.True(On("Size") && On("Shadow") && On("Moon"));
+            Assert.False(On("SizeSpot"));
+            Assert.Equal(20, pivot.transform.localEulerAngles.y, 0);
+            shadow.isOn = false;
+            Said(null);
+            Assert.False(On("Shadow") || pivot.GetComponent<LoadingEvent>().enabled);
+        }
+
+        [Fact]
+        public void H31_EclipseProcessHidesARPanelAndLightsStages()
+        {
+            Rig("地球的影子");
+            var ar = S.Add<Canvas>(O("AR Panel"));
+            S.Add<ARPanel>(ar.gameObject);
+            C<Shape.EarthManage>("Earth", "EarthPerspective", Os(false, "View"), "HomePage", Os(true, "Home"));
+            var stages = Enumerable.Range(0, 5).Select(i => C<Text>("S" + i)).ToArray();
+            var label = Label("Stage");
+            var proc = C<Shape.TheEclipseProcess>("Moon", "textPro", label, "textProUI", O("StageUI", false), "TheEclipseProcessText", stages,
+                "ToggleUI", Os(true, "Arrow", "Drawer"));
+            Go();
+            ar.enabled = true; // the AR panel shows the lesson
+            Shape.EarthManage.ins.OnOnTheEclipseProcessButton(true);
+            proc.OnToggle(true);
+            EngineLoop.Run(0.5f);
+            Assert.True(On("View"));
+            Assert.False(On("Home") || ar.enabled || Yaw.enabled);
+            Assert.True(Pinch.enabled);
+            View(0, 0, 30);
+            Assert.Equal((180f, 650f), (G("Arrow").transform.eulerAngles.z, ((RectTransform)G("Drawer").transform).anchoredPosition.y));
+            var stage = new GameObject("食甚").AddComponent<BoxCollider>();
+            EngineLoop.Send(proc.gameObject, "OnTriggerEnter", stage);
+            Assert.True(On("StageUI"));
+            Assert.Equal("食甚", label.text);
+            Assert.Equal(new Color(1 / 255f, 1, 1, 1), stages[2].color);
+            Assert.Equal(new Color(1, 1, 1, 0.5f), stages[0].color);
+            EngineLoop.Send(proc.gameObject, "OnTriggerExit", stage);
+            Assert.False(On("StageUI"));
+            Shape.EarthManage.ins.OnOnTheEclipseProcessButton(false);
+            EngineLoop.Run(0.3f);
+            Said("地球的影子");
+            Assert.True(ar.enabled && On("Home") && Yaw.enabled);
+            View(0, 0, 52);
+        }
+
+        [Fact]
+        public void H32_SatellitePicturesPageWithArrowsAndDots()
+        {
+            Rig("地球的影子");
+            var map = O("SatelliteMap", false);
+            var left = C<Button>("Left", "m_Interactable", false);
+            var right = C<Button>("Right");
+            var pics = Enumerable.Range(0, 4).Select(i => Sp("卫星" + i)).ToArray();
+            var dots = Enumerable.Range(0, 4).Select(i => C<Image>("Dot" + i)).ToArray();
+            var sat = S.Add<Shape.EarthSatelliteMap>(map, "LeftButton", left.gameObject, "RightButton", right.gameObject, "EarthImage", C<Image>("Picture"),
+                "EarthSprite", pics, "dotImage", dots, "dotSprite", new[] { Sp("实心"), Sp("空心") });
+            C<Shape.EarthManage>("Earth", "EarhSatelliteMap", map);
+            Go();
+            AudioTextControl.Ins.Play("地球的影子");
+            Shape.EarthManage.ins.OnEarhSatelliteMap();
+            Assert.True(map.activeSelf);
+            Said(null);
+            for (int i = 0; i < 3; i++) sat.OnArrowsButton("右");
+            Assert.Equal("卫星3", G("Picture").GetComponent<Image>().sprite.name);
+            Assert.Equal("空心空心空心实心", string.Concat(dots.Select(d => d.sprite.name)));
+            Assert.False(right.interactable);
+            Assert.True(left.interactable);
+            sat.OnArrowsButton("左");
+            Assert.Equal("卫星2", G("Picture").GetComponent<Image>().sprite.name);
+            Assert.True(right.interactable);
+            sat.OnDotImage(0);
+            Assert.Equal("实心空心空心空心", string.Concat(dots.Select(d => d.sprite.name)));
+            sat.OnReturn();
+            Assert.False(map.activeSelf);
+        }
     }
 }

@@ -88,7 +88,7 @@ namespace King.TheShapeAndSizeOfTheEarth
             // driver, 0 and 2 are shown or hidden.
             EarhEclipseMoon[0].SetActive(isup);
             EarhEclipseMoon[1].GetComponent<LoadingEvent>().enabled = isup;
-            EarhEclipseMoon[1].transform.localRotation = new Quaternion(0, 0, 0, 0);
+            EarhEclipseMoon[1].transform.localRotation = Quaternion.identity;
             EarhEclipseMoon[2].SetActive(isup);
         }
 
