@@ -481,5 +481,75 @@ namespace Tests
             sat.OnReturn();
             Assert.False(map.activeSelf);
         }
+
+        // A temperature map (January or July): one hotspot per topic (HotControl.MyEnum), the picture panel, four outlines, the sweep map.
+        GameObject[] Temps<TUI, THot, TBorder>() where TUI : Component where THot : Component where TBorder : Component
+        {
+            var e = typeof(THot).GetNestedType("MyEnum");
+            Rig(Enum.GetNames(e));
+            var spots = Enum.GetNames(e).Select((n, i) => { var l = Label(n); return S.Add<THot>(l.gameObject, "vec3", new Vector3(i * 10, 10, 30),
+                "m_textMeshPro", l, "m_HotBool", true, "m_Hot", Enum.ToObject(e, i)).gameObject; }).ToArray();
+            C<TBorder>("Border", "m_outlinable", Enumerable.Range(0, 4).Select(i => C<Outlinable>("Outline" + i)).ToArray(), "m_color", new[] { Color.white, Color.red });
+            C<TUI>("UI", "m_HotUI", O("HotUI", false), "m_HotImage", C<Image>("Picture"), "m_HotText", C<Text>("Caption"),
+                "m_HotImageReplace", new[] { Sp("最低气温图"), Sp("最高气温图") }, "HotControl", spots, "HotHaiLu", O("HaiLu"), "TextureGradualChan", Mr("Sweep"));
+            Go();
+            return spots;
+        }
+
+        // Taps a hotspot and waits the camera's 500 ms.
+        static void Tap(GameObject g) { EngineLoop.Click(g); EngineLoop.RunUntil(() => false, 0.6f); }
+        Color Outline(int i) => G("Outline" + i).GetComponent<Outlinable>().OutlineParameters.Color;
+        float Sweep(string p) => G("Sweep").GetComponent<MeshRenderer>().material.GetFloat(p);
+
+        [Fact]
+        public void H33_JanuaryHotspotsShowPictureOutlineOrSweep()
+        {
+            var spots = Temps<Jan.HotManageUI, Jan.HotControl, Jan.BorderColorControl>();
+            Tap(spots[0]);
+            Said("极端最低气温");
+            Assert.True(Plated(spots[0].transform) && On("HotUI"));
+            Assert.False(On("HaiLu"));
+            View(0, 10, 30);
+            Assert.Equal(("最低气温图", "最低气温图"), (G("Picture").GetComponent<Image>().sprite.name, G("Caption").GetComponent<Text>().text));
+            Jan.HotManageUI.ins.OnHotUIExit();
+            Assert.False(On("HotUI"));
+            Tap(spots[1]);
+            Assert.Equal(Color.red, Outline(0));
+            Assert.True(Plated(spots[1].transform));
+            Tap(spots[4]);
+            Assert.Equal((Color.white, Color.red), (Outline(0), Outline(1)));
+            Tap(spots[2]);
+            Said("气温与经纬度的关系");
+            EngineLoop.Run(12.1f);
+            Assert.Equal((1f, 1f), (Sweep("FadeParameter"), Sweep("GradualChange")));
+            Tap(spots[2]);
+            Said(null);
+            Assert.False(Plated(spots[2].transform));
+            Assert.Equal(Color.white, Outline(1));
+            Assert.True(spots[2].GetComponent<Jan.HotControl>().m_HotBool);
+        }
+
+        [Fact]
+        public void H34_JulyHotspotsOutlineTerrainLandSeaLatitudeAndCurrents()
+        {
+            var spots = Temps<Jul.HotManageUI, Jul.HotControl, Jul.BorderColorControl>();
+            Tap(spots[5]);
+            Said("气温与地形的关系");
+            Assert.Equal(Color.red, Outline(0));
+            Tap(spots[1]);
+            Assert.Equal((Color.white, Color.red), (Outline(0), Outline(2)));
+            Tap(spots[4]);
+            Assert.Equal(Color.red, Outline(3));
+            Tap(spots[2]);
+            EngineLoop.Run(2.1f);
+            Assert.Equal((Color.red, Color.white), (Outline(1), Outline(3)));
+            Assert.Equal(1, Sweep("FadeParameter"));
+            Tap(spots[3]);
+            Assert.True(On("HotUI"));
+            Assert.Equal("最高气温图", G("Caption").GetComponent<Text>().text);
+            Tap(spots[3]);
+            Said(null);
+            Assert.False(Plated(spots[3].transform));
+        }
     }
 }
