@@ -496,8 +496,13 @@ namespace Tests
             return spots;
         }
 
-        // Taps a hotspot and waits the camera's 500 ms.
-        static void Tap(GameObject g) { EngineLoop.Click(g); EngineLoop.RunUntil(() => false, 0.6f); }
+        // Opens a hotspot and waits the camera's 500 ms, until the hotspot's next tap would close it.
+        static void Tap(GameObject g)
+        {
+            EngineLoop.Click(g);
+            var h = g.GetComponents<Component>().First(c => c.GetType().Name == "HotControl");
+            Assert.True(EngineLoop.RunUntil(() => !Field<bool>(h, "m_HotBool")));
+        }
         Color Outline(int i) => G("Outline" + i).GetComponent<Outlinable>().OutlineParameters.Color;
         float Sweep(string p) => G("Sweep").GetComponent<MeshRenderer>().material.GetFloat(p);
 
@@ -522,7 +527,7 @@ namespace Tests
             Said("气温与经纬度的关系");
             EngineLoop.Run(12.1f);
             Assert.Equal((1f, 1f), (Sweep("FadeParameter"), Sweep("GradualChange")));
-            Tap(spots[2]);
+            EngineLoop.Click(spots[2]);
             Said(null);
             Assert.False(Plated(spots[2].transform));
             Assert.Equal(Color.white, Outline(1));
@@ -547,9 +552,118 @@ namespace Tests
             Tap(spots[3]);
             Assert.True(On("HotUI"));
             Assert.Equal("最高气温图", G("Caption").GetComponent<Text>().text);
-            Tap(spots[3]);
+            EngineLoop.Click(spots[3]);
             Said(null);
             Assert.False(Plated(spots[3].transform));
+        }
+
+        [Fact]
+        public void H35_CirculationMenuShowsItsModelGroup()
+        {
+            Rig("单圈环流", "季节移动");
+            var spot = C<Belt.HotspotControl>("西风带");
+            C<Belt.HotspotManage>("Hotspots", "hotspot", new[] { spot.gameObject });
+            C<Belt.ModelsManage>("Models", "DefaultModels", Os(true, "Default"), "SingleLap", Os(false, "Single"), "ThreeCircles", Os(false, "Three"),
+                "SeasonalMovement", Os(false, "Season"));
+            var clip = C<Animation>("Belts");
+            S.Add<Belt.AnimationSpeed>(clip.gameObject, "m_Animation", clip, "AnimationString", "three_circles_1", "speed", -1f);
+            Toggle Menu(Belt.TheMenuControl.TheMenuEnum e, float yaw) => Tog<Belt.TheMenuControl>(e.ToString(), "m_typeface", C<Text>(e + "字"), "type", e,
+                "Defaultpos", new Vector3(0, 0, 40), "ObjectivesPos", new Vector3(yaw, 20, 30));
+            var single = Menu(Belt.TheMenuControl.TheMenuEnum.单圈环流, 30);
+            var season = Menu(Belt.TheMenuControl.TheMenuEnum.季节移动, 60);
+            Go();
+            Assert.Equal(-1, clip["three_circles_1"].speed);
+            spot.HotSpotIsup = true;
+            single.isOn = true;
+            Assert.True(On("Single"));
+            Assert.False(On("Default") || spot.HotSpotIsup);
+            Said("单圈环流");
+            View(30, 20, 30);
+            single.isOn = false;
+            Assert.True(On("Default"));
+            Assert.False(On("Single"));
+            Said(null);
+            View(0, 0, 40);
+            season.isOn = true;
+            Assert.True(On("Season"));
+            Said("季节移动");
+        }
+
+        [Fact]
+        public void H36_BeltHotspotsOneOnAtATime()
+        {
+            Rig("极地东风", "西风带");
+            C<Belt.HotspotManage>("Hotspots", "hotspot", new GameObject[0]);
+            var east = C<Belt.HotspotControl>("a", "m_Type", Belt.HotspotControl.HotSpotEnum.极地东风);
+            var west = C<Belt.HotspotControl>("b", "m_Type", Belt.HotspotControl.HotSpotEnum.西风带);
+            Go();
+            Click(west);
+            Assert.True(west.HotSpotIsup);
+            Said("西风带");
+            Click(east);
+            Assert.Equal((true, false), (east.HotSpotIsup, west.HotSpotIsup));
+            Said("极地东风");
+            Click(east);
+            Assert.False(east.HotSpotIsup);
+            Said(null);
+        }
+
+        // The land-and-sea globe: grid lines, the default globe and atmosphere, and the two mode toggles.
+        Land.TheMenuManage LandAndSea()
+        {
+            Toggle Mode(Land.TheMenuControl.TheMenuEnum e) => Tog<Land.TheMenuControl>(e.ToString(), "m_typeface", C<Text>(e + "字"), "HotSpot", O(e + "热点", false),
+                "type", e, "Earth", O(e + "地球", false));
+            var atmo = C<Toggle>("大气");
+            var m = C<Land.TheMenuManage>("Manage", "Earth", O("Earth"), "m_TextMeshPro", Label("Grid"), "AtmosphereObj", O("Atmosphere", false), "AtmosphereToggle", atmo,
+                "Lines", Mr("Lines"), "Board", Mode(Land.TheMenuControl.TheMenuEnum.板块模式), "Satellite", Mode(Land.TheMenuControl.TheMenuEnum.卫星模式));
+            atmo.onValueChanged.AddPersistentListener(m, "OnAtmosphere"); // wired in the scene
+            return m;
+        }
+
+        [Fact]
+        public void H37_LandSeaModesSwapGlobesAndAtmosphere()
+        {
+            Rig();
+            LandAndSea();
+            var asia = Label("亚洲");
+            S.Add<Land.HotSpotControl>(asia.gameObject, "HotSottype", Land.HotSpotControl.HotspotEnum.亚洲, "Stroke", O("亚洲描边"));
+            Go();
+            T("板块模式").isOn = true;
+            Assert.True(On("板块模式热点") && On("板块模式地球") && On("Earth"));
+            T("大气").isOn = true;
+            Assert.True(On("Atmosphere"));
+            T("板块模式").isOn = false;
+            Assert.False(On("板块模式热点") || On("Atmosphere") || T("大气").isOn || On("亚洲描边"));
+            View(-267.8477f, -1.234309f, 40);
+            T("卫星模式").isOn = true;
+            Assert.True(On("卫星模式热点") && On("卫星模式地球"));
+            Assert.False(On("Earth"));
+        }
+
+        [Fact]
+        public void H38_LandSeaHotspotsRedenGridOrOutlineArea()
+        {
+            Rig("经纬线", "太平洋");
+            var lines = LandAndSea().Lines;
+            Land.HotSpotControl Spot(Land.HotSpotControl.HotspotEnum e, float yaw) => S.Add<Land.HotSpotControl>(Label(e.ToString()).gameObject, "HotSottype", e,
+                "AudioIusp", true, "Stroke", O(e + "描边", false), "SpotlightPos", new Vector3(yaw, 0, 30), "Lines", lines);
+            var grid = Spot(Land.HotSpotControl.HotspotEnum.经纬线, 10);
+            var pacific = Spot(Land.HotSpotControl.HotspotEnum.太平洋, 100);
+            Go();
+            Click(grid);
+            Assert.Equal(Color.red, Em(lines));
+            Assert.True(Plated(grid));
+            Said("经纬线");
+            View(10, 0, 30);
+            Click(pacific);
+            Assert.Equal(Color.white, Em(lines));
+            Assert.True(On("太平洋描边") && Plated(pacific));
+            Said("太平洋");
+            View(100, 0, 30);
+            Click(pacific);
+            Assert.False(On("太平洋描边") || Plated(pacific));
+            Said(null);
+            View(-267.8477f, -1.234309f, 40);
         }
     }
 }
