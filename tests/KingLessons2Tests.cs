@@ -665,5 +665,113 @@ namespace Tests
             Said(null);
             View(-267.8477f, -1.234309f, 40);
         }
+
+        // The sea-level-pressure and monsoon lesson: menu managers, month maps with blinking centres, monsoon arrows,
+        // the bottom menu with its overlays (faded out), and the arrow animator.
+        void Monsoon(params string[] keys)
+        {
+            Rig(keys);
+            C<Mon.TheMenuEvent>("MenuEvent");
+            C<Mon.BottomMenuControl>("BottomControl", "BottomMenu", O("BottomPanel"), "Arrows", O("BottomArrow"), "yesDic", new GameObject[0]);
+            S.Add<Mon.WindlessZoneManage>(Mr("Windless", 2, 0).gameObject);
+            S.Add<Mon.GreenArrowManage>(Mr("Green", 1, 0).gameObject);
+            S.Add<Mon.PinkArrowManage>(Mr("Pink", 1, 0).gameObject);
+            var bottoms = Enum.GetValues<Mon.EnumManage.BottomMenu>().Select(e => Tog<Mon.BottomMenuToggle>(e.ToString(), "Type", e).gameObject).ToArray();
+            C<Mon.TheMenuManage>("Manage", "DefaultEarth", O("DefaultEarth"), "ArrowsIs", bottoms, "FigureLegend", O("Legend", false),
+                "BottomTheMenu", O("BottomMenu", false), "JanuaryMonsoon", Os(true, "一月季风字"), "JulyMonsoon", Os(true, "七月季风字"));
+            var maps = new[] { O("一月图", false), O("七月图", false) };
+            var blinks = new[] { "一月闪", "七月闪" }.Select(b => Os(false, b + 0, b + 1, b + 2, b + 3)).ToArray();
+            C<Mon.TheMenuJanuaryManage>("January", "januaryObj", maps[0], "Blinking", blinks[0], "Pos", new Vector3(10, 0, 30));
+            C<Mon.TheMenuJulyManage>("July", "JulyObj", maps[1], "Blinking", blinks[1], "Pos", new Vector3(20, 0, 30));
+            var arrows = new object[] { "ArrowsPartial", O("局部", false), "ArrowsPartialOut", O("局部出", false), "ArrowsAnimator", O("动画箭头", false) };
+            C<Mon.TheMenuSummerWindManage>("Summer", arrows.Concat(new object[] { "JulyObj", maps[1], "Blinking", blinks[1], "Pos", new Vector3(30, 0, 30), "Arrows", O("夏季风箭头", false) }).ToArray());
+            C<Mon.TheMenuWinterWindManage>("Winter", arrows.Concat(new object[] { "JanuaryObj", maps[0], "Blinking", blinks[0], "Pos", new Vector3(40, 0, 30), "Arrows", O("冬季风箭头", false) }).ToArray());
+            foreach (var e in Enum.GetValues<Mon.EnumManage.TheMenuEnum>()) Tog<Mon.TheMenuControl>(e.ToString(), "m_typeface", C<Text>(e + "字"), "type", e);
+            var anim = C<Animator>("ArrowAnim");
+            S.Add<Mon.AnimatorControlArrows>(anim.gameObject, "SoutheasternMonsoon", Os(false, "东南季风0", "东南季风1"), arrows[4], arrows[5], arrows[0], arrows[1]);
+            S.Add<King.LoopAnimationCountrol>(anim.gameObject, "AnimationNeedle", 0.4f);
+            Go();
+        }
+
+        [Fact]
+        public void H39_MonthMenuShowsPressureMapAndOverlays()
+        {
+            Monsoon("一月", "七月");
+            T("一月").isOn = true;
+            EngineLoop.Run(1.05f);
+            Assert.True(On("Legend") && On("BottomMenu") && On("一月图") && On("一月闪3") && T("无风带").isOn);
+            Assert.False(On("DefaultEarth"));
+            Assert.Equal((1f, 1f, 1f), (A("Windless", 1), A("Green"), A("Pink")));
+            View(10, 0, 30);
+            Said("一月");
+            T("一月").isOn = false;
+            Assert.False(On("Legend") || On("BottomMenu") || On("一月图") || On("一月闪0"));
+            Assert.True(On("DefaultEarth"));
+            Said(null);
+            T("七月").isOn = true;
+            Assert.True(On("七月图") && On("七月闪0"));
+            Assert.False(On("七月闪3"));
+            View(20, 0, 30);
+            Said("七月");
+        }
+
+        [Fact]
+        public void H40_MonsoonMenuShowsArrowsAndHidesOverlays()
+        {
+            Monsoon("夏季风", "冬季风");
+            T("夏季风").isOn = true;
+            Assert.True(On("夏季风箭头") && On("七月图") && On("七月闪2") && On("七月闪3"));
+            Assert.False(On("七月闪0") || On("七月季风字") || On("DefaultEarth") || On("无风带"));
+            View(30, 0, 30);
+            Said("夏季风");
+            G("局部").SetActive(true); // shown by the arrow animation
+            T("冬季风").isOn = true;
+            Assert.True(On("冬季风箭头") && On("一月图") && On("一月闪2"));
+            Assert.False(On("局部") || On("一月季风字") || On("一月闪0"));
+            View(40, 0, 30);
+            Said("冬季风");
+            T("冬季风").isOn = false;
+            T("夏季风").isOn = false;
+            Assert.True(On("DefaultEarth") && On("动画箭头") && On("无风带") && On("七月季风字") && On("一月季风字"));
+            Assert.False(On("夏季风箭头") || On("冬季风箭头") || On("七月图"));
+            Said(null);
+        }
+
+        [Fact]
+        public void H41_BottomMenuSlidesAndFadesOverlays()
+        {
+            Monsoon();
+            Mon.BottomMenuControl.ins.OnBottomMenuButton();
+            EngineLoop.Run(1.05f);
+            Assert.Equal((-1668f, 180f), (G("BottomPanel").transform.localPosition.y, G("BottomArrow").transform.localEulerAngles.z));
+            Mon.BottomMenuControl.ins.OnBottomMenuButton();
+            EngineLoop.Run(1.05f);
+            Assert.Equal((-1299f, 0f), (G("BottomPanel").transform.localPosition.y, G("BottomArrow").transform.localEulerAngles.z));
+            T("无风带").isOn = true;
+            T("百分之二十五").isOn = true;
+            EngineLoop.Run(1.05f);
+            Assert.Equal((0f, 1f, 1f, 0f), (A("Windless"), A("Windless", 1), A("Green"), A("Pink")));
+            T("百分之六十").isOn = true;
+            T("无风带").isOn = false;
+            EngineLoop.Run(1.05f);
+            Assert.Equal((0f, 1f), (A("Windless", 1), A("Pink")));
+        }
+
+        [Fact]
+        public void H42_ArrowAnimationEventsShowArrows()
+        {
+            Monsoon();
+            var a = G("ArrowAnim");
+            EngineLoop.Send(a, "OnAnimatorControlArrows");
+            Assert.True(On("动画箭头") && On("局部"));
+            EngineLoop.Send(a, "OnSoutheasternMonsoon", 1);
+            Assert.True(On("东南季风1"));
+            Assert.False(On("东南季风0"));
+            EngineLoop.Send(a, "OnArrowsPartial");
+            Assert.False(On("动画箭头"));
+            Assert.True(On("局部"));
+            EngineLoop.Send(a, "OnPlayAnimation");
+            Assert.Equal(("7月_局部", 0.4f), (a.GetComponent<Animator>().CurrentState, a.GetComponent<Animator>().CurrentNormalizedTime));
+        }
     }
 }
