@@ -69,6 +69,12 @@ namespace Tests
         static Sprite Sp(string n) => new Sprite { name = n };
         GameObject G(string n) => Root.GetComponentsInChildren<Transform>(true).First(t => t.name == n).gameObject;
         bool On(string n) => G(n).activeSelf;
+        // The objects named are shown, and those in hidden are not.
+        void Vis(string shown, string hidden = "")
+        {
+            foreach (var n in shown.Split(' ', StringSplitOptions.RemoveEmptyEntries)) Assert.True(On(n), n);
+            foreach (var n in hidden.Split(' ', StringSplitOptions.RemoveEmptyEntries)) Assert.False(On(n), n);
+        }
         Toggle T(string n) => G(n).GetComponent<Toggle>();
         float A(string n, int i = 0) => G(n).GetComponent<MeshRenderer>().materials[i].color.a;
         static Color Em(Renderer r) => r.materials[0].GetColor("_EmissionColor");
@@ -140,25 +146,25 @@ namespace Tests
             Go();
             Click(spots[0]);
             Assert.True(video.activeSelf && On("W2") && Plated(spots[0]));
-            Assert.False(On("Init") || On("Sun") || On("W0"));
+            Vis("", "Init Sun W0");
             Said("太阳辐射");
             View(0, 0, 35);
             EngineLoop.Run(1);
-            Assert.False(On("Loading"));
+            Vis("", "Loading");
             Assert.True(player.Control.GetCurrentTime() > 0.5);
             spots[0].OnClose();
             Assert.Equal(0, player.Control.GetCurrentTime());
             Assert.False(video.activeSelf);
             Click(spots[1]);
             Assert.False(spots[0].isup || On("W2"));
-            Assert.True(On("W0"));
+            Vis("W0");
             Said("电磁波");
             Click(spots[2]);
             Said(null);
-            Assert.True(On("Menu"));
+            Vis("Menu");
             View(10, 20, 30);
             Click(spots[2]);
-            Assert.True(On("Init") && On("Sun") && On("W2"));
+            Vis("Init Sun W2");
             Assert.False(On("Menu") || Plated(spots[2]));
             View(0, 0, 35);
         }
@@ -179,22 +185,22 @@ namespace Tests
             t1.isOn = true;
             EngineLoop.Run(2.05f);
             Said("太阳辐射能量");
-            Assert.False(On("Spots") || On("Circle"));
+            Vis("", "Spots Circle");
             Assert.True(On("L0") && e0.GetComponent<Outlinable>().OutlineParameters.Enabled);
             Assert.Equal((2f, new Color(28 / 255f, 230 / 255f, 233 / 255f)), (e0.material.GetFloat("alpha"), text.color));
             t1.isOn = false;
             EngineLoop.Run(2.05f);
             Said(null);
-            Assert.True(On("Spots") && On("Circle"));
+            Vis("Spots Circle");
             Assert.False(On("L0") || e0.GetComponent<Outlinable>().OutlineParameters.Enabled);
             Assert.Equal(0, e0.material.GetFloat("alpha"));
             t2.isOn = true;
             EngineLoop.Run(2.05f);
-            Assert.True(On("L1"));
+            Vis("L1");
             Assert.Equal(1, e1.material.color.a);
             t2.isOn = false;
             EngineLoop.Run(2.05f);
-            Assert.False(On("L1"));
+            Vis("", "L1");
             Assert.Equal(0, e1.material.color.a);
         }
 
@@ -218,20 +224,18 @@ namespace Tests
             tabs[1].isOn = true;
             EngineLoop.Run(1.05f);
             Said("太阳的结构-内部");
-            Assert.True(On("InPicture") && On("InSpots"));
-            Assert.False(On("Sun"));
+            Vis("InPicture InSpots", "Sun");
             Assert.Equal((1f, 1f), (G("Cake").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve"), G("Piece").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve")));
             View(30, 10, 40);
             tabs[1].isOn = false;
             EngineLoop.Run(1.05f);
             Said(null);
-            Assert.True(On("Sun"));
-            Assert.False(On("InPicture"));
+            Vis("Sun", "InPicture");
             Assert.Equal(0, G("Piece").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve"));
             View(0, 0, 50);
             tabs[2].isOn = true;
             Said("太阳的结构-大气层");
-            Assert.True(On("AtPicture") && On("AtSpots"));
+            Vis("AtPicture AtSpots");
             View(60, 10, 40);
         }
 
@@ -272,7 +276,7 @@ namespace Tests
             Assert.Equal(("默认", "选中"), (icons[0].sprite.name, icons[1].sprite.name));
             Assert.Equal(Color.white, glow.material.GetColor("_EmissionColor"));
             Assert.Equal(0.9098039f, corona.material.color.a, 4);
-            Assert.True(On("日冕层光圈"));
+            Vis("日冕层光圈");
             Click(spots[1]);
             EngineLoop.Run(1.05f);
             Said("太阳的结构-大气层");
@@ -303,16 +307,16 @@ namespace Tests
             View(-242.7086f, 2.083309f, 35);
             spot.HotSpotBool = true;
             pole.isOn = true;
-            Assert.True(On("M0"));
+            Vis("M0");
             Assert.False(On("M1") || On("H1") || spot.HotSpotBool || T("南北").isOn);
             View(0, 60, 30);
             Said("极点");
             pole.isOn = false;
-            Assert.False(On("M0"));
+            Vis("", "M0");
             View(-242.7086f, 2.083309f, 35);
             Said(null);
             lat.isOn = true;
-            Assert.True(On("M1") && On("H1"));
+            Vis("M1 H1");
             View(90, 0, 35);
             Said(null);
         }
@@ -358,30 +362,27 @@ namespace Tests
             EngineLoop.Run(0.8f);
             Said("南北半球");
             Assert.Equal(new Vector3(0, 2, 0), half.position);
-            Assert.True(On("UpDown") && On("Legend") && On("南北半球选中"));
-            Assert.False(On("Numbers"));
+            Vis("UpDown Legend 南北半球选中", "Numbers");
             Assert.Equal(Color.red, Em(north));
             tabs[0].isOn = false;
             EngineLoop.Run(0.4f);
             Said(null);
             Assert.Equal(Vector3.zero, half.position);
-            Assert.False(On("Legend") || On("UpDown"));
+            Vis("", "Legend UpDown");
             Assert.Equal(Color.white, Em(north));
             tabs[1].isOn = true;
             EngineLoop.Run(0.8f);
             Said("东西半球");
             Assert.Equal((new Vector3(0, 0, 2), -2f), (half.position, east.transform.position.z));
             Assert.Equal((Color.black, Color.red), (Em(east), Em(meridians)));
-            Assert.True(On("Around") && On("LegendZ"));
-            Assert.False(On("Poles"));
+            Vis("Around LegendZ", "Poles");
             tabs[1].isOn = false;
             EngineLoop.Run(0.4f);
             Assert.Equal((0f, Color.white), (east.transform.position.z, Em(east)));
             tabs[2].isOn = true;
             Said("纬度带");
             View(179.6382f, 1.859507f, 35);
-            Assert.False(On("Lines") || On("Poles"));
-            Assert.True(On("Zones"));
+            Vis("Zones", "Lines Poles");
         }
 
         [Fact]
@@ -398,8 +399,7 @@ namespace Tests
             Go();
             size.isOn = true;
             Said("地球的形状和大小");
-            Assert.False(On("Size"));
-            Assert.True(On("SizeSpot") && On("Equator"));
+            Vis("SizeSpot Equator", "Size");
             View(46, 30, 25);
             size.isOn = false;
             Said(null);
@@ -407,8 +407,7 @@ namespace Tests
             shadow.isOn = true;
             EngineLoop.Run(1);
             Said("地球的影子");
-            Assert.True(On("Size") && On("Shadow") && On("Moon"));
-            Assert.False(On("SizeSpot"));
+            Vis("Size Shadow Moon", "SizeSpot");
             Assert.Equal(20, pivot.transform.localEulerAngles.y, 0);
             shadow.isOn = false;
             Said(null);
@@ -431,19 +430,19 @@ namespace Tests
             Shape.EarthManage.ins.OnOnTheEclipseProcessButton(true);
             proc.OnToggle(true);
             EngineLoop.Run(0.5f);
-            Assert.True(On("View"));
+            Vis("View");
             Assert.False(On("Home") || ar.enabled || Yaw.enabled);
             Assert.True(Pinch.enabled);
             View(0, 0, 30);
             Assert.Equal((180f, 650f), (G("Arrow").transform.eulerAngles.z, ((RectTransform)G("Drawer").transform).anchoredPosition.y));
             var stage = new GameObject("食甚").AddComponent<BoxCollider>();
             EngineLoop.Send(proc.gameObject, "OnTriggerEnter", stage);
-            Assert.True(On("StageUI"));
+            Vis("StageUI");
             Assert.Equal("食甚", label.text);
             Assert.Equal(new Color(1 / 255f, 1, 1, 1), stages[2].color);
             Assert.Equal(new Color(1, 1, 1, 0.5f), stages[0].color);
             EngineLoop.Send(proc.gameObject, "OnTriggerExit", stage);
-            Assert.False(On("StageUI"));
+            Vis("", "StageUI");
             Shape.EarthManage.ins.OnOnTheEclipseProcessButton(false);
             EngineLoop.Run(0.3f);
             Said("地球的影子");
@@ -513,11 +512,11 @@ namespace Tests
             Tap(spots[0]);
             Said("极端最低气温");
             Assert.True(Plated(spots[0].transform) && On("HotUI"));
-            Assert.False(On("HaiLu"));
+            Vis("", "HaiLu");
             View(0, 10, 30);
             Assert.Equal(("最低气温图", "最低气温图"), (G("Picture").GetComponent<Image>().sprite.name, G("Caption").GetComponent<Text>().text));
             Jan.HotManageUI.ins.OnHotUIExit();
-            Assert.False(On("HotUI"));
+            Vis("", "HotUI");
             Tap(spots[1]);
             Assert.Equal(Color.red, Outline(0));
             Assert.True(Plated(spots[1].transform));
@@ -550,7 +549,7 @@ namespace Tests
             Assert.Equal((Color.red, Color.white), (Outline(1), Outline(3)));
             Assert.Equal(1, Sweep("FadeParameter"));
             Tap(spots[3]);
-            Assert.True(On("HotUI"));
+            Vis("HotUI");
             Assert.Equal("最高气温图", G("Caption").GetComponent<Text>().text);
             EngineLoop.Click(spots[3]);
             Said(null);
@@ -575,17 +574,16 @@ namespace Tests
             Assert.Equal(-1, clip["three_circles_1"].speed);
             spot.HotSpotIsup = true;
             single.isOn = true;
-            Assert.True(On("Single"));
+            Vis("Single");
             Assert.False(On("Default") || spot.HotSpotIsup);
             Said("单圈环流");
             View(30, 20, 30);
             single.isOn = false;
-            Assert.True(On("Default"));
-            Assert.False(On("Single"));
+            Vis("Default", "Single");
             Said(null);
             View(0, 0, 40);
             season.isOn = true;
-            Assert.True(On("Season"));
+            Vis("Season");
             Said("季节移动");
         }
 
@@ -629,15 +627,14 @@ namespace Tests
             S.Add<Land.HotSpotControl>(asia.gameObject, "HotSottype", Land.HotSpotControl.HotspotEnum.亚洲, "Stroke", O("亚洲描边"));
             Go();
             T("板块模式").isOn = true;
-            Assert.True(On("板块模式热点") && On("板块模式地球") && On("Earth"));
+            Vis("板块模式热点 板块模式地球 Earth");
             T("大气").isOn = true;
-            Assert.True(On("Atmosphere"));
+            Vis("Atmosphere");
             T("板块模式").isOn = false;
             Assert.False(On("板块模式热点") || On("Atmosphere") || T("大气").isOn || On("亚洲描边"));
             View(-267.8477f, -1.234309f, 40);
             T("卫星模式").isOn = true;
-            Assert.True(On("卫星模式热点") && On("卫星模式地球"));
-            Assert.False(On("Earth"));
+            Vis("卫星模式热点 卫星模式地球", "Earth");
         }
 
         [Fact]
@@ -700,17 +697,15 @@ namespace Tests
             T("一月").isOn = true;
             EngineLoop.Run(1.05f);
             Assert.True(On("Legend") && On("BottomMenu") && On("一月图") && On("一月闪3") && T("无风带").isOn);
-            Assert.False(On("DefaultEarth"));
+            Vis("", "DefaultEarth");
             Assert.Equal((1f, 1f, 1f), (A("Windless", 1), A("Green"), A("Pink")));
             View(10, 0, 30);
             Said("一月");
             T("一月").isOn = false;
-            Assert.False(On("Legend") || On("BottomMenu") || On("一月图") || On("一月闪0"));
-            Assert.True(On("DefaultEarth"));
+            Vis("DefaultEarth", "Legend BottomMenu 一月图 一月闪0");
             Said(null);
             T("七月").isOn = true;
-            Assert.True(On("七月图") && On("七月闪0"));
-            Assert.False(On("七月闪3"));
+            Vis("七月图 七月闪0", "七月闪3");
             View(20, 0, 30);
             Said("七月");
         }
@@ -720,20 +715,17 @@ namespace Tests
         {
             Monsoon("夏季风", "冬季风");
             T("夏季风").isOn = true;
-            Assert.True(On("夏季风箭头") && On("七月图") && On("七月闪2") && On("七月闪3"));
-            Assert.False(On("七月闪0") || On("七月季风字") || On("DefaultEarth") || On("无风带"));
+            Vis("夏季风箭头 七月图 七月闪2 七月闪3", "七月闪0 七月季风字 DefaultEarth 无风带");
             View(30, 0, 30);
             Said("夏季风");
             G("局部").SetActive(true); // shown by the arrow animation
             T("冬季风").isOn = true;
-            Assert.True(On("冬季风箭头") && On("一月图") && On("一月闪2"));
-            Assert.False(On("局部") || On("一月季风字") || On("一月闪0"));
+            Vis("冬季风箭头 一月图 一月闪2", "局部 一月季风字 一月闪0");
             View(40, 0, 30);
             Said("冬季风");
             T("冬季风").isOn = false;
             T("夏季风").isOn = false;
-            Assert.True(On("DefaultEarth") && On("动画箭头") && On("无风带") && On("七月季风字") && On("一月季风字"));
-            Assert.False(On("夏季风箭头") || On("冬季风箭头") || On("七月图"));
+            Vis("DefaultEarth 动画箭头 无风带 七月季风字 一月季风字", "夏季风箭头 冬季风箭头 七月图");
             Said(null);
         }
 
@@ -763,13 +755,11 @@ namespace Tests
             Monsoon();
             var a = G("ArrowAnim");
             EngineLoop.Send(a, "OnAnimatorControlArrows");
-            Assert.True(On("动画箭头") && On("局部"));
+            Vis("动画箭头 局部");
             EngineLoop.Send(a, "OnSoutheasternMonsoon", 1);
-            Assert.True(On("东南季风1"));
-            Assert.False(On("东南季风0"));
+            Vis("东南季风1", "东南季风0");
             EngineLoop.Send(a, "OnArrowsPartial");
-            Assert.False(On("动画箭头"));
-            Assert.True(On("局部"));
+            Vis("局部", "动画箭头");
             EngineLoop.Send(a, "OnPlayAnimation");
             Assert.Equal(("7月_局部", 0.4f), (a.GetComponent<Animator>().CurrentState, a.GetComponent<Animator>().CurrentNormalizedTime));
         }
