@@ -31,13 +31,6 @@ namespace Tests
         Text Lat;
         GameObject[] Marks;
 
-        // Leaving the lesson: MenuManagement lets go of the static touch event in OnDestroy.
-        public override void Dispose()
-        {
-            if (M) { UnityEngine.Object.Destroy(M); EngineLoop.Step(1); }
-            base.Dispose();
-        }
-
         void Warp()
         {
             Rig("定位置", "定方向", "量算距离", "案例");

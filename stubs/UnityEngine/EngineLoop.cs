@@ -65,7 +65,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Attach();
-            foreach (var go in s_Objects.ToArray()) DestroyNow(go, false);
+            foreach (var go in s_Objects.ToArray()) DestroyNow(go);
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_DestroyQueue.Clear();
             while (s_Context.m_Queue.TryDequeue(out _)) { }
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
