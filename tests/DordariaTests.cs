@@ -3,11 +3,9 @@ using System.Linq;
 using Dordaria.Karez;
 using Dordaria.Magellan;
 using Dordaria.WorldClimateTypes;
-using Lean.Touch;
 using SolarActivity;
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.Playables;
 using UnityEngine.UI;
 using Xunit;
@@ -17,43 +15,21 @@ using City = Dordaria.WorldClimateTypes.SelectPointManager.WorldClimateCityEnum;
 namespace Tests;
 
 // Dordaria lessons and SolarActivity: each lesson model beside the lesson rig (narration, lesson camera, label plate).
-public class DordariaTests : LessonTest
+public class DordariaTests : LessonRig
 {
-    GameObject m_Root;
-    LeanPitchYaw m_Pivot;
-    LeanPinchCamera m_Cam;
+    // Tap and Pointer as the rig's, then one frame.
+    static new void Tap(Component c) { LessonRig.Tap(c); EngineLoop.Step(); }
+    static new void Pointer(Component c, string message) { LessonRig.Pointer(c, message); EngineLoop.Step(); }
 
-    // The rig (the narration text of each key is the key + "。") and the lesson model's root.
-    GameObject Lesson(params string[] keys)
-    {
-        var rig = LessonKit.Rig(B, LessonKit.Text("", keys.SelectMany(k => new[] { k, k + "。" }).ToArray()));
-        m_Pivot = rig.GetComponentInChildren<LeanPitchYaw>(true);
-        m_Cam = rig.GetComponentInChildren<LeanPinchCamera>(true);
-        return m_Root = B.Obj("Lesson");
-    }
-
-    void Start() { B.Finish(); EngineLoop.Step(2); }
-    Vector3 View => new Vector3(m_Pivot.Yaw, m_Pivot.Pitch, m_Cam.Zoom);
-
-    // The narration panel's title while it is shown (it takes touches at once), else null; Body is its text.
-    static string Narration { get { var p = Find<AudioTextPanel>(); return p != null && p.GetComponent<CanvasGroup>().interactable ? LessonKit.Said().title : null; } }
-    static string Body => LessonKit.Said().body;
-
-    // The label plate's label, or null when it is hidden.
-    static Transform Plate { get { var p = Field<GameObject>(TMPMaskControl.Ins, "m_SR"); return p != null && p.activeSelf ? p.transform.parent : null; } }
-
-    static void Tap(Component c) { EngineLoop.Click(c.gameObject); EngineLoop.Step(); }
-    static void Pointer(Component c, string message) { EngineLoop.Send(c.gameObject, message, new PointerEventData(EventSystem.current)); EngineLoop.Step(); }
-
-    Animator Model(string name = "Model") { return B.Child<Animator>(m_Root, name); }
+    Animator Model(string name = "Model") { return B.Child<Animator>(Root, name); }
 
     [Fact]
     public void I1_KarezPartToggleAnimatesNarratesAndOffGoesBackToDefault()
     {
-        Lesson("地下暗渠的施工过程");
+        Rig("地下暗渠的施工过程");
         var anim = Model();
-        B.Add<Karez_MainAnimatorControl>(m_Root, "m_Animator", anim);
-        var menu = B.Obj("Menu", m_Root);
+        B.Add<Karez_MainAnimatorControl>(Root, "m_Animator", anim);
+        var menu = B.Obj("Menu", Root);
         B.Add<Karez_MainTogglePanel>(menu);
         Toggle Part(Karez_ToggleType type)
         {
@@ -64,33 +40,32 @@ public class DordariaTests : LessonTest
         }
         var part = Part(Karez_ToggleType.地下暗渠的施工过程);
         var other = Part((Karez_ToggleType)2); // a part the scene holds by number: its name is not in the enum
-        Start();
+        Start(2);
 
         part.isOn = true;
         EngineLoop.Run(0.5f);
         Assert.Equal("地下暗渠的施工过程", anim.CurrentState);
-        Assert.Equal("地下暗渠的施工过程", Narration);
-        Assert.Equal("地下暗渠的施工过程。", Body);
+        Assert.Equal("地下暗渠的施工过程", Said());
         Assert.Equal(new Vector3(30, 20, 8), View);
-        Assert.Equal(-12f, m_Cam.transform.localPosition.z, 3);
+        Assert.Equal(-12f, Pinch.transform.localPosition.z, 3);
         Assert.Equal(Color.white, part.GetComponentInChildren<Text>().color);
         Assert.Equal(Color.black, other.GetComponentInChildren<Text>().color);
 
         part.isOn = false;
         EngineLoop.Step();
         Assert.Equal("默认", anim.CurrentState);
-        Assert.Null(Narration);
+        Assert.Null(Said());
         Assert.Equal(Color.black, part.GetComponentInChildren<Text>().color);
     }
 
     [Fact]
     public void I2_KarezLightPointSelectsOneWithPlateAndAgainShowsTheBuildProcess()
     {
-        Lesson("地下暗渠的施工过程", "2");
+        Rig("地下暗渠的施工过程", "2");
         var anim = Model();
-        B.Add<Karez_MainAnimatorControl>(m_Root, "m_Animator", anim);
+        B.Add<Karez_MainAnimatorControl>(Root, "m_Animator", anim);
         Sprite idle = new Sprite(), lit = new Sprite();
-        var points = B.Obj("Points", m_Root);
+        var points = B.Obj("Points", Root);
         B.Add<Karez_LightPointColliderControl>(points, "Sprites", new[] { idle, lit });
         Karez_LightPointCollider Point(Karez_ToggleType type, float yaw)
         {
@@ -102,7 +77,7 @@ public class DordariaTests : LessonTest
         }
         var a = Point(Karez_ToggleType.地下暗渠的施工过程, 40);
         var b = Point((Karez_ToggleType)2, 70);
-        Start();
+        Start(2);
 
         Tap(a);
         Tap(b);
@@ -111,37 +86,37 @@ public class DordariaTests : LessonTest
         Assert.Same(idle, a.GetComponent<SpriteRenderer>().sprite);
         Assert.Same(b.GetComponentInChildren<TextMeshPro>().transform, Plate);
         Assert.Equal("2", anim.CurrentState);
-        Assert.Equal("2", Narration);
+        Assert.Equal("2", Said());
         Assert.Equal(new Vector3(70, 10, 5), View);
 
         Tap(b);
         Assert.Same(idle, b.GetComponent<SpriteRenderer>().sprite);
         Assert.Null(Plate);
         Assert.Equal("地下暗渠的施工过程", anim.CurrentState);
-        Assert.Equal("地下暗渠的施工过程", Narration);
+        Assert.Equal("地下暗渠的施工过程", Said());
     }
 
     // The voyage: director, play toggle with its label, two chapters (发现新海峡 at frame 601), a ship and a star strip 700 wide.
     (PlayableDirector dir, UIPanelControl ui, Toggle play, Toggle[] chapters, RectTransform stars) Magellan()
     {
         var types = new[] { MagellanControl.ProcessType.发现新海峡, MagellanControl.ProcessType.横渡太平洋 };
-        Lesson(types[0].ToString(), types[1].ToString(), "扬帆起航_1");
-        var dir = B.Child<PlayableDirector>(m_Root, "Timeline");
-        B.Add<MagellanControl>(m_Root, "MainPlayableDirector", dir, "ProcessFrameDic",
+        Rig(types[0].ToString(), types[1].ToString(), "扬帆起航_1");
+        var dir = B.Child<PlayableDirector>(Root, "Timeline");
+        B.Add<MagellanControl>(Root, "MainPlayableDirector", dir, "ProcessFrameDic",
             new Dictionary<MagellanControl.ProcessType, float> { [types[0]] = 601, [types[1]] = 1201 });
-        var play = B.Child<Toggle>(m_Root, "Play");
-        var ui = B.Child<UIPanelControl>(m_Root, "UI", "m_PlayToggleText", B.Child<Text>(play.gameObject, "Label"));
+        var play = B.Child<Toggle>(Root, "Play");
+        var ui = B.Child<UIPanelControl>(Root, "UI", "m_PlayToggleText", B.Child<Text>(play.gameObject, "Label"));
         var chapters = types.Select((t, i) =>
         {
-            var c = B.Child<Toggle>(m_Root, "Chapter" + i);
+            var c = B.Child<Toggle>(Root, "Chapter" + i);
             B.Add<Magellan_ProcessBtnEvent>(c.gameObject, "m_ProcessType", t, "m_CameraRotPos", new Vector3(10 * i + 5, 15, 6));
             B.Child<Text>(c.gameObject, "Label");
             return c;
         }).ToArray();
-        var stars = (RectTransform)B.Child<StarsHorLayerSort>(m_Root, "Stars").transform;
+        var stars = (RectTransform)B.Child<StarsHorLayerSort>(Root, "Stars").transform;
         stars.sizeDelta = new Vector2(700, 50);
         for (int i = 0; i < 4; i++) B.Obj("Star" + i, stars.gameObject);
-        Start();
+        Start(2);
         play.onValueChanged.AddListener(ui.SwitchPlayToggle);
         return (dir, ui, play, chapters, stars);
     }
@@ -170,14 +145,14 @@ public class DordariaTests : LessonTest
         EngineLoop.Run(0.5f);
         Assert.Equal(10, dir.time, 3);
         Assert.Equal(new Vector3(5, 15, 6), View);
-        Assert.Null(Narration);
+        Assert.Null(Said());
 
         play.isOn = true;
         EngineLoop.Step();
-        Assert.Equal("发现新海峡", Narration);
+        Assert.Equal("发现新海峡", Said());
         Pointer(chapters[1], "OnPointerClick");
         EngineLoop.Run(1);
-        Assert.Equal("横渡太平洋", Narration);
+        Assert.Equal("横渡太平洋", Said());
         Assert.Equal(21, dir.time, 1);
         Assert.Equal(new Vector3(15, 15, 6), View);
     }
@@ -190,17 +165,16 @@ public class DordariaTests : LessonTest
 
         MagellanControl.Ins.PlayVoiceText("扬帆起航_1");
         EngineLoop.Step();
-        Assert.Equal("扬帆起航", Narration);
-        Assert.Equal("扬帆起航_1。", Body);
+        Assert.Equal("扬帆起航|扬帆起航_1。", Said());
         MagellanControl.Ins.StopPlayVoiceText();
-        Assert.Null(Narration);
+        Assert.Null(Said());
 
         ui.SwitchToggleIsOn(chapters[1]);
         Assert.True(chapters[1].isOn);
-        var ship = B.Obj("Ship", m_Root);
+        var ship = B.Obj("Ship", Root);
         ship.transform.position = new Vector3(-10, 0, 0);
         ui.SetCameraToShip(ship);
-        Assert.Equal(90, m_Pivot.Yaw, 3);
+        Assert.Equal(90, Pivot.Yaw, 3);
     }
     // World climate types: two climates on the strip, the selector frame, the overlay globe, the legend, 上海 and its picture panel.
     class ClimateLesson
@@ -220,23 +194,23 @@ public class DordariaTests : LessonTest
 
     ClimateLesson Climates()
     {
-        Lesson(s_Climates.Select(c => c.ToString()).ToArray());
+        Rig(s_Climates.Select(c => c.ToString()).ToArray());
         var l = new ClimateLesson { Maps = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) } };
-        B.Add<SelectPointManager>(m_Root, "climateColorDic", new Dictionary<Climate, WorldClimateInfos>
+        B.Add<SelectPointManager>(Root, "climateColorDic", new Dictionary<Climate, WorldClimateInfos>
         {
             [s_Climates[0]] = new WorldClimateInfos { Color = Color.red, Tex = l.Maps[0], City = City.新加坡 },
             [s_Climates[1]] = new WorldClimateInfos { Color = Color.black, Tex = l.Maps[1], City = City.上海 | City.北京 },
         });
-        l.Frame = B.Child<Canvas>(m_Root, "Frame");
+        l.Frame = B.Child<Canvas>(Root, "Frame");
         l.Info = B.Child<Text>(l.Frame.gameObject, "Info");
         B.Add<SelectFramePanel>(l.Frame.gameObject, "m_InfoText", l.Info);
-        l.Points = s_Climates.Select(c => B.Child<PointOnClickEvent>(m_Root, "Point " + c, "ClimateType", c)).ToArray();
+        l.Points = s_Climates.Select(c => B.Child<PointOnClickEvent>(Root, "Point " + c, "ClimateType", c)).ToArray();
         foreach (var p in l.Points) B.Child<Image>(p.gameObject, "Dot");
 
-        l.Earth = B.Child<MeshRenderer>(m_Root, "Earth");
+        l.Earth = B.Child<MeshRenderer>(Root, "Earth");
         l.Earth2 = B.Child<MeshRenderer>(l.Earth.gameObject, "Earth2");
-        l.Glow = B.Child<SpriteRenderer>(m_Root, "Glow");
-        l.Overlay = B.Child<MeshRenderer>(m_Root, "Overlay");
+        l.Glow = B.Child<SpriteRenderer>(Root, "Glow");
+        l.Overlay = B.Child<MeshRenderer>(Root, "Overlay");
         l.Overlay.enabled = false;
         foreach (var r in new[] { l.Earth, l.Earth, l.Earth2, l.Overlay }) r.materials = r.materials.Append(new Material()).ToArray();
         B.Add<EarthMapTypeChangEvent>(l.Overlay.gameObject, "m_EarthBase", l.Earth, "m_SpRenderEmission", l.Glow,
@@ -244,21 +218,21 @@ public class DordariaTests : LessonTest
 
         l.Legend = s_Climates.Select(c =>
         {
-            var e = B.Child<SpriteRenderer>(m_Root, "Legend " + c);
+            var e = B.Child<SpriteRenderer>(Root, "Legend " + c);
             B.Child<TextMesh>(e.gameObject, "Name");
             return B.Add<LegendEvent>(e.gameObject, "ClimateEnum", c, "m_SelectFrameSpRender", B.Obj("Frame " + c, e.gameObject).transform);
         }).ToArray();
 
-        var label = B.Add<TextMeshPro>(B.Obj("City Label", m_Root, false));
+        var label = B.Add<TextMeshPro>(B.Obj("City Label", Root, false));
         B.Add<CityTMPPointEvent>(label.gameObject);
-        l.City = B.Child<CityPointEvent>(m_Root, "上海", "m_City", City.上海, "m_TextTrans", label.transform, "Sp_JG", new Sprite(), "Sp_TB", new Sprite());
+        l.City = B.Child<CityPointEvent>(Root, "上海", "m_City", City.上海, "m_TextTrans", label.transform, "Sp_JG", new Sprite(), "Sp_TB", new Sprite());
         B.Add<MeshRenderer>(l.City.gameObject);
         l.City.transform.position = new Vector3(0, 3, 4);
-        var panel = B.Child<CanvasGroup>(m_Root, "Image Panel");
+        var panel = B.Child<CanvasGroup>(Root, "Image Panel");
         panel.alpha = 0;
         l.Panel = B.Add<ImagePanel>(panel.gameObject, "m_Text", B.Child<Text>(panel.gameObject, "Title"),
             "m_JG_Image", B.Child<Image>(panel.gameObject, "JG"), "m_TB_Image", B.Child<Image>(panel.gameObject, "TB"));
-        Start();
+        Start(2);
         return l;
     }
 
@@ -284,12 +258,12 @@ public class DordariaTests : LessonTest
         Pointer(l.Points[0], "OnPointerUp");
         Assert.True(l.Points[1].IsSelect);
         Assert.False(l.Info.enabled);
-        Assert.Equal("亚热带季风和季风性湿润气候", Narration);
+        Assert.Equal("亚热带季风和季风性湿润气候", Said());
 
         Slide(l.Points[1]);
         Assert.False(l.Points[1].IsSelect);
         Assert.False(l.Frame.enabled);
-        Assert.Null(Narration);
+        Assert.Null(Said());
     }
 
     [Fact]
@@ -362,10 +336,10 @@ public class DordariaTests : LessonTest
     (Animator sun, SolarActivityPointEvent[] points, SolarActivityPointControl control) Solar()
     {
         var types = new[] { SolarActivityPointControl.PointType.黑子, SolarActivityPointControl.PointType.耀斑 };
-        Lesson(types.Select(t => t.ToString()).ToArray());
+        Rig(types.Select(t => t.ToString()).ToArray());
         var sun = Model("Sun");
         B.Add<SolarActivityAnimControl>(sun.gameObject);
-        var control = B.Child<SolarActivityPointControl>(m_Root, "Points", "SelectSprite", new Sprite(), "DeSelectSprite", new Sprite());
+        var control = B.Child<SolarActivityPointControl>(Root, "Points", "SelectSprite", new Sprite(), "DeSelectSprite", new Sprite());
         var points = types.Select(t =>
         {
             var p = B.Child<SolarActivityPointEvent>(control.gameObject, t.ToString(), "m_PointType", t);
@@ -373,7 +347,7 @@ public class DordariaTests : LessonTest
             B.Child<TextMeshPro>(p.gameObject, "Label");
             return p;
         }).ToArray();
-        Start();
+        Start(2);
         return (sun, points, control);
     }
 
@@ -387,12 +361,12 @@ public class DordariaTests : LessonTest
         Assert.Same(control.DeSelectSprite, p[0].GetComponent<SpriteRenderer>().sprite);
         Assert.True(sun.GetBool("耀斑"));
         Assert.False(sun.GetBool("黑子"));
-        Assert.Equal("耀斑", Narration);
+        Assert.Equal("耀斑", Said());
         Assert.Same(p[1].GetComponentInChildren<TextMeshPro>().transform, Plate);
 
         Tap(p[1]);
         Assert.False(sun.GetBool("耀斑"));
-        Assert.Null(Narration);
+        Assert.Null(Said());
         Assert.Null(Plate);
     }
 
@@ -400,7 +374,7 @@ public class DordariaTests : LessonTest
     public void I11_SunSliderHoldsTheAnimationAtThatPoint()
     {
         var (sun, _, _) = Solar();
-        var slider = B.Child<Slider>(m_Root, "Slider");
+        var slider = B.Child<Slider>(Root, "Slider");
         slider.onValueChanged.AddListener(SolarActivityAnimControl.Ins.PlayAnim);
         slider.value = 0.4f;
         Assert.Equal("SunGameAnimation", sun.CurrentState);

@@ -33,8 +33,7 @@ namespace Tests
 
         void Warp()
         {
-            Rig("定位置", "定方向", "量算距离", "案例");
-            var m = Go("Lesson");
+            var m = Rig("定位置", "定方向", "量算距离", "案例");
             var models = Go("Models", m);
             Add<LoadingEvent>(models, "Direction", Vector3.up).enabled = false;
             Lat = Add<Text>(Go("Latitude", m, false));
@@ -133,8 +132,7 @@ namespace Tests
 
         void Population()
         {
-            Rig("气候", "海陆", "尼罗河", "撒哈拉", "三角洲");
-            var m = Go("Lesson");
+            var m = Rig("气候", "海陆", "尼罗河", "撒哈拉", "三角洲");
             Earth = Mesh("Earth", m);
             Slide = Add<TransParencySlider>(m, "m_TransParency", Go("Transparency", m), "m_TransParencySlider", Child<Slider>(m, "Slider"), "m_TheObj", Mesh("Plain", m), "m_TransText", Child<Text>(m, "Percent"));
             Page = Go("Start Page", m);
@@ -208,8 +206,7 @@ namespace Tests
         [Fact]
         public void H7_HeightLayersShowOverlayFadeMapAndNarrate()
         {
-            Rig("亚欧大陆", "500米以上", "200米以下");
-            var m = Go("Lesson");
+            var m = Rig("亚欧大陆", "500米以上", "200米以下");
             var map = new[] { Mesh("Map", m, 3), Mesh("Map2", m, 3) };
             Add<Eu.TheMenuManagement>(m, "Map", map.Select(g => g.GetComponent<MeshRenderer>()).ToArray());
             var above = Go("500", m, false);
@@ -247,8 +244,7 @@ namespace Tests
 
         void Migration()
         {
-            Rig("影响人口迁移的因素", "自然灾害", "其他因素", "爱尔兰", "巴基斯坦");
-            var m = Go("Lesson");
+            var m = Rig("影响人口迁移的因素", "自然灾害", "其他因素", "爱尔兰", "巴基斯坦");
             Player = Add<MediaPlayer>(Go("Globe Video", m));
             Statue = Go("铜像", m, false);
             Legend = Go("Legend", m, false);
@@ -335,8 +331,7 @@ namespace Tests
 
         void Glacier()
         {
-            Rig("U形谷", "冰斗", "角峰", "冰蚀洼地", "冰碛物");
-            var m = Go("Lesson");
+            var m = Rig("U形谷", "冰斗", "角峰", "冰蚀洼地", "冰碛物");
             Chunk = Go("Chunk", m);
             Glaciers = Enum.GetValues<Gl.HotspotManage.Hotspot>().Select(t => Add<Gl.HotspotManage>(Go(t.ToString(), m), "m_TextMeshPro", Child<TextMeshPro>(m, t + "Label"),
                 "Pos", new Vector3((int)t, 10, 20), "DefaultPos", new Vector3(0, 0, 30), "PosY", new Vector3(0, 1 + (int)t, 0), "HotspotType", t, "UIsup", (int)t == 1)).ToArray();
@@ -402,8 +397,7 @@ namespace Tests
 
         void Reef()
         {
-            Rig("珊瑚", "岸礁", "堡礁", "潟湖", "环礁", "大堡礁的形成", "珊瑚礁");
-            var m = Go("Lesson");
+            var m = Rig("珊瑚", "岸礁", "堡礁", "潟湖", "环礁", "大堡礁的形成", "珊瑚礁");
             var cay = Go("Cay", m, false);
             var stages = Go("Stage Menu", m, false);
             R = Add<Re.GreatBarrierReefManager>(m, "MenusCay", Objs("CayMenu", m, 1), "MenusFormingProcess", new[] { stages }, "Earth", Mesh("Earth", m, 2, 0), "Cay", cay,
@@ -492,8 +486,7 @@ namespace Tests
         [Fact]
         public void H17_TimelineLightsYearsNarratesAndPlaysArrowVideos()
         {
-            Rig("从750年开始", "从755年开始", "从1653年开始", "从1950年开始", "从1978年开始");
-            var m = Go("Lesson");
+            var m = Rig("从750年开始", "从755年开始", "从1653年开始", "从1950年开始", "从1978年开始");
             var player = Add<MediaPlayer>(Go("Arrow Video", m));
             var buttons = new[] { "750", "755", "1653", "1950", "1978", "all" }.Select((y, i) =>
             {
@@ -548,8 +541,7 @@ namespace Tests
 
         void International()
         {
-            Rig("17-19世纪", "欧洲移民", "Arrow4");
-            var m = Go("Lesson");
+            var m = Rig("17-19世纪", "欧洲移民", "Arrow4");
             Legends = N(2, i => Add<In.ArrowSpritesSwitch>(Go("Legend" + i, m, false), "ArrowSprites", N(5, j => Child<SpriteRenderer>(m, "S" + i + j)),
                 "ArrowSpritesNot", N(5, j => Sp("n" + j)), "ArrowSpritesPitch", N(5, j => Sp("p" + j))));
             var legendGos = Legends.Select(l => l.gameObject).ToArray();
@@ -612,8 +604,7 @@ namespace Tests
 
         void RainBelt()
         {
-            Rig("九月", "中国东部雨带的推移");
-            var m = Go("Lesson");
+            var m = Rig("九月", "中国东部雨带的推移");
             Arrow = Add<ArrowsControl>(Go("Arrow"));
             Add<CanvasGroup>(Arrow.gameObject);
             Months = N(12, i => Add<MenuButtonControl>(Go("m" + i, m), "type", (SelectMenuManager.MonthrType)i, "WarmAirMassPos", new Vector3(i, 1, 0), "ColdAirMass", new Vector3(i, -1, 0)));

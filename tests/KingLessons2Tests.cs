@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using EPOOutline;
 using Host;
-using Lean.Touch;
 using RenderHeads.Media.AVProVideo;
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using Belt = King.WorldBarometricBelt;
@@ -25,37 +23,16 @@ namespace Tests;
 
 // King lessons, part 2 (H22-H42): each test builds the lesson's objects under one root, with the lesson rig
 // (narration, label plate, lesson camera, event system), then acts as the user.
-public class KingLessons2Tests : LessonTest
+public class KingLessons2Tests : LessonRig
 {
-    GameObject Root;
-    LeanPitchYaw Yaw;
-    LeanPinchCamera Pinch;
-
-    // The rig (LessonKit) with the narration texts given (each text is its key and "。"), and the lesson's root with an event system.
-    void Rig(params string[] keys)
-    {
-        var rig = LessonKit.Rig(B, LessonKit.Text("", keys.SelectMany(k => new[] { k, k + "。" }).ToArray()));
-        Yaw = rig.GetComponentInChildren<LeanPitchYaw>(true);
-        Pinch = rig.GetComponentInChildren<LeanPinchCamera>(true);
-        Root = B.Obj("Lesson");
-        B.Add<EventSystem>(Root);
-    }
-
-    void Open() { B.Finish(); EngineLoop.Step(); }
-    GameObject O(string n, bool on = true) => B.Obj(n, Root, on);
+    GameObject O(string n, bool on = true) => Go(n, Root, on);
     GameObject[] Os(bool on, params string[] n) => n.Select(x => O(x, on)).ToArray();
-    T C<T>(string n, params object[] f) where T : Component => B.Child<T>(Root, n, f);
+    T C<T>(string n, params object[] f) where T : Component => Child<T>(Root, n, f);
     TextMeshPro Label(string n) => C<TextMeshPro>(n);
     Toggle Tog<T>(string n, params object[] f) where T : Component { var t = C<Toggle>(n); B.Add<T>(t.gameObject, f); return t; }
-    MeshRenderer Mr(string n, int k = 1, float a = 1)
-    {
-        var r = C<MeshRenderer>(n);
-        r.materials = Enumerable.Range(0, k).Select(_ => new Material { color = new Color(1, 1, 1, a) }).ToArray();
-        return r;
-    }
-    static Sprite Sp(string n) => new Sprite { name = n };
+    MeshRenderer Mr(string n, int k = 1, float a = 1) => Mesh(n, Root, k, a).GetComponent<MeshRenderer>();
     GameObject G(string n) => Root.GetComponentsInChildren<Transform>(true).First(t => t.name == n).gameObject;
-    bool On(string n) => G(n).activeSelf;
+    bool On(string n) => On(G(n));
     // The objects named are shown, and those in hidden are not.
     void Vis(string shown, string hidden = "")
     {
@@ -63,23 +40,12 @@ public class KingLessons2Tests : LessonTest
         foreach (var n in hidden.Split(' ', StringSplitOptions.RemoveEmptyEntries)) Assert.False(On(n), n);
     }
     Toggle T(string n) => G(n).GetComponent<Toggle>();
-    float A(string n, int i = 0) => G(n).GetComponent<MeshRenderer>().materials[i].color.a;
-    static Color Em(Renderer r) => r.materials[0].GetColor("_EmissionColor");
-    static void Click(Component c) => EngineLoop.Click(c.gameObject);
+    float A(string n, int i = 0) => Alpha(G(n), i);
+    static Color Em(Component r) => Glow(r.gameObject);
 
-    // The narration shown (null: stopped).
-    void Said(string key)
-    {
-        var p = Find<AudioTextPanel>();
-        Assert.Equal(key != null, p != null && p.GetComponent<CanvasGroup>().interactable);
-        if (key != null) Assert.Equal((key, key + "。"), (LessonKit.Said().title, LessonKit.Said().body));
-    }
-    void View(float yaw, float pitch, float zoom) => Assert.Equal(new Vector3(yaw, pitch, zoom), new Vector3(Yaw.Yaw, Yaw.Pitch, Pinch.Zoom));
-    static bool Plated(Component label)
-    {
-        var p = Field<GameObject>(TMPMaskControl.Ins, "m_SR");
-        return p != null && p.activeSelf && p.transform.parent == label.transform;
-    }
+    // The narration shown (null: stopped) and the camera's yaw, pitch and zoom.
+    void Said(string key) => Assert.Equal(key, Said());
+    void Aim(float yaw, float pitch, float zoom) => Assert.Equal(new Vector3(yaw, pitch, zoom), View);
 
     [Fact]
     public void H22_RainBeltHotspotShowsPlatePictureAndNarration()
@@ -91,16 +57,16 @@ public class KingLessons2Tests : LessonTest
         var spots = new[] { "梅雨锋", "华北雨季" }.Select((n, i) => B.Add<Rain.HotSpotControl>(Label(n).gameObject, "HotSpotImage", pic,
             "hotSpot", info, "hotSpotName", name, "hotSpotSprite", Sp(n + "图"), "num", i)).ToArray();
         C<Rain.MenuButtonManager>("Map", "HotSpot", spots.Select(s => s.gameObject).ToArray());
-        Open();
-        Click(spots[0]);
+        Start();
+        Tap(spots[0]);
         Assert.True(info.activeSelf && Plated(spots[0]));
         Assert.Equal(("梅雨锋", "梅雨锋图"), (name.text, pic.sprite.name));
         Said("梅雨锋");
-        Click(spots[1]);
+        Tap(spots[1]);
         Assert.False(spots[0].HotspotBool);
         Assert.True(Plated(spots[1]));
         Said("华北雨季");
-        Click(spots[1]);
+        Tap(spots[1]);
         Assert.False(Plated(spots[1]));
         Said(null);
         spots[1].CloseHotSpot();
@@ -124,30 +90,30 @@ public class KingLessons2Tests : LessonTest
         C<Solar.SolarRadiationManage>("Manage", "HotControl", spots.Select(s => s.gameObject).ToArray(), "InitializeUI", O("Init"),
             "MenuBar", Enumerable.Range(0, 3).Select(i => C<Toggle>("Bar" + i).gameObject).ToArray(), "RadiationMenu", O("Menu", false),
             "RadiationLegend", Os(false, "L0", "L1"));
-        Open();
-        Click(spots[0]);
+        Start();
+        Tap(spots[0]);
         Assert.True(video.activeSelf && On("W2") && Plated(spots[0]));
         Vis("", "Init Sun W0");
         Said("太阳辐射");
-        View(0, 0, 35);
+        Aim(0, 0, 35);
         EngineLoop.Run(1);
         Vis("", "Loading");
         Assert.True(player.Control.GetCurrentTime() > 0.5);
         spots[0].OnClose();
         Assert.Equal(0, player.Control.GetCurrentTime());
         Assert.False(video.activeSelf);
-        Click(spots[1]);
+        Tap(spots[1]);
         Assert.False(spots[0].isup || On("W2"));
         Vis("W0");
         Said("电磁波");
-        Click(spots[2]);
+        Tap(spots[2]);
         Said(null);
         Vis("Menu");
-        View(10, 20, 30);
-        Click(spots[2]);
+        Aim(10, 20, 30);
+        Tap(spots[2]);
         Vis("Init Sun W2");
         Assert.False(On("Menu") || Plated(spots[2]));
-        View(0, 0, 35);
+        Aim(0, 0, 35);
     }
 
     [Fact]
@@ -162,7 +128,7 @@ public class KingLessons2Tests : LessonTest
         var text = C<Text>("Label");
         var t1 = Tog<Solar.MenuBarControl>("太阳辐射能量", "HotInt", 1, "HotText", text);
         var t2 = Tog<Solar.MenuBarControl>("地球热量", "HotInt", 2, "HotText", text);
-        Open();
+        Start();
         t1.isOn = true;
         EngineLoop.Run(2.05f);
         Said("太阳辐射能量");
@@ -196,10 +162,10 @@ public class KingLessons2Tests : LessonTest
         C<Sun.LnsideTheSunManage>("Inside", cut.Concat(new object[] { "SunIllustration", O("InPicture", false), "HotSpot", O("InSpots", false), "Pos", new Vector3(30, 10, 40) }).ToArray());
         C<Sun.SolarAtmosphereManage>("Atmosphere", cut.Concat(new object[] { "SunIllustration", O("AtPicture", false), "HotSpot", O("AtSpots", false), "Pos", new Vector3(60, 10, 40) }).ToArray());
         var tabs = Enum.GetValues<Sun.TheMenuEnum.TheMenuenum>().Select(e => Tog<Sun.TheMenuControl>(e.ToString(), "m_typeface", C<Text>(e + "字"), "type", e)).ToArray();
-        Open();
+        Start();
         tabs[0].isOn = true;
         Said("太阳");
-        View(0, 0, 50);
+        Aim(0, 0, 50);
         tabs[0].isOn = false;
         Said(null);
         tabs[1].isOn = true;
@@ -207,17 +173,17 @@ public class KingLessons2Tests : LessonTest
         Said("太阳的结构-内部");
         Vis("InPicture InSpots", "Sun");
         Assert.Equal((1f, 1f), (G("Cake").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve"), G("Piece").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve")));
-        View(30, 10, 40);
+        Aim(30, 10, 40);
         tabs[1].isOn = false;
         EngineLoop.Run(1.05f);
         Said(null);
         Vis("Sun", "InPicture");
         Assert.Equal(0, G("Piece").GetComponent<MeshRenderer>().material.GetFloat("_Dissolve"));
-        View(0, 0, 50);
+        Aim(0, 0, 50);
         tabs[2].isOn = true;
         Said("太阳的结构-大气层");
         Vis("AtPicture AtSpots");
-        View(60, 10, 40);
+        Aim(60, 10, 40);
     }
 
     [Fact]
@@ -242,15 +208,15 @@ public class KingLessons2Tests : LessonTest
                 "SpecialEffects", fx, "BlinkingMater", glow.gameObject, "ObjectivesColor", Color.red, "HotSpotSprite", icons.Last());
         }).ToArray();
         SceneBuilder.Set(ev, "HotSpotSprite", icons.ToArray());
-        Open();
-        Click(spots[0]);
+        Start();
+        Tap(spots[0]);
         EngineLoop.Run(0.5f);
         Said("光球层");
         Assert.True(Plated(spots[0]) && On("光球层闪") && On("Effects"));
         Assert.Equal(selected, icons[0].sprite);
         Assert.True(G("光球层闪").GetComponent<Image>().color.a < 0.5f);
         Assert.NotEqual(Color.white, glow.material.GetColor("_EmissionColor"));
-        Click(spots[1]);
+        Tap(spots[1]);
         EngineLoop.Run(1.05f);
         Said("日冕层");
         Assert.False(spots[0].IsHotSpot || On("光球层闪") || On("Effects"));
@@ -258,7 +224,7 @@ public class KingLessons2Tests : LessonTest
         Assert.Equal(Color.white, glow.material.GetColor("_EmissionColor"));
         Assert.Equal(0.9098039f, corona.material.color.a, 4);
         Vis("日冕层光圈");
-        Click(spots[1]);
+        Tap(spots[1]);
         EngineLoop.Run(1.05f);
         Said("太阳的结构-大气层");
         Assert.False(Plated(spots[1]) || On("日冕层光圈"));
@@ -283,22 +249,22 @@ public class KingLessons2Tests : LessonTest
             "BottomMenu", new[] { C<Toggle>("南北", "m_IsOn", true).gameObject }, "UpAndDown", new GameObject[0], "Around", new GameObject[0]);
         var pole = Tog<Tel.MainMenu>("极点", "MenuLabel", C<Text>("l0"), "menuType", Tel.MainMenu.Menu.极点, "CameraPos", new Vector3(0, 60, 30));
         var lat = Tog<Tel.MainMenu>("纬线纬度", "MenuLabel", C<Text>("l1"), "menuType", Tel.MainMenu.Menu.纬线纬度, "CameraPos", new Vector3(90, 0, 35));
-        Open();
+        Start();
         EngineLoop.Run(0.25f);
-        View(-242.7086f, 2.083309f, 35);
+        Aim(-242.7086f, 2.083309f, 35);
         spot.HotSpotBool = true;
         pole.isOn = true;
         Vis("M0");
         Assert.False(On("M1") || On("H1") || spot.HotSpotBool || T("南北").isOn);
-        View(0, 60, 30);
+        Aim(0, 60, 30);
         Said("极点");
         pole.isOn = false;
         Vis("", "M0");
-        View(-242.7086f, 2.083309f, 35);
+        Aim(-242.7086f, 2.083309f, 35);
         Said(null);
         lat.isOn = true;
         Vis("M1 H1");
-        View(90, 0, 35);
+        Aim(90, 0, 35);
         Said(null);
     }
 
@@ -308,16 +274,16 @@ public class KingLessons2Tests : LessonTest
         Rig("北回归线", "赤道");
         var spots = Globe("北极圈", "北回归线", "赤道");
         var lines = spots.Select(s => G(s.name + "线").GetComponent<MeshRenderer>()).ToArray();
-        Open();
-        Click(spots[2]);
+        Start();
+        Tap(spots[2]);
         Assert.Equal(new[] { Color.red, Color.white, Color.red }, lines.Select(Em));
         Assert.True(Plated(spots[2]));
         Said("赤道");
-        Click(spots[1]);
+        Tap(spots[1]);
         Assert.Equal(new[] { Color.white, Color.red, Color.white }, lines.Select(Em));
         Assert.False(spots[2].HotSpotBool);
         Said("北回归线");
-        Click(spots[1]);
+        Tap(spots[1]);
         Assert.All(lines, l => Assert.Equal(Color.white, Em(l)));
         Assert.False(Plated(spots[1]));
         Said(null);
@@ -338,7 +304,7 @@ public class KingLessons2Tests : LessonTest
         var east = Mr("东半球");
         B.Add<Tel.EastAndWestEvent>(east.gameObject, "TargetEndValue", -2f, "EndValue", 0f, "TargetColor", Color.black, "DefaultColor", Color.white);
         var tabs = Enum.GetValues<Tel.BottomMenu.M_BottomMenu>().Select(e => Tog<Tel.BottomMenu>(e.ToString(), "ToggleImag", O(e + "选中", false), "type", e)).ToArray();
-        Open();
+        Start();
         tabs[0].isOn = true;
         EngineLoop.Run(0.8f);
         Said("南北半球");
@@ -362,7 +328,7 @@ public class KingLessons2Tests : LessonTest
         Assert.Equal((0f, Color.white), (east.transform.position.z, Em(east)));
         tabs[2].isOn = true;
         Said("纬度带");
-        View(179.6382f, 1.859507f, 35);
+        Aim(179.6382f, 1.859507f, 35);
         Vis("Zones", "Lines Poles");
     }
 
@@ -377,14 +343,14 @@ public class KingLessons2Tests : LessonTest
             "EarhEclipseMoon", new[] { O("Shadow", false), pivot, O("Moon", false) });
         var size = Tog<Shape.ToggleManage>("形状", "TitleText", C<Text>("t0"), "TitleInt", 0);
         var shadow = Tog<Shape.ToggleManage>("影子", "TitleText", C<Text>("t1"), "TitleInt", 1);
-        Open();
+        Start();
         size.isOn = true;
         Said("地球的形状和大小");
         Vis("SizeSpot Equator", "Size");
-        View(46, 30, 25);
+        Aim(46, 30, 25);
         size.isOn = false;
         Said(null);
-        View(0, 0, 52);
+        Aim(0, 0, 52);
         shadow.isOn = true;
         EngineLoop.Run(1);
         Said("地球的影子");
@@ -406,15 +372,15 @@ public class KingLessons2Tests : LessonTest
         var label = Label("Stage");
         var proc = C<Shape.TheEclipseProcess>("Moon", "textPro", label, "textProUI", O("StageUI", false), "TheEclipseProcessText", stages,
             "ToggleUI", Os(true, "Arrow", "Drawer"));
-        Open();
+        Start();
         ar.enabled = true; // the AR panel shows the lesson
         Shape.EarthManage.ins.OnOnTheEclipseProcessButton(true);
         proc.OnToggle(true);
         EngineLoop.Run(0.5f);
         Vis("View");
-        Assert.False(On("Home") || ar.enabled || Yaw.enabled);
+        Assert.False(On("Home") || ar.enabled || Pivot.enabled);
         Assert.True(Pinch.enabled);
-        View(0, 0, 30);
+        Aim(0, 0, 30);
         Assert.Equal((180f, 650f), (G("Arrow").transform.eulerAngles.z, ((RectTransform)G("Drawer").transform).anchoredPosition.y));
         var stage = new GameObject("食甚").AddComponent<BoxCollider>();
         EngineLoop.Send(proc.gameObject, "OnTriggerEnter", stage);
@@ -427,8 +393,8 @@ public class KingLessons2Tests : LessonTest
         Shape.EarthManage.ins.OnOnTheEclipseProcessButton(false);
         EngineLoop.Run(0.3f);
         Said("地球的影子");
-        Assert.True(ar.enabled && On("Home") && Yaw.enabled);
-        View(0, 0, 52);
+        Assert.True(ar.enabled && On("Home") && Pivot.enabled);
+        Aim(0, 0, 52);
     }
 
     [Fact]
@@ -443,7 +409,7 @@ public class KingLessons2Tests : LessonTest
         var sat = B.Add<Shape.EarthSatelliteMap>(map, "LeftButton", left.gameObject, "RightButton", right.gameObject, "EarthImage", C<Image>("Picture"),
             "EarthSprite", pics, "dotImage", dots, "dotSprite", new[] { Sp("实心"), Sp("空心") });
         C<Shape.EarthManage>("Earth", "EarhSatelliteMap", map);
-        Open();
+        Start();
         AudioTextControl.Ins.Play("地球的影子");
         Shape.EarthManage.ins.OnEarhSatelliteMap();
         Assert.True(map.activeSelf);
@@ -472,7 +438,7 @@ public class KingLessons2Tests : LessonTest
         C<TBorder>("Border", "m_outlinable", Enumerable.Range(0, 4).Select(i => C<Outlinable>("Outline" + i)).ToArray(), "m_color", new[] { Color.white, Color.red });
         C<TUI>("UI", "m_HotUI", O("HotUI", false), "m_HotImage", C<Image>("Picture"), "m_HotText", C<Text>("Caption"),
             "m_HotImageReplace", new[] { Sp("最低气温图"), Sp("最高气温图") }, "HotControl", spots, "HotHaiLu", O("HaiLu"), "TextureGradualChan", Mr("Sweep"));
-        Open();
+        Start();
         return spots;
     }
 
@@ -494,7 +460,7 @@ public class KingLessons2Tests : LessonTest
         Said("极端最低气温");
         Assert.True(Plated(spots[0].transform) && On("HotUI"));
         Vis("", "HaiLu");
-        View(0, 10, 30);
+        Aim(0, 10, 30);
         Assert.Equal(("最低气温图", "最低气温图"), (G("Picture").GetComponent<Image>().sprite.name, G("Caption").GetComponent<Text>().text));
         Jan.HotManageUI.ins.OnHotUIExit();
         Vis("", "HotUI");
@@ -551,18 +517,18 @@ public class KingLessons2Tests : LessonTest
             "Defaultpos", new Vector3(0, 0, 40), "ObjectivesPos", new Vector3(yaw, 20, 30));
         var single = Menu(Belt.TheMenuControl.TheMenuEnum.单圈环流, 30);
         var season = Menu(Belt.TheMenuControl.TheMenuEnum.季节移动, 60);
-        Open();
+        Start();
         Assert.Equal(-1, clip["three_circles_1"].speed);
         spot.HotSpotIsup = true;
         single.isOn = true;
         Vis("Single");
         Assert.False(On("Default") || spot.HotSpotIsup);
         Said("单圈环流");
-        View(30, 20, 30);
+        Aim(30, 20, 30);
         single.isOn = false;
         Vis("Default", "Single");
         Said(null);
-        View(0, 0, 40);
+        Aim(0, 0, 40);
         season.isOn = true;
         Vis("Season");
         Said("季节移动");
@@ -575,14 +541,14 @@ public class KingLessons2Tests : LessonTest
         C<Belt.HotspotManage>("Hotspots", "hotspot", new GameObject[0]);
         var east = C<Belt.HotspotControl>("a", "m_Type", Belt.HotspotControl.HotSpotEnum.极地东风);
         var west = C<Belt.HotspotControl>("b", "m_Type", Belt.HotspotControl.HotSpotEnum.西风带);
-        Open();
-        Click(west);
+        Start();
+        Tap(west);
         Assert.True(west.HotSpotIsup);
         Said("西风带");
-        Click(east);
+        Tap(east);
         Assert.Equal((true, false), (east.HotSpotIsup, west.HotSpotIsup));
         Said("极地东风");
-        Click(east);
+        Tap(east);
         Assert.False(east.HotSpotIsup);
         Said(null);
     }
@@ -606,14 +572,14 @@ public class KingLessons2Tests : LessonTest
         LandAndSea();
         var asia = Label("亚洲");
         B.Add<Land.HotSpotControl>(asia.gameObject, "HotSottype", Land.HotSpotControl.HotspotEnum.亚洲, "Stroke", O("亚洲描边"));
-        Open();
+        Start();
         T("板块模式").isOn = true;
         Vis("板块模式热点 板块模式地球 Earth");
         T("大气").isOn = true;
         Vis("Atmosphere");
         T("板块模式").isOn = false;
         Assert.False(On("板块模式热点") || On("Atmosphere") || T("大气").isOn || On("亚洲描边"));
-        View(-267.8477f, -1.234309f, 40);
+        Aim(-267.8477f, -1.234309f, 40);
         T("卫星模式").isOn = true;
         Vis("卫星模式热点 卫星模式地球", "Earth");
     }
@@ -627,21 +593,21 @@ public class KingLessons2Tests : LessonTest
             "AudioIusp", true, "Stroke", O(e + "描边", false), "SpotlightPos", new Vector3(yaw, 0, 30), "Lines", lines);
         var grid = Spot(Land.HotSpotControl.HotspotEnum.经纬线, 10);
         var pacific = Spot(Land.HotSpotControl.HotspotEnum.太平洋, 100);
-        Open();
-        Click(grid);
+        Start();
+        Tap(grid);
         Assert.Equal(Color.red, Em(lines));
         Assert.True(Plated(grid));
         Said("经纬线");
-        View(10, 0, 30);
-        Click(pacific);
+        Aim(10, 0, 30);
+        Tap(pacific);
         Assert.Equal(Color.white, Em(lines));
         Assert.True(On("太平洋描边") && Plated(pacific));
         Said("太平洋");
-        View(100, 0, 30);
-        Click(pacific);
+        Aim(100, 0, 30);
+        Tap(pacific);
         Assert.False(On("太平洋描边") || Plated(pacific));
         Said(null);
-        View(-267.8477f, -1.234309f, 40);
+        Aim(-267.8477f, -1.234309f, 40);
     }
 
     // The sea-level-pressure and monsoon lesson: menu managers, month maps with blinking centres, monsoon arrows,
@@ -668,7 +634,7 @@ public class KingLessons2Tests : LessonTest
         var anim = C<Animator>("ArrowAnim");
         B.Add<Mon.AnimatorControlArrows>(anim.gameObject, "SoutheasternMonsoon", Os(false, "东南季风0", "东南季风1"), arrows[4], arrows[5], arrows[0], arrows[1]);
         B.Add<King.LoopAnimationCountrol>(anim.gameObject, "AnimationNeedle", 0.4f);
-        Open();
+        Start();
     }
 
     [Fact]
@@ -680,14 +646,14 @@ public class KingLessons2Tests : LessonTest
         Assert.True(On("Legend") && On("BottomMenu") && On("一月图") && On("一月闪3") && T("无风带").isOn);
         Vis("", "DefaultEarth");
         Assert.Equal((1f, 1f, 1f), (A("Windless", 1), A("Green"), A("Pink")));
-        View(10, 0, 30);
+        Aim(10, 0, 30);
         Said("一月");
         T("一月").isOn = false;
         Vis("DefaultEarth", "Legend BottomMenu 一月图 一月闪0");
         Said(null);
         T("七月").isOn = true;
         Vis("七月图 七月闪0", "七月闪3");
-        View(20, 0, 30);
+        Aim(20, 0, 30);
         Said("七月");
     }
 
@@ -697,12 +663,12 @@ public class KingLessons2Tests : LessonTest
         Monsoon("夏季风", "冬季风");
         T("夏季风").isOn = true;
         Vis("夏季风箭头 七月图 七月闪2 七月闪3", "七月闪0 七月季风字 DefaultEarth 无风带");
-        View(30, 0, 30);
+        Aim(30, 0, 30);
         Said("夏季风");
         G("局部").SetActive(true); // shown by the arrow animation
         T("冬季风").isOn = true;
         Vis("冬季风箭头 一月图 一月闪2", "局部 一月季风字 一月闪0");
-        View(40, 0, 30);
+        Aim(40, 0, 30);
         Said("冬季风");
         T("冬季风").isOn = false;
         T("夏季风").isOn = false;

@@ -1,8 +1,7 @@
-// Short builders and readers for the King lesson tests.
+// Short builders and readers for the King and Dordaria lesson tests.
 using System;
 using System.Linq;
 using Lean.Touch;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -10,35 +9,39 @@ using Xunit;
 
 namespace Tests
 {
-    // A King lesson: the shared rig (LessonKit) with the narration text of the keys given, and an event system.
+    // A lesson: the shared rig (LessonKit) with the narration text of the keys given, an event system and the lesson's root.
     public abstract class LessonRig : LessonTest
     {
         protected LeanPitchYaw Pivot;
         protected LeanPinchCamera Pinch;
+        protected GameObject Root;
 
-        // The narration JSON gives each key its own name as text.
-        protected void Rig(params string[] keys)
+        // The narration JSON gives each key its own name and "。" as text; returns the lesson's root.
+        protected GameObject Rig(params string[] keys)
         {
-            var rig = LessonKit.Rig(B, LessonKit.Text("", keys.SelectMany(k => new[] { k, k }).ToArray()));
+            var rig = LessonKit.Rig(B, LessonKit.Text("", keys.SelectMany(k => new[] { k, k + "。" }).ToArray()));
             Pivot = rig.GetComponentInChildren<LeanPitchYaw>(true);
             Pinch = rig.GetComponentInChildren<LeanPinchCamera>(true);
             B.Add<EventSystem>(B.Obj("EventSystem"));
+            return Root = Go("Lesson");
         }
 
-        protected void Start() { B.Finish(); EngineLoop.Step(1); }
+        protected void Start(int frames = 1) { B.Finish(); EngineLoop.Step(frames); }
 
         // The narration shown: its title when the body is the title's text, null when none is shown.
         protected static string Said()
         {
             var p = Find<AudioTextPanel>();
             if (p == null || !p.GetComponent<CanvasGroup>().interactable) return null;
-            var title = Field<Text>(p, "m_TitleText").text;
-            var body = Field<TextMeshProUGUI>(p, "m_InfoTMP").text;
-            return body == "        " + title ? title : title + "|" + body;
+            var (title, body, _) = LessonKit.Said();
+            return body == title + "。" ? title : title + "|" + body;
         }
 
+        // The label that holds the label plate, null when it is hidden; Plated: the plate is on c or under it.
+        protected static Transform Plate { get { var p = Field<GameObject>(TMPMaskControl.Ins, "m_SR"); return p != null && p.activeSelf ? p.transform.parent : null; } }
+        protected static bool Plated(Component c) => Plate != null && c.GetComponentsInChildren<Transform>().Contains(Plate);
+
         protected Vector3 View => new Vector3(Pivot.Yaw, Pivot.Pitch, Pinch.Zoom);
-        protected static bool Plated(Component label) => label.GetComponentInChildren<SpriteRenderer>() != null;
         protected static bool On(GameObject go) => go.activeSelf;
         // Each object shown exactly where on(index) holds.
         protected static bool All(GameObject[] gos, Func<int, bool> on) => gos.Select((g, i) => On(g) == on(i)).All(x => x);
