@@ -57,9 +57,10 @@ public class ARPartControl : MonoBehaviour
     public void SwitchARPart(bool isOpen)
     {
 
-        m_ARCamera.enabled = isOpen;
-
         m_ImageTargetAssetsContainer.gameObject.SetActive(isOpen);
+
+        // After the container: closing it drops the model, whose destroy event turns the AR camera back on.
+        m_ARCamera.enabled = isOpen;
         Screen.orientation = isOpen ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
 
         if (OnOpenARPart != null)
