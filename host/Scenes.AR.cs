@@ -9,7 +9,7 @@ namespace Host
     public static partial class Scenes
     {
         // The textbook pages the camera knows, each with one entry point: page key (AssetConfiguration.csv), loadName.
-        public static readonly string[,] ARPages = { { "58_59", "Asset3_1" }, { "60_61", "Asset3_2_1" } };
+        public static readonly string[,] ARPages = { { "10_11", "Asset1_1" }, { "12_13", "SolarRadiation" } };
 
         static void AR(SceneBuilder b)
         {
@@ -45,7 +45,7 @@ namespace Host
 
             var canvas = b.Obj("AR Canvas");
             b.Add<Canvas>(canvas);
-            b.Add<ARPanel>(canvas, "m_LoadingMaskCanvasGroup", b.Add<CanvasGroup>(b.Obj("LoadingMask", canvas, false)));
+            b.Add<ARPanel>(canvas, "m_LoadingMaskCanvasGroup", b.Add<CanvasGroup>(b.Obj("LoadingMask", canvas, false)), "PopAssetName", "");
             b.Add<AREnterCanvasCameraEvent>(canvas);
             b.Add<TransferControl>(b.Obj("Transfer", canvas));
             var voice = b.Obj("AssetsVoicePanel", canvas);

@@ -21,7 +21,6 @@ namespace Tests
 
         public ARTests()
         {
-            Environment.SetEnvironmentVariable("APP_VERSION", "1.0");
             m_Lesson = File.ReadAllLines(Path.Combine(EngineLoop.ContentRoot, "Addressables", "AssetConfiguration.csv"))
                 .Select(l => l.Split(',')).First(c => c[1] == Scenes.ARPages[0, 1]);
             SceneManager.Load((int)GameScene.MainScene);
@@ -32,7 +31,9 @@ namespace Tests
         {
             Screen.orientation = ScreenOrientation.Portrait;
             PermissionsState.CameraPermission = PermissionState.Allow;
+            var errors = EngineLoop.Errors.ToList();
             base.Dispose();
+            Assert.Empty(errors);
         }
 
         static void Wait(Func<bool> done, float seconds = 5) { Assert.True(EngineLoop.RunUntil(done, seconds)); }
@@ -73,8 +74,8 @@ namespace Tests
             var pages = Await(new ARAssetManager().AssetDic);
             var item = pages[m_Lesson[0]].Single(i => i.loadName == m_Lesson[1]);
             Assert.Equal(m_Lesson[2], item.titleName);
-            Assert.Equal("必修第二册 必修第二册 人口、环境与发展", item.chapter);
-            Assert.Equal("scheme_2", item.colorScheme);
+            Assert.Equal("必修第一册 自然地理", item.chapter);
+            Assert.Equal("scheme_1", item.colorScheme);
             var pos = m_Lesson[3].Split(';').Select(float.Parse).ToArray();
             Assert.Equal(new Vector3(pos[0], pos[1], pos[2]), item.posHeight);
             Assert.Equal(m_Lesson[1], Await(new ARAssetManager().GetAssetInfo())[m_Lesson[2]].loadName);
@@ -86,6 +87,8 @@ namespace Tests
         public void E2_MenuCardDownloadsEntersAndClears()
         {
             var menu = Find<ARAssetsMenuPanel>();
+            // Under the engine's context, not xunit's: xunit would wait for the card loop that outlives the test.
+            EngineLoop.Attach();
             Ui<Button>(menu.gameObject, "OpenBtn").onClick.Invoke();
             ARCardEvent card = null;
             Wait(() => (card = menu.GetComponentsInChildren<ARCardEvent>().FirstOrDefault(c => c.AssetCard._id == m_Lesson[1])) != null);
@@ -192,6 +195,145 @@ namespace Tests
             Assert.False(ARPartPopPanel.Ins.IsShow);
             Assert.Equal(1800, Ui<RectTransform>(ui, "ARMenuLittlePanel").sizeDelta.x);
             Assert.Contains($"第 {m_Lesson[0]} 页  {m_Lesson[2]}", Ui<Text>(ui, "ARMenuLittlePanel/PageList").text);
+        }
+
+        [Fact]
+        public void E7_ScanOverlayHidesOnRecognitionAndReturnsOnLossWithoutModel()
+        {
+            var ui = OpenAR();
+            var overlay = ARLoadingPanel.Ins.GetComponent<CanvasGroup>();
+            EngineLoop.Run(0.5f);
+            Assert.True(overlay.alpha == 1 && overlay.interactable);
+            Page(0).Find();
+            EngineLoop.Run(0.5f);
+            Assert.True(overlay.alpha == 0 && !overlay.interactable);
+            Assert.False(Ui<LoadingEvent>(ui, "ARLoadingPanel/LoadingImage").enabled);
+            Page(0).Lose();
+            EngineLoop.Run(0.5f);
+            Assert.Equal(1, overlay.alpha);
+            TapEntryPoint(0);
+            Page(0).Lose();
+            EngineLoop.Run(0.5f);
+            Assert.Equal(0, overlay.alpha);
+        }
+
+        [Fact]
+        public void E8_TappedEntryPointPlacesItsModelAnotherPageDropsIt()
+        {
+            OpenAR();
+            TapEntryPoint(0);
+            var model = Models.GetChild(0);
+            Assert.Equal(m_Lesson[1] + "(Clone)", model.name);
+            Assert.Equal(Vector3.zero, model.localPosition);
+            Page(1).Find();
+            EngineLoop.Step(1);
+            Assert.True(model == null);
+            Assert.Equal(0, Models.childCount);
+            TapEntryPoint(1);
+            Assert.True(Logged("模型加载失败 " + Scenes.ARPages[1, 1]));
+            Assert.Equal(0, Models.childCount);
+        }
+
+        [Fact]
+        public void E9_ModeSwitchShowsPlaneBehindTheTransferEffect()
+        {
+            var ui = OpenAR();
+            var panel = ARSometingPanel.Ins.GetComponent<CanvasGroup>();
+            var plane = Field<GameObject>(AssetSceneControl.Ins, "m_Plane");
+            var background = Field<GameObject>(EasyARSessionController.Ins, "m_ARCameraDevice");
+            TapEntryPoint(0);
+            EngineLoop.Run(0.4f);
+            Assert.Equal(1, panel.alpha);
+            Ui<Toggle>(ui, "ARSometingPanel/ARModeToggle").isOn = false;
+            Assert.Equal("Panel Open", TransferControl.Ins.GetComponentInChildren<Animator>().CurrentState);
+            Wait(() => plane.activeSelf);
+            Assert.False(background.activeSelf);
+            ARAssetImageTargeManager.Ins.ResetDestroyInsObj();
+            Wait(() => !plane.activeSelf);
+            Assert.True(background.activeSelf);
+            EngineLoop.Run(0.4f);
+            Assert.True(panel.alpha == 0 && !panel.interactable);
+        }
+
+        [Fact]
+        public void E10_BackRemovesModelThenPageThenAsksToLeave()
+        {
+            var ui = OpenAR();
+            var back = Ui<Button>(ui, "BackBtn");
+            TapEntryPoint(0);
+            Page(0).Lose();
+            back.onClick.Invoke();
+            EngineLoop.Run(0.5f);
+            Assert.Equal(0, Models.childCount);
+            Assert.Equal(1, ARLoadingPanel.Ins.GetComponent<CanvasGroup>().alpha);
+            var page = Page(0);
+            page.Find();
+            ARAssetImageTargeManager.Ins.SetCameraUp(page.transform);
+            Wait(() => page.transform.parent == ARAssetImageTargeManager.Ins.ContainerForCamera);
+            EngineLoop.Run(1.1f);
+            Assert.Equal(0.35f / Mathf.Tan(30 * Mathf.Deg2Rad) + 0.05f, page.transform.localPosition.z, 3);
+            back.onClick.Invoke();
+            EngineLoop.Step(1);
+            Assert.True(page == null);
+            var quit = ui.transform.Find("QuitPanel").gameObject;
+            Assert.False(quit.activeSelf);
+            back.onClick.Invoke();
+            Assert.True(quit.activeSelf);
+            Ui<Button>(quit, "YesBtn").onClick.Invoke();
+            Wait(() => ActivatePanel.activeSelf);
+        }
+
+        [Fact]
+        public void E11_PermissionPanelOpensSettingsAndGoesOnceAllowed()
+        {
+            PermissionsState.CameraPermission = PermissionState.Denied;
+            var ui = OpenAR();
+            var author = ARAuthorPanel.Ins;
+            author.ShowPanel(true);
+            EngineLoop.Step(2);
+            Assert.True(author.gameObject.activeSelf);
+            Ui<Button>(ui, "ARAuthorPanel/SettingBtn").onClick.Invoke();
+            Assert.True(Logged("EasyAR: open the app's system settings"));
+            Assert.Equal(0, author.GetComponent<CanvasGroup>().alpha);
+            PermissionsState.CameraPermission = PermissionState.Allow;
+            OpenAR();
+            Assert.False(ARAuthorPanel.Ins.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void E12_TapToFocusSetsContinuousAutoFocusAndTurnsIcon()
+        {
+            var ui = OpenAR();
+            var device = Field<CameraDeviceFrameSource>(Find<ARCameraSetting>(), "m_CameraDeviceFrameSource").Device;
+            Ui<Button>(ui, "ARLoadingPanel/FocusBtn").onClick.Invoke();
+            Assert.Equal(CameraDeviceFocusMode.Continousauto, device.FocusMode);
+            EngineLoop.Run(1.1f);
+            Assert.Equal(180, ui.transform.Find("ARLoadingPanel/FocusBtn/Icon").localEulerAngles.z, 1);
+            device.setFocusMode(CameraDeviceFocusMode.Normal);
+            EngineLoop.Run(1);
+            Assert.Equal(CameraDeviceFocusMode.Continousauto, device.FocusMode);
+        }
+
+        [Fact]
+        public void E13_TransferEffectPlaysCallsBackAtHalfAndGoesWhenARCloses()
+        {
+            bool half = false;
+            TransferControl.Ins.OpenEffect().OnLoadedHalf(() => half = true);
+            TransferControl.Ins.OpenEffect();
+            EngineLoop.Step(1);
+            Assert.False(half);
+            Assert.Equal(1, TransferControl.Ins.transform.childCount);
+            Assert.Equal("Panel Open", TransferControl.Ins.GetComponentInChildren<Animator>().CurrentState);
+            Wait(() => half);
+            ARPanel.Ins.BackBtnClicked();
+            EngineLoop.Step(2);
+            Assert.Equal(0, TransferControl.Ins.transform.childCount);
+        }
+
+        [Fact]
+        public void E14_ARCanvasRendersWithTheARCamera()
+        {
+            Assert.Same(Find<ARCameraSetting>().GetComponent<Camera>(), ARPanel.Ins.GetComponent<Canvas>().worldCamera);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace UnityEngine
     public static class Application
     {
         // Settings: APP_VERSION, APP_DATA_PATH, APP_NETWORK ("carrier", "none" or wifi by default).
-        public static string version { get { return Environment.GetEnvironmentVariable("APP_VERSION") ?? "1.0.0"; } }
+        public static string version { get { return Environment.GetEnvironmentVariable("APP_VERSION") ?? "1.0"; } }
         public static string persistentDataPath
         {
             get

@@ -25,7 +25,7 @@ namespace UnityEngine
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Invocation> s_Invokes = new List<Invocation>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
-        static readonly LoopContext s_Context = new LoopContext();
+        static LoopContext s_Context = new LoopContext();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         static int s_Order;
 
@@ -65,7 +65,9 @@ namespace UnityEngine
             Attach();
             foreach (var go in s_Objects.ToArray()) DestroyNow(go, false);
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_DestroyQueue.Clear();
-            while (s_Context.m_Queue.TryDequeue(out _)) { }
+            // A new context: continuations of the old scene's awaits (Task.Delay ...) go to the old one and never run.
+            s_Context = new LoopContext();
+            Attach();
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
             lock (Log) Log.Clear();
             Errors.Clear();
