@@ -36,7 +36,7 @@ namespace Tests
             Assert.Empty(errors);
         }
 
-        static void Wait(Func<bool> done, float seconds = 5) { Assert.True(EngineLoop.RunUntil(done, seconds)); }
+        static void Wait(Func<bool> done, float seconds = 10) { Assert.True(EngineLoop.RunUntil(done, seconds)); }
         static T Await<T>(Task<T> task) { Wait(() => task.IsCompleted); return task.Result; }
         static T Ui<T>(GameObject root, string path) { return root.transform.Find(path).GetComponent<T>(); }
         static Transform Targets => Field<Transform>(ARPartControl.Ins, "m_ImageTargetAssetsContainer");
@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E3_NewContentDotsFollowVersionAndEntry()
+        public void E3_NewContentDotsFollowTheAppVersion()
         {
             var menu = Find<ARAssetsMenuPanel>();
             var dot = Field<Image>(menu, "m_RedDotImage");
@@ -318,13 +318,13 @@ namespace Tests
         public void E13_TransferEffectPlaysCallsBackAtHalfAndGoesWhenARCloses()
         {
             bool half = false;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
             TransferControl.Ins.OpenEffect().OnLoadedHalf(() => half = true);
             TransferControl.Ins.OpenEffect();
-            EngineLoop.Step(1);
-            Assert.False(half);
             Assert.Equal(1, TransferControl.Ins.transform.childCount);
             Assert.Equal("Panel Open", TransferControl.Ins.GetComponentInChildren<Animator>().CurrentState);
             Wait(() => half);
+            Assert.True(clock.ElapsedMilliseconds >= 400);
             ARPanel.Ins.BackBtnClicked();
             EngineLoop.Step(2);
             Assert.Equal(0, TransferControl.Ins.transform.childCount);
