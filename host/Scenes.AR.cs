@@ -13,7 +13,6 @@ namespace Host
 
         static void AR(SceneBuilder b)
         {
-            TmpLogin(b);
             b.Add<AddressableManager>(b.Obj("AddressableManager"));
             var qr = b.Obj("QRScanManager");
             b.Add<QRScanManager>(qr, "m_ActivatePanel", b.Obj("Activate Panel", qr, false));

@@ -15,6 +15,8 @@ namespace UnityEngine
     {
         public const float FrameLength = 1f / 30f;
         public static event Action OnFrame;
+        // Raised by Reset, for stand-ins that keep state of their own (the tween engine drops its tweens).
+        internal static event Action Resetting;
         public static bool QuitRequested { get; set; }
         public static readonly List<string> Log = new List<string>();
         public static readonly List<Exception> Errors = new List<Exception>();
@@ -63,7 +65,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Attach();
-            foreach (var go in s_Objects.ToArray()) DestroyNow(go, false);
+            foreach (var go in s_Objects.ToArray()) DestroyNow(go);
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_DestroyQueue.Clear();
             // A new context: continuations of the old scene's awaits (Task.Delay ...) go to the old one and never run.
             s_Context = new LoopContext();
@@ -72,6 +74,7 @@ namespace UnityEngine
             lock (Log) Log.Clear();
             Errors.Clear();
             QuitRequested = false;
+            Resetting?.Invoke();
             PlayerPrefs.Reload();
             SceneManagement.SceneManager.ResetState();
         }
