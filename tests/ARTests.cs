@@ -87,8 +87,6 @@ namespace Tests
         public void E2_MenuCardDownloadsEntersAndClears()
         {
             var menu = Find<ARAssetsMenuPanel>();
-            // Under the engine's context, not xunit's: xunit would wait for the card loop that outlives the test.
-            EngineLoop.Attach();
             Ui<Button>(menu.gameObject, "OpenBtn").onClick.Invoke();
             ARCardEvent card = null;
             Wait(() => (card = menu.GetComponentsInChildren<ARCardEvent>().FirstOrDefault(c => c.AssetCard._id == m_Lesson[1])) != null);

@@ -81,6 +81,7 @@ namespace UnityEngine
 
         public static void Send(GameObject go, string message, params object[] args)
         {
+            Attach();
             foreach (var c in go.m_Components.ToArray())
                 if (c is MonoBehaviour b && b.enabled && go.activeInHierarchy) Call(b, message, args);
         }

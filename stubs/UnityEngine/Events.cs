@@ -21,6 +21,7 @@ namespace UnityEngine.Events
 
         protected void Fire(params object[] args)
         {
+            EngineLoop.Attach();
             foreach (var (target, method, fixedArgs) in m_Persistent.ToArray())
             {
                 if (!target) continue;
