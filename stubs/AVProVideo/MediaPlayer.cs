@@ -48,7 +48,7 @@ namespace RenderHeads.Media.AVProVideo
         int m_Stage;
         bool m_WantPlay;
         bool m_Playing;
-        bool m_Started;
+        bool m_PlayStarted;
         double m_Time;
 
         public IMediaControl Control => this;
@@ -76,7 +76,7 @@ namespace RenderHeads.Media.AVProVideo
             MediaPath = path;
             m_Stage = 1;
             m_Time = 0;
-            m_Playing = m_Started = false;
+            m_Playing = m_PlayStarted = false;
             m_WantPlay = autoPlay;
             EngineLoop.OnFrame -= Tick;
             EngineLoop.OnFrame += Tick;
@@ -142,9 +142,9 @@ namespace RenderHeads.Media.AVProVideo
             {
                 return;
             }
-            if (!m_Started)
+            if (!m_PlayStarted)
             {
-                m_Started = true;
+                m_PlayStarted = true;
                 Raise(MediaPlayerEvent.EventType.Started);
                 Raise(MediaPlayerEvent.EventType.FirstFrameReady);
             }
