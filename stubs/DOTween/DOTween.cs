@@ -168,17 +168,9 @@ namespace DG.Tweening
             float dt = UnityEngine.Time.deltaTime;
             foreach (Tween t in live.ToArray())
             {
-                bool keep;
-                try
-                {
-                    keep = t.Step(dt);
-                }
-                catch (Exception e)
-                {
-                    UnityEngine.EngineLoop.Errors.Add(e);
-                    UnityEngine.Debug.LogError("DOTween: tween killed after an error: " + e);
-                    keep = false;
-                }
+                // An error kills the tween; the loop logs it and keeps it in Errors.
+                bool keep = false;
+                UnityEngine.EngineLoop.Guard(() => keep = t.Step(dt));
                 if (!keep)
                 {
                     live.Remove(t);

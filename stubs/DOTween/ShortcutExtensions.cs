@@ -1,4 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): shortcut tweens on Transform and Material, and DOPause.
+using DG.Tweening.Core;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -28,22 +29,12 @@ namespace DG.Tweening
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return TweenEngine.Float(target, () => target.localPosition.y, y =>
-            {
-                Vector3 p = target.localPosition;
-                p.y = y;
-                target.localPosition = p;
-            }, endValue, duration, snapping);
+            return Axis(target, () => target.localPosition, v => target.localPosition = v, 1, endValue, duration, snapping);
         }
 
         public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return TweenEngine.Float(target, () => target.localPosition.z, z =>
-            {
-                Vector3 p = target.localPosition;
-                p.z = z;
-                target.localPosition = p;
-            }, endValue, duration, snapping);
+            return Axis(target, () => target.localPosition, v => target.localPosition = v, 2, endValue, duration, snapping);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
@@ -53,12 +44,7 @@ namespace DG.Tweening
 
         public static Tweener DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return TweenEngine.Float(target, () => target.position.z, z =>
-            {
-                Vector3 p = target.position;
-                p.z = z;
-                target.position = p;
-            }, endValue, duration, snapping);
+            return Axis(target, () => target.position, v => target.position = v, 2, endValue, duration, snapping);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
@@ -80,22 +66,12 @@ namespace DG.Tweening
 
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
-            return TweenEngine.Float(target, () => target.localScale.y, y =>
-            {
-                Vector3 s = target.localScale;
-                s.y = y;
-                target.localScale = s;
-            }, endValue, duration);
+            return Axis(target, () => target.localScale, v => target.localScale = v, 1, endValue, duration);
         }
 
         public static Tweener DOScaleZ(this Transform target, float endValue, float duration)
         {
-            return TweenEngine.Float(target, () => target.localScale.z, z =>
-            {
-                Vector3 s = target.localScale;
-                s.z = z;
-                target.localScale = s;
-            }, endValue, duration);
+            return Axis(target, () => target.localScale, v => target.localScale = v, 2, endValue, duration);
         }
 
         public static int DOPause(this Component target)
@@ -106,6 +82,18 @@ namespace DG.Tweening
         public static int DOPause(this Material target)
         {
             return TweenEngine.Pause(target);
+        }
+
+        // One axis (1 y, 2 z) of a Vector3 property, the others kept as they are at each step.
+        static Tweener Axis(Transform target, DOGetter<Vector3> get, DOSetter<Vector3> set, int axis, float endValue, float duration,
+            bool snapping = false)
+        {
+            return TweenEngine.Float(target, () => axis == 1 ? get().y : get().z, v =>
+            {
+                Vector3 p = get();
+                if (axis == 1) p.y = v; else p.z = v;
+                set(p);
+            }, endValue, duration, snapping);
         }
 
         // RotateMode.Fast: each Euler angle turns the shorter way to its end value.
