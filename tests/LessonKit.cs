@@ -38,7 +38,7 @@ public static class LessonKit
     public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
     // A prefab asset (not in the scene), e.g. {'name':'Plate','components':[{'type':'SpriteRenderer'}]}.
-    public static GameObject Prefab(string json) { return PrefabLoader.Build(JObject.Parse(json), true); }
+    public static GameObject Prefab(string json) { return PrefabLoader.Build(JObject.Parse(json)); }
 
     // The lesson rig: AudioTextControl and the lesson's AudioTextAssetEvent (text, clips named by trigger), TMPMaskControl
     // with its plate prefab, and the lesson camera: CameraInteractionControl > "Pivot" (LeanPitchYaw) > "Camera" (the main

@@ -29,7 +29,6 @@ namespace UnityEngine
         static readonly List<Object> s_DestroyQueue = new List<Object>();
         static LoopContext s_Context = new LoopContext();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
-        static int s_Order;
 
         class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
@@ -89,7 +88,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> SceneObjects() { return s_Objects.ToArray().Where(g => !g.m_Destroyed); }
 
-        internal static void Register(GameObject go) { go.m_Order = s_Order++; s_Objects.Add(go); }
+        internal static void Register(GameObject go) { s_Objects.Add(go); }
 
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
@@ -166,13 +165,13 @@ namespace UnityEngine
             if (obj is GameObject g && g.m_IsAsset || obj is Component c && c.gameObject != null && c.gameObject.m_IsAsset) { obj.m_Destroyed = true; return; }
             if (!s_DestroyQueue.Contains(obj)) s_DestroyQueue.Add(obj);
         }
-        internal static void DestroyNow(Object obj, bool messages = true)
+        internal static void DestroyNow(Object obj)
         {
             if (obj.m_Destroyed) return;
             if (obj is GameObject go)
             {
-                foreach (var child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject, messages);
-                foreach (var c in go.m_Components.ToArray()) DestroyNow(c, messages);
+                foreach (var child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject);
+                foreach (var c in go.m_Components.ToArray()) DestroyNow(c);
                 go.m_Destroyed = true;
                 go.transform.m_Destroyed = true;
                 var p = go.transform.m_Parent;
@@ -182,7 +181,7 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 if (c is Transform) { if (!c.gameObject.m_Destroyed) return; }
-                else if (c is Behaviour b && messages)
+                else if (c is Behaviour b)
                 {
                     if (b.m_EnabledCalled) { b.m_EnabledCalled = false; Call(b, "OnDisable"); }
                     if (b.m_Awoken) Call(b, "OnDestroy");

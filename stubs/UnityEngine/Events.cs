@@ -17,7 +17,6 @@ namespace UnityEngine.Events
 
         public void AddPersistentListener(Object target, string method, params object[] args) { m_Persistent.Add((target, method, args)); }
         public void RemoveAllListeners() { m_Calls.Clear(); }
-        public int GetPersistentEventCount() { return m_Persistent.Count; }
 
         protected void Fire(params object[] args)
         {
@@ -26,9 +25,9 @@ namespace UnityEngine.Events
             {
                 if (!target) continue;
                 var a = fixedArgs != null && fixedArgs.Length > 0 ? fixedArgs : args;
-                EngineLoop.FindMethod(target.GetType(), method, a.Length).Invoke(target, a);
+                EngineLoop.Invoke(EngineLoop.FindMethod(target.GetType(), method, a.Length), target, a);
             }
-            foreach (var d in m_Calls.ToArray()) d.DynamicInvoke(args);
+            foreach (var d in m_Calls.ToArray()) EngineLoop.Invoke(d.Method, d.Target, args);
         }
     }
 

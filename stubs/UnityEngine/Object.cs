@@ -53,7 +53,6 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
         internal bool m_IsAsset;
-        internal int m_Order;
         public string tag { get; set; } = "Untagged";
 
         public GameObject() : this("New Game Object") { }
