@@ -78,8 +78,6 @@ namespace RenderHeads.Media.AVProVideo
             m_Time = 0;
             m_Playing = m_PlayStarted = false;
             m_WantPlay = autoPlay;
-            EngineLoop.OnFrame -= Tick;
-            EngineLoop.OnFrame += Tick;
             return !string.IsNullOrEmpty(path);
         }
 
@@ -114,17 +112,9 @@ namespace RenderHeads.Media.AVProVideo
             m_Events.Invoke(this, type, code);
         }
 
-        void Tick()
+        // Sent by the loop each frame while the player is active and enabled.
+        void Update()
         {
-            if (this == null)
-            {
-                EngineLoop.OnFrame -= Tick;
-                return;
-            }
-            if (!isActiveAndEnabled)
-            {
-                return;
-            }
             if (m_Stage == 1)
             {
                 m_Stage = string.IsNullOrEmpty(MediaPath) ? 0 : 2;

@@ -189,15 +189,14 @@ namespace UnityEngine
         {
             m_Playing = this[animation];
             if (m_Playing.speed >= 0 && m_Playing.time >= m_Playing.length) m_Playing.time = 0;
-            EngineLoop.OnFrame -= Advance;
-            EngineLoop.OnFrame += Advance;
             return true;
         }
         public bool Play() { return m_Playing != null && Play(m_Playing.name); }
-        public void Stop() { m_Playing = null; EngineLoop.OnFrame -= Advance; }
-        void Advance()
+        public void Stop() { m_Playing = null; }
+        // A message the loop sends while the component is active and enabled, like a script's.
+        void Update()
         {
-            if (m_Destroyed || m_Playing == null) { EngineLoop.OnFrame -= Advance; return; }
+            if (m_Playing == null) return;
             m_Playing.time += Time.deltaTime * m_Playing.speed;
             if (m_Playing.time >= m_Playing.length || m_Playing.time < 0) Stop();
         }

@@ -1,9 +1,10 @@
-// Stand-in for UnityEngine.Playables (PlayableDirector): a timeline clock that runs on the engine loop.
+// Stand-in for UnityEngine.Playables (PlayableDirector): a timeline clock that runs with the frames.
 namespace UnityEngine.Playables
 {
     public class PlayableDirector : Behaviour
     {
         public double time { get; set; }
+        bool m_Playing;
 
         public void Evaluate()
         {
@@ -11,13 +12,12 @@ namespace UnityEngine.Playables
 
         public void Play()
         {
-            EngineLoop.OnFrame -= Tick;
-            EngineLoop.OnFrame += Tick;
+            m_Playing = true;
         }
 
         public void Pause()
         {
-            EngineLoop.OnFrame -= Tick;
+            m_Playing = false;
         }
 
         public void Stop()
@@ -26,13 +26,10 @@ namespace UnityEngine.Playables
             time = 0;
         }
 
-        void Tick()
+        // A message the loop sends while the director is active and enabled.
+        void Update()
         {
-            if (this == null)
-            {
-                EngineLoop.OnFrame -= Tick;
-            }
-            else if (isActiveAndEnabled)
+            if (m_Playing)
             {
                 time += Time.deltaTime;
             }

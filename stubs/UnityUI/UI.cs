@@ -1,4 +1,4 @@
-// Stand-in for uGUI (UnityEngine.UI): components that keep their values; isOn, value and Dropdown.value fire onValueChanged on change.
+// Stand-in for uGUI (UnityEngine.UI): components that keep their values; isOn and Slider.value fire onValueChanged on change.
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -144,18 +144,6 @@ namespace UnityEngine.UI
         [SerializeField] float m_Value;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue
-        {
-            get => m_MinValue;
-            set => m_MinValue = value;
-        }
-
-        public float maxValue
-        {
-            get => m_MaxValue;
-            set => m_MaxValue = value;
-        }
-
         public SliderEvent onValueChanged
         {
             get => m_OnValueChanged;
@@ -223,20 +211,6 @@ namespace UnityEngine.UI
         {
             get => m_OnValueChanged;
             set => m_OnValueChanged = value;
-        }
-
-        public int value
-        {
-            get => m_Value;
-            set
-            {
-                var v = System.Math.Clamp(value, 0, System.Math.Max(0, m_Options.Count - 1));
-                if (m_Value != v)
-                {
-                    m_Value = v;
-                    m_OnValueChanged.Invoke(v);
-                }
-            }
         }
 
         public void AddOptions(List<string> options)
