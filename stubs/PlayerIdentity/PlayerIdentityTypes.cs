@@ -1,6 +1,7 @@
 // Stand-in for Unity Player Identity (UnityEngine.PlayerIdentity): its data types, the scene component and the form checks.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine.Events;
 
@@ -59,25 +60,14 @@ namespace UnityEngine.PlayerIdentity
     // The scene's identity component: its events are raised by PlayerIdentityManager.Current on login, phone link and error.
     public class PlayerIdentityCore : MonoBehaviour
     {
-        static readonly List<PlayerIdentityCore> s_All = new List<PlayerIdentityCore>();
         public UnityEvent onLogin = new UnityEvent();
         public UnityEvent onLink = new UnityEvent();
         public UnityEvent onError = new UnityEvent();
 
-        void Awake()
-        {
-            s_All.Add(this);
-        }
-
-        void OnDestroy()
-        {
-            s_All.Remove(this);
-        }
-
+        // Every identity component in the scene hears it.
         internal static void Raise(Func<PlayerIdentityCore, UnityEvent> pick)
         {
-            s_All.RemoveAll(c => !c);
-            foreach (PlayerIdentityCore core in s_All.ToArray())
+            foreach (PlayerIdentityCore core in EngineLoop.SceneObjects().SelectMany(g => g.GetComponents<PlayerIdentityCore>()).ToArray())
             {
                 pick(core)?.Invoke();
             }
