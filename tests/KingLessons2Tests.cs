@@ -78,8 +78,7 @@ public class KingLessons2Tests : LessonRig
     {
         Rig("太阳辐射", "电磁波");
         var video = O("Video", false);
-        var player = B.Child<MediaPlayer>(video, "Player");
-        player.OpenMedia(MediaPathType.RelativeToStreamingAssetsFolder, "太阳辐射.mp4"); // the player's auto-open in the scene
+        var player = B.Child<MediaPlayer>(video, "Player", "m_AutoOpenPath", "太阳辐射.mp4");
         B.Add<VideoManage>(video, "m_MediaPlayer", player, "PlayButton", B.Obj("PlayBtn", video, false), "RebroadcastButton",
             B.Obj("Replay", video, false), "Loding", B.Obj("Loading", video, false));
         var waves = Os(true, "W0", "W1", "W2");
