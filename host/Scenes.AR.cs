@@ -71,8 +71,8 @@ namespace Host
             b.Add<CanvasGroup>(menu);
             var panel = b.Add<ARAssetsMenuPanel>(menu, "m_RedDotImage", b.Child<Image>(menu, "MenuRedDot"),
                 "m_AssetsMenuContainer", b.Obj("Cards", menu).transform, "m_AssetTextPrefab", card);
-            b.Child<Button>(menu, "OpenBtn").onClick.AddPersistentListener(panel, "ARAssetMenuBtnClicked", true);
-            b.Child<Button>(menu, "CloseBtn").onClick.AddPersistentListener(panel, "ARAssetMenuBtnClicked", false);
+            b.Button(menu, "OpenBtn", () => panel.ARAssetMenuBtnClicked(true));
+            b.Button(menu, "CloseBtn", () => panel.ARAssetMenuBtnClicked(false));
         }
 
         static Sprite Placeholder(string name)

@@ -1,7 +1,6 @@
-// The main scene's the home panels, settings and their prefabs' managers (jobs C1-C10, D1-D8).
+// The main scene's home panels, settings and their prefabs' managers (jobs C1-C10, D1-D8).
 using RenderHeads.Media.AVProVideo.Demos;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Host
@@ -25,7 +24,7 @@ namespace Host
             Cards<HomeCard_ARCardPanel>(b, page, "AR Cards");
             Cards<HomeCard_VideoCardPanel>(b, page, "Video Cards");
             Banner(b, page);
-            Btn(b, page, "Mini Program", manager.OnJumpWeChatClicked);
+            b.Button(page, "Mini Program", manager.OnJumpWeChatClicked);
             b.Find<WechatPanel>()?.OnLoginSuccessEvent?.AddListener(() => manager.HomeBtnClicked(page));
 
             var videos = b.Obj("Video Menu", home, false);
@@ -38,20 +37,20 @@ namespace Host
                 "m_EmptyText", b.Child<Text>(board, "Empty"),
                 "InfoCardDetailsPageContainer", b.Child<VerticalLayoutGroup>(details, "Page").transform,
                 "CallboardDetailsObj", details);
-            Btn(b, details, "Back", callBoard.BackBtnClicked);
+            b.Button(details, "Back", callBoard.BackBtnClicked);
 
             var settings = Settings(b, home);
             var tabs = b.Obj("Tabs", home);
             foreach (var panel in new[] { page, videos, board, settings })
             {
-                Btn(b, tabs, panel.name, () => manager.HomeBtnClicked(panel));
+                b.Button(tabs, panel.name, () => manager.HomeBtnClicked(panel));
             }
             tabs.transform.Find("Call Board").GetComponent<Button>().onClick.AddListener(callBoard.LoadCallBoardCard);
 
             b.Add<QRCodePanelControl>(b.Obj("QRCode Layer", home));
             var gift = b.Obj("Gift Panel", home);
             b.Add<CanvasGroup>(gift);
-            Btn(b, gift, "Free Live", b.Add<GiftPanel>(gift, "m_PlayvideoPanel", b.Obj("Gift Video", home, false)).JumpFreeLiveClicked);
+            b.Button(gift, "Free Live", b.Add<GiftPanel>(gift, "m_PlayvideoPanel", b.Obj("Gift Video", home, false)).JumpFreeLiveClicked);
             SceneBuilder.Set(manager, "m_GiftPanel", gift);
             return home;
         }
@@ -61,10 +60,10 @@ namespace Host
             var settings = b.Obj("Settings", home, false);
             var setting = b.Add<SettingPanelManager>(settings);
             var loading = b.Obj("Loading", settings, false);
-            Btn(b, settings, "Clear Cache", () => setting.ClearCache(loading));
-            Btn(b, settings, "Check Update", () => setting.CheckAndroidUpdate(loading));
-            Btn(b, settings, "Log Out", setting.LogoutBtn);
-            Btn(b, settings, "Quit", setting.CloseAppBtn);
+            b.Button(settings, "Clear Cache", () => setting.ClearCache(loading));
+            b.Button(settings, "Check Update", () => setting.CheckAndroidUpdate(loading));
+            b.Button(settings, "Log Out", setting.LogoutBtn);
+            b.Button(settings, "Quit", setting.CloseAppBtn);
 
             var volume = b.Add<SettingVolumPanel>(settings);
             var sound = b.Child<Toggle>(settings, "Sound", "m_IsOn", true);
@@ -75,11 +74,11 @@ namespace Host
 
             var about = SubPanel(b, settings, "About");
             b.Add<SettingAboutUsPanel>(about, "m_VersionText", b.Child<Text>(about, "Version"));
-            Btn(b, about, "About Us", setting.AboutUs);
-            Btn(b, about, "Contact Us", setting.FeedBack);
+            b.Button(about, "About Us", setting.AboutUs);
+            b.Button(about, "Contact Us", setting.FeedBack);
 
             var feedback = SubPanel(b, settings, "Feedback");
-            Btn(b, feedback, "Send", b.Add<SettingFeedbackPanel>(feedback,
+            b.Button(feedback, "Send", b.Add<SettingFeedbackPanel>(feedback,
                 "m_FeedbackIF", b.Child<InputField>(feedback, "Content"),
                 "m_PhoneMailIF", b.Child<InputField>(feedback, "Contact")).SubmitFeedbackInfo);
 
@@ -103,8 +102,8 @@ namespace Host
         static GameObject SubPanel(SceneBuilder b, GameObject parent, string name)
         {
             var panel = b.Obj(name, parent, false);
-            Btn(b, parent, "Open " + name, () => panel.SetActive(true));
-            Btn(b, panel, "Back", () => panel.SetActive(false));
+            b.Button(parent, "Open " + name, () => panel.SetActive(true));
+            b.Button(panel, "Back", () => panel.SetActive(false));
             return panel;
         }
 
@@ -121,19 +120,14 @@ namespace Host
             }
             var play = b.Add<PageViewAutoPlay>(banner, "m_IsAutoPlay", true,
                 "m_PageView", b.Add<PageView>(banner, "toggleList", dots.transform, "m_PageContainer", pages.transform));
-            Btn(b, banner, "Left", () => play.ClickedBtn(true));
-            Btn(b, banner, "Right", () => play.ClickedBtn(false));
+            b.Button(banner, "Left", () => play.ClickedBtn(true));
+            b.Button(banner, "Right", () => play.ClickedBtn(false));
         }
 
         static void Cards<T>(SceneBuilder b, GameObject parent, string name) where T : Component
         {
             var go = b.Obj(name, parent);
             b.Add<T>(go, "m_Trans", go.transform);
-        }
-
-        static void Btn(SceneBuilder b, GameObject parent, string name, UnityAction click)
-        {
-            b.Child<Button>(parent, name).onClick.AddListener(click);
         }
     }
 }

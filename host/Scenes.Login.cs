@@ -1,4 +1,4 @@
-// The main scene's the managers, the login gate and its sub-panels, PanelControl, PopPanel, URLManager (jobs A3-A10, B1-B9).
+// The main scene's managers, the login gate and its sub-panels, PanelControl, PopPanel, URLManager (jobs A3-A10, B1-B9).
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.PlayerIdentity;
@@ -55,12 +55,12 @@ namespace Host
             var phoneLink = b.Add<PhoneLinkPanel>(linkGroup.gameObject);
             var link = b.Add<LinkPanel>(linkGroup.gameObject, "m_PhoneLinkPanel", phoneLink);
             var phoneInput = b.Child<InputField>(linkGroup.gameObject, "Phone Input");
-            var smsButton = LoginButton(b, linkGroup.gameObject, "Sms Code Button", phoneLink, "OnSmsCodeClicked", phoneInput);
+            var smsButton = b.Button(linkGroup.gameObject, "Sms Code Button", () => phoneLink.OnSmsCodeClicked(phoneInput));
             b.Child<Text>(smsButton.gameObject, "Text").text = "发送";
             SceneBuilder.Set(phoneLink, "m_SmsCodeBtn", smsButton);
             SceneBuilder.Set(phoneLink, "m_SmsCodeInputField", b.Child<InputField>(linkGroup.gameObject, "Code Input"));
-            LoginButton(b, linkGroup.gameObject, "Link Button", phoneLink, "LinkPhone");
-            LoginButton(b, linkGroup.gameObject, "Back Button", link, "Back");
+            b.Button(linkGroup.gameObject, "Link Button", phoneLink.LinkPhone);
+            b.Button(linkGroup.gameObject, "Back Button", link.Back);
 
             var jobGroup = LoginGroup(b, "Job Grade Panel", login.gameObject);
             var submit = b.Child<Button>(jobGroup.gameObject, "Submit Button");
@@ -78,10 +78,10 @@ namespace Host
             var gate = b.Obj("Login Gate", login.gameObject);
             var agreement = LoginGroup(b, "Agreement Panel", gate);
             var loginPanel = b.Add<LoginPanel>(gate, "m_UserAgreementCanvasGroup", agreement, "m_LoginSubPanel", new LoginPanel.LoginSubPanelObj { WeChatPanel = wechatGroup, LinkPhonePanel = linkGroup, JobGradePanel = jobGroup });
-            LoginButton(b, agreement.gameObject, "Agree Button", loginPanel, "AgreementBtnClick", true);
-            LoginButton(b, agreement.gameObject, "Decline Button", loginPanel, "AgreementBtnClick", false);
-            LoginButton(b, agreement.gameObject, "User Agreement Link", agreementDocs, "ShowUserAgreement");
-            LoginButton(b, agreement.gameObject, "Privacy Link", agreementDocs, "ShowPrivateAgreement");
+            b.Button(agreement.gameObject, "Agree Button", () => loginPanel.AgreementBtnClick(true));
+            b.Button(agreement.gameObject, "Decline Button", () => loginPanel.AgreementBtnClick(false));
+            b.Button(agreement.gameObject, "User Agreement Link", agreementDocs.ShowUserAgreement);
+            b.Button(agreement.gameObject, "Privacy Link", agreementDocs.ShowPrivateAgreement);
 
             var homePanel = b.Add<HomePanelManager>(home.gameObject);
             wechat.OnLoginSuccessEvent = new UnityEngine.Events.UnityEvent();
@@ -108,13 +108,6 @@ namespace Host
             g.alpha = 0;
             g.interactable = g.blocksRaycasts = false;
             return g;
-        }
-
-        static Button LoginButton(SceneBuilder b, GameObject parent, string name, Object target, string method, params object[] args)
-        {
-            var button = b.Child<Button>(parent, name);
-            button.onClick.AddPersistentListener(target, method, args);
-            return button;
         }
     }
 }
