@@ -32,7 +32,14 @@ public class OutLineAnim : MonoBehaviour
             return;
         }
         m_Time += Time.deltaTime;
-        float alpha = Mathf.Abs(1 - m_Time / m_Duration % 2);
-        m_Outlinable.OutlineParameters.Color = new Color(m_Color.r, m_Color.g, m_Color.b, m_Color.a * alpha);
+        m_Outlinable.OutlineParameters.Color = Pulse(m_Color, m_Time, m_Duration);
+    }
+
+    /// <summary>
+    /// The colour at this time of the pulse: its alpha goes 1 → 0 → 1 over two durations.
+    /// </summary>
+    public static Color Pulse(Color color, float time, float duration)
+    {
+        return new Color(color.r, color.g, color.b, color.a * Mathf.Abs(1 - time / duration % 2));
     }
 }

@@ -42,15 +42,13 @@ public class OutLineAnimCameraControl : MonoBehaviour
             return;
         }
         m_Time += Time.deltaTime;
-        float alpha = Mathf.Abs(1 - m_Time / m_Duration % 2);
         foreach (Outlinable outlinable in m_OutlineRoot.GetComponentsInChildren<Outlinable>())
         {
             if (!m_Colors.ContainsKey(outlinable))
             {
                 m_Colors[outlinable] = outlinable.OutlineParameters.Color;
             }
-            Color color = m_Colors[outlinable];
-            outlinable.OutlineParameters.Color = new Color(color.r, color.g, color.b, color.a * alpha);
+            outlinable.OutlineParameters.Color = OutLineAnim.Pulse(m_Colors[outlinable], m_Time, m_Duration);
         }
     }
 }
