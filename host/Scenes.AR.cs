@@ -47,10 +47,7 @@ namespace Host
             b.Add<ARPanel>(canvas, "m_LoadingMaskCanvasGroup", b.Add<CanvasGroup>(b.Obj("LoadingMask", canvas, false)), "PopAssetName", "");
             b.Add<AREnterCanvasCameraEvent>(canvas);
             b.Add<TransferControl>(b.Obj("Transfer", canvas));
-            var voice = b.Obj("AssetsVoicePanel", canvas);
-            b.Add<CanvasGroup>(voice);
-            b.Add<AssetsVoicePanel>(voice, "m_TitleText", b.Child<Text>(voice, "Title"), "m_BodyText", b.Child<Text>(voice, "Body"),
-                "m_AudioSource", b.Add<AudioSource>(voice));
+            VoicePanel(b, canvas);
 
             ARAssetsMenu(b);
         }
@@ -73,6 +70,15 @@ namespace Host
                 "m_AssetsMenuContainer", b.Obj("Cards", menu).transform, "m_AssetTextPrefab", card);
             b.Button(menu, "OpenBtn", () => panel.ARAssetMenuBtnClicked(true));
             b.Button(menu, "CloseBtn", () => panel.ARAssetMenuBtnClicked(false));
+        }
+
+        // The topic narration panel of the lessons: title, body and the clip's audio source.
+        public static AssetsVoicePanel VoicePanel(SceneBuilder b, GameObject parent)
+        {
+            var voice = b.Obj("AssetsVoicePanel", parent);
+            b.Add<CanvasGroup>(voice);
+            return b.Add<AssetsVoicePanel>(voice, "m_TitleText", b.Child<Text>(voice, "Title"), "m_BodyText", b.Child<Text>(voice, "Body"),
+                "m_AudioSource", b.Add<AudioSource>(voice));
         }
 
         static Sprite Placeholder(string name)

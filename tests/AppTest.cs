@@ -28,7 +28,7 @@ namespace Tests
             try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
 
-        protected static T Field<T>(object target, string name) { return (T)SceneBuilder.Get(target, name); }
+        public static T Field<T>(object target, string name) { return (T)SceneBuilder.Get(target, name); }
         protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
         protected static bool Logged(string text) { lock (EngineLoop.Log) return EngineLoop.Log.Exists(l => l.Contains(text)); }
     }

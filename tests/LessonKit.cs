@@ -62,25 +62,20 @@ public static class LessonKit
     public static (string title, string body, bool shown) Said()
     {
         var p = Object.FindObjectOfType<AudioTextPanel>();
-        return (F<Text>(p, "m_TitleText").text, F<TMPro.TMP_Text>(p, "m_InfoTMP").text.Trim(), p.GetComponent<CanvasGroup>().alpha > 0.99f);
+        return (AppTest.Field<Text>(p, "m_TitleText").text, AppTest.Field<TMPro.TMP_Text>(p, "m_InfoTMP").text.Trim(), p.GetComponent<CanvasGroup>().alpha > 0.99f);
     }
 
     // The topic narration panel of the Asset lessons (AssetsVoicePanel), as the scene holds it.
     public static AssetsVoicePanel VoicePanel(SceneBuilder b)
     {
-        var go = b.Obj("AssetsVoicePanel");
-        b.Add<CanvasGroup>(go);
-        return b.Add<AssetsVoicePanel>(go, "m_TitleText", b.Child<Text>(go, "Title"), "m_BodyText", b.Child<Text>(go, "Body"),
-            "m_AudioSource", b.Child<AudioSource>(go, "Audio"));
+        return Scenes.VoicePanel(b, null);
     }
 
     // What it shows: title, body, the clip playing (null for none), shown or not.
     public static (string title, string body, string clip, bool shown) Voice()
     {
         var p = AssetsVoicePanel.Ins;
-        var a = F<AudioSource>(p, "m_AudioSource");
-        return (F<Text>(p, "m_TitleText").text, F<Text>(p, "m_BodyText").text, a.isPlaying ? a.clip.name : null, p.GetComponent<CanvasGroup>().alpha == 1);
+        var a = AppTest.Field<AudioSource>(p, "m_AudioSource");
+        return (AppTest.Field<Text>(p, "m_TitleText").text, AppTest.Field<Text>(p, "m_BodyText").text, a.isPlaying ? a.clip.name : null, p.GetComponent<CanvasGroup>().alpha == 1);
     }
-
-    public static T F<T>(object target, string field) { return (T)SceneBuilder.Get(target, field); }
 }
