@@ -7,12 +7,12 @@ namespace Host
 {
     public static partial class Scenes
     {
-        // The home sub-panels go under PanelControl's home CanvasGroup (a panel of their own without it); the tabs
-        // switch them and the login event opens the home page. Gives the object they are under.
-        public static GameObject Home(SceneBuilder b)
+        // The home sub-panels go under PanelControl's home CanvasGroup (Scenes.Login); the tabs switch them and the
+        // login event opens the home page.
+        static void Home(SceneBuilder b)
         {
-            var home = b.Find<PanelControl>()?.MainPanelContainer.HomePanel?.gameObject ?? b.Obj("Home Panel");
-            var manager = b.Find<HomePanelManager>() ?? b.Add<HomePanelManager>(home);
+            var home = b.Find<PanelControl>().MainPanelContainer.HomePanel.gameObject;
+            var manager = b.Find<HomePanelManager>();
             var managers = b.Obj("Home Managers");
             b.Add<AudioManager>(managers);
             b.Add<LoadQRCodeManager>(managers);
@@ -25,7 +25,7 @@ namespace Host
             Cards<HomeCard_VideoCardPanel>(b, page, "Video Cards");
             Banner(b, page);
             b.Button(page, "Mini Program", manager.OnJumpWeChatClicked);
-            b.Find<WechatPanel>()?.OnLoginSuccessEvent?.AddListener(() => manager.HomeBtnClicked(page));
+            b.Find<WechatPanel>().OnLoginSuccessEvent.AddListener(() => manager.HomeBtnClicked(page));
 
             var videos = b.Obj("Video Menu", home, false);
             b.Add<VideoMenuPanel>(videos, "m_GiftTrans", b.Child<ContentSizeFitter>(videos, "Content").transform);
@@ -52,7 +52,6 @@ namespace Host
             b.Add<CanvasGroup>(gift);
             b.Button(gift, "Free Live", b.Add<GiftPanel>(gift, "m_PlayvideoPanel", b.Obj("Gift Video", home, false)).JumpFreeLiveClicked);
             SceneBuilder.Set(manager, "m_GiftPanel", gift);
-            return home;
         }
 
         static GameObject Settings(SceneBuilder b, GameObject home)

@@ -18,6 +18,8 @@ namespace Tests
             Environment.SetEnvironmentVariable("APP_DATA_PATH", DataPath);
             Environment.SetEnvironmentVariable("APP_VERSION", null);
             Environment.SetEnvironmentVariable("APP_NETWORK", null);
+            // The IP location service, unless a test serves it: a refused port on this machine.
+            Environment.SetEnvironmentVariable("IP_LOCATION_URL", "http://127.0.0.1:9/");
             EngineLoop.Reset();
             Scenes.Register();
         }

@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 using RenderHeads.Media.AVProVideo;
 using RenderHeads.Media.AVProVideo.Demos;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.PlayerIdentity;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -15,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The home objects of the main scene (Scenes.Home) with the managers of the login part that they use.
+    // The home objects of the main scene (Scenes.Home), in the main scene as the host builds it.
     public class HomeTests : AppTest
     {
         const string Env = "YOUR_CLOUDBASE_ENV_ID";
@@ -26,24 +25,11 @@ namespace Tests
             Directory.CreateDirectory(DataPath);
         }
 
+        // The main scene as the host builds it.
         void Build()
         {
-            var b = new SceneBuilder();
-            var managers = b.Obj("Managers");
-            b.Add<CloudBaseManager>(managers);
-            b.Add<CheckAppUpdateManager>(managers);
-            b.Add<URLManager>(managers);
-            b.Add<QRScanManager>(managers, "m_ActivatePanel", b.Obj("Activate Panel", managers, false));
-            b.Add<WechatPanel>(managers, "OnLoginSuccessEvent", new UnityEvent()).enabled = false;
-            b.Add<UserManager>(managers).enabled = false;
-            var pop = b.Obj("Pop Panel");
-            b.Add<PopPanel>(pop, "m_PopWindow", b.Child<Canvas>(pop, "Window"), "m_PopInfoText", b.Child<Text>(pop, "Text"));
-            var ar = b.Obj("AR Panel");
-            b.Add<ARPanel>(ar, "m_LoadingMaskCanvasGroup", b.Child<CanvasGroup>(ar, "Mask"));
-            b.Add<Canvas>(ar);
-            b.Add<ARPartControl>(ar).enabled = false;
-            m_Home = Scenes.Home(b);
-            b.Finish();
+            SceneManager.Load((int)GameScene.MainScene);
+            m_Home = PanelControl.Ins.MainPanelContainer.HomePanel.gameObject;
             EngineLoop.Step(2);
         }
 

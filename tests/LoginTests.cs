@@ -26,7 +26,6 @@ namespace Tests
         public override void Dispose()
         {
             m_Ip.Dispose();
-            Environment.SetEnvironmentVariable("IP_LOCATION_URL", null);
             PlayerIdentityManager.Current.Logout();
             PlayerIdentityManager.NextUser = null;
             base.Dispose();
