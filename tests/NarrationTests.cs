@@ -31,7 +31,7 @@ public class NarrationTests : LessonTest
     [Fact]
     public void F2_LessonSpeaksThroughAudioTextPanel()
     {
-        Rig(B, Text("课", "甲", "甲的正文", "乙", "乙的正文"), "甲");
+        var rig = Rig(B, Text("课", "甲", "甲的正文", "乙", "乙的正文"), "甲");
         B.Finish();
         EngineLoop.Step();
         AudioTextControl.Ins.Play("甲", "标题");
@@ -58,6 +58,9 @@ public class NarrationTests : LessonTest
         AudioTextControl.Ins.Stop();
         EngineLoop.Run(0.4f);
         Assert.False(Said().shown || p.GetComponent<CanvasGroup>().interactable || audio.clip != null);
+        Object.Destroy(rig);
+        EngineLoop.Step();
+        Assert.Null(Find<AudioTextPanel>());
     }
 
     [Fact]

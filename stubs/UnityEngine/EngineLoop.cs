@@ -300,7 +300,7 @@ namespace UnityEngine
             Guard(() => OnFrame?.Invoke());
             foreach (var b in Live()) if (b.m_Started) Call(b, "LateUpdate");
             RunCoroutines("end");
-            foreach (var obj in s_DestroyQueue.ToArray()) DestroyNow(obj);
+            for (int i = 0; i < s_DestroyQueue.Count; i++) DestroyNow(s_DestroyQueue[i]);
             s_DestroyQueue.Clear();
             SceneManagement.SceneManager.EndOfFrame();
         }
