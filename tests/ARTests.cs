@@ -61,11 +61,15 @@ namespace Tests
         }
 
         [Fact]
-        public void A4_CatalogueUpdateCheckIsLogged()
+        public void A4_CatalogueUpdateAppliedOnFirstRunOnly()
         {
             EngineLoop.Step(5);
+            Assert.True(Logged("有新的资源列表catalogs可以更新") && Logged("catalog更新成功"));
+            // The next run, on the same data folder.
+            EngineLoop.Reset();
+            SceneManager.Load((int)GameScene.MainScene);
+            EngineLoop.Step(5);
             Assert.True(Logged("没有新的资源列表catalogs可以更新"));
-            Assert.False(Logged("检测Catalogs失败"));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using Newtonsoft.Json;
 using UnityEngine.AddressableAssets.ResourceLocators;
 using UnityEngine.ResourceManagement.AsyncOperations;
@@ -37,6 +38,16 @@ namespace UnityEngine.AddressableAssets
         }
 
         static string CacheFile => Path.Combine(Application.persistentDataPath, "addressables-cache.json");
+
+        // The catalogue as read here (its files under Addressables/ with their hashes) and the one the last UpdateCatalogs recorded.
+        static string CatalogFile => Path.Combine(Application.persistentDataPath, "addressables-catalog.txt");
+
+        static string Catalog()
+        {
+            string root = Path.Combine(EngineLoop.ContentRoot, "Addressables");
+            var files = Directory.GetFiles(root, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal);
+            return string.Join(";", files.Select(f => Path.GetRelativePath(root, f) + ":" + Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(f)))));
+        }
 
         static string[] Files(object key)
         {
@@ -125,11 +136,13 @@ namespace UnityEngine.AddressableAssets
 
         public static AsyncOperationHandle<List<string>> CheckForCatalogUpdates(bool autoReleaseHandle = true)
         {
-            return Later(new List<string>(), null, autoReleaseHandle);
+            bool same = File.Exists(CatalogFile) && File.ReadAllText(CatalogFile) == Catalog();
+            return Later(same ? new List<string>() : new List<string> { "Addressables" }, null, autoReleaseHandle);
         }
 
         public static AsyncOperationHandle<List<IResourceLocator>> UpdateCatalogs(IEnumerable<string> catalogs = null, bool autoReleaseHandle = true)
         {
+            File.WriteAllText(CatalogFile, Catalog());
             return Later(new List<IResourceLocator> { new Location() }, null, autoReleaseHandle);
         }
 
