@@ -1,5 +1,6 @@
-// The start: plays the engine's part. Registers the scenes, loads the launcher (scene 0) and runs the frame loop
-// until the app quits or for the seconds given: dotnet run --project host -- [seconds] [--agree] [--user "id;name;photoUrl"]
+// The start: plays the engine's part. Registers the scenes, loads the launcher (scene 0), or with --teacher the teacher
+// edition's scene, and runs the frame loop until the app quits or for the seconds given:
+// dotnet run --project host -- [seconds] [--teacher] [--agree] [--user "id;name;photoUrl"]
 // --agree taps Agree on the agreement gate; --user gives the sign-in stand-in its user and taps WeChat when the sign-in
 // buttons show. The IP location stand-in serves on 127.0.0.1 unless IP_LOCATION_URL is set.
 using System;
@@ -29,7 +30,7 @@ namespace Host
                 if (user > 0 && Tap(UnityEngine.Object.FindObjectOfType<WechatPanel>(), "Btn Panel/WeChat Button")) user = 0;
             };
             Scenes.Register();
-            SceneManager.Load(0);
+            SceneManager.Load(Array.IndexOf(args, "--teacher") >= 0 ? Scenes.Teacher : 0);
             EngineLoop.RunUntil(() => EngineLoop.QuitRequested, seconds);
             Console.WriteLine("Host: stopped after " + Time.time.ToString("F1", CultureInfo.InvariantCulture) + " s in scene " + SceneManager.GetActiveScene().name
                 + (EngineLoop.QuitRequested ? " (Application.Quit)" : ""));

@@ -1,4 +1,5 @@
-// The scenes of the app, built with the scripts' real classes: the launcher (build index 0) and the main scene (1).
+// The scenes of the app, built with the scripts' real classes: the launcher (build index 0), the main scene (1) and the
+// teacher edition's scene (2).
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -11,6 +12,7 @@ namespace Host
         {
             SceneManager.Register(0, "Launcher", Launcher);
             SceneManager.Register((int)GameScene.MainScene, "Main", MainScene);
+            SceneManager.Register(Teacher, "Teacher", TeacherScene);
         }
 
         public static void Launcher()
