@@ -20,6 +20,8 @@ namespace Tests
             Environment.SetEnvironmentVariable("APP_NETWORK", null);
             // The IP location service, unless a test serves it: a refused port on this machine.
             Environment.SetEnvironmentVariable("IP_LOCATION_URL", "http://127.0.0.1:9/");
+            // The time server (TimeLock): a refused port too, so the lock reads the device clock.
+            Environment.SetEnvironmentVariable("APP_URL_MAP", "http://www.hko.gov.hk=http://127.0.0.1:9");
             EngineLoop.Reset();
             Scenes.Register();
         }

@@ -1,110 +1,98 @@
 using System;
 using System.IO;
+using Host;
 using Lean.Common;
 using Lean.Touch;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Tests;
 
-// Teacher edition: the activation gate and the time lock (both stay in force), quit and the asset viewer.
+// Teacher edition, in the teacher scene as the host builds it (Scenes.Teacher): the activation gate and the time lock
+// (both stay in force: no code is stored and the scene's lock date has passed), quit and the asset viewer.
 public class TeacherTests : LessonTest
 {
+    // Loads the teacher scene; returns its canvas.
+    static Transform Load()
+    {
+        SceneManager.Load(Scenes.Teacher);
+        return Find<Canvas>().transform;
+    }
+
+    [Fact]
+    public void Start_TheGateShowsAndTheTimeLockQuits()
+    {
+        var gate = Load().Find("Activation").gameObject;
+        Assert.True(EngineLoop.RunUntil(() => Find<TimeLock>() == null, 10));
+        Assert.True(EngineLoop.QuitRequested);
+        Assert.True(gate.activeSelf);
+    }
+
     [Fact]
     public void J1_UnknownOrEmptyActivationCodeIsRefusedAndTheGateStays()
     {
-        var gate = B.Obj("Activation");
-        var activation = B.Add<TeacherActivtion>(gate);
-        var code = B.Child<Text>(gate, "Code");
-        B.Finish();
+        var gate = Load().Find("Activation");
         EngineLoop.Run(0.3f);
-        Assert.True(gate.activeSelf);
-
         foreach (var typed in new[] { "T-0000-UNKNOWN", "" })
         {
-            code.text = typed;
-            activation.ActiveBtnClick(code);
+            gate.Find("Code/Text").GetComponent<Text>().text = typed;
+            gate.Find("Activate").GetComponent<Button>().onClick.Invoke();
             EngineLoop.Run(0.3f);
-            Assert.True(gate.activeSelf);
+            Assert.True(gate.gameObject.activeSelf);
         }
         lock (EngineLoop.Log) Assert.Equal(2, EngineLoop.Log.FindAll(l => l.Contains("False<><><<")).Count);
         Assert.False(PlayerPrefs.HasKey("activecode"));
         Assert.False(File.Exists(Path.Combine(DataPath, "cloudbase", "your-cloudbase-env-id.json")));
     }
 
+    // The scene's lock date has passed (start test); a lock dated today lets the app run and goes.
     [Fact]
-    public void J2_TimeLockUsesTheDeviceClockWithoutTimeServerAndQuitsPastTheLockDate()
+    public void J2_TimeLockUsesTheDeviceClockWithoutTimeServerAndLetsTheLockDayRun()
     {
-        Environment.SetEnvironmentVariable("APP_URL_MAP", "http://www.hko.gov.hk=http://127.0.0.1:9");
-        try
-        {
-            GameObject Lock(DateTime d)
-            {
-                var go = B.Obj("TimeLock");
-                B.Add<TimeLock>(go, "timeLockTime", new[] { d.Year, d.Month, d.Day });
-                B.Finish();
-                return go;
-            }
-            var today = Lock(DateTime.Now);
-            Assert.True(EngineLoop.RunUntil(() => today == null, 10));
-            Assert.False(EngineLoop.QuitRequested);
-
-            var past = Lock(DateTime.Now.AddDays(-1));
-            Assert.True(EngineLoop.RunUntil(() => past == null, 10));
-            Assert.True(EngineLoop.QuitRequested);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("APP_URL_MAP", null);
-        }
+        var d = DateTime.Now;
+        var today = Go<TimeLock>("TimeLock", "timeLockTime", new[] { d.Year, d.Month, d.Day });
+        B.Finish();
+        Assert.True(EngineLoop.RunUntil(() => today == null, 10));
+        Assert.False(EngineLoop.QuitRequested);
     }
 
+    // The time lock may have asked to quit already: the tap asks once more.
     [Fact]
     public void J3_QuitButtonQuitsTheApp()
     {
-        var quit = B.Add<Button>(B.Obj("Quit"));
-        B.Add<TeacherQuitContro>(quit.gameObject);
-        B.Finish();
+        var quit = Load().Find("Quit").GetComponent<Button>();
         EngineLoop.Step();
+        int Quits() { lock (EngineLoop.Log) return EngineLoop.Log.FindAll(l => l == "Application.Quit").Count; }
+        int quits = Quits();
         quit.onClick.Invoke();
-        Assert.True(EngineLoop.QuitRequested);
-    }
-
-    static GameObject Asset(string name)
-    {
-        return LessonKit.Prefab("{'name':'" + name + "','components':[{'type':'LeanPinchScale'},{'type':'LeanManualRotate'},{'type':'LeanDragTranslate'}]}");
+        Assert.Equal(quits + 1, Quits());
     }
 
     [Fact]
     public void J4_AssetViewerSwapsTheModelResetsTheViewAndMarksTheButton()
     {
-        var cam = B.Obj("Camera");
-        var pivot = B.Add<LeanPitchYaw>(cam);
-        var main = B.Obj("Main Camera", cam);
-        var stage = B.Add<TeacherVAssetContainerControl>(B.Obj("Stage"), "m_CameraPitchYaw", pivot, "m_MainCamera", main.transform);
-        LessonKit.VoicePanel(B);
-        var menu = B.Obj("Menu");
-        Button Btn(string name) { var b = B.Child<Button>(menu, name); B.Child<Image>(b.gameObject, "Mark").enabled = false; return b; }
-        Button first = Btn("Earth"), second = Btn("Moon");
-        B.Finish();
+        var menu = Load().Find("Menu");
+        Button first = menu.Find("Earth").GetComponent<Button>(), second = menu.Find("Moon").GetComponent<Button>();
+        var stage = Find<TeacherVAssetContainerControl>();
+        var pivot = Find<LeanPitchYaw>();
+        var main = Find<Camera>().transform;
         EngineLoop.Step();
 
-        stage.ButtonClicked(first);
-        stage.LoadAsset(Asset("Earth"));
+        first.onClick.Invoke();
         EngineLoop.Run(0.5f);
         var earth = stage.m_CurrentAssetObj;
-        main.transform.localPosition = new Vector3(3, 0, -20);
+        main.localPosition = new Vector3(3, 0, -20);
         pivot.Yaw = 60;
         AssetsVoicePanel.Ins.PlayVoice("地球", "地球说明");
 
-        stage.ButtonClicked(second);
-        stage.LoadAsset(Asset("Moon"));
+        second.onClick.Invoke();
         EngineLoop.Run(0.5f);
         Assert.True(earth == null);
-        Assert.Equal("Moon(Clone)", stage.m_CurrentAssetObj.name);
+        Assert.Equal("Moon", stage.m_CurrentAssetObj.name);
         Assert.Equal(Vector3.zero, stage.m_CurrentAssetObj.transform.localPosition);
-        Assert.Equal(new Vector3(0, 0, -50), main.transform.localPosition);
+        Assert.Equal(new Vector3(0, 0, -50), main.localPosition);
         Assert.Equal(0, pivot.Yaw);
         Assert.Equal(("", "", null, false), LessonKit.Voice());
         Assert.False(first.GetComponentInChildren<Image>(true).enabled);
