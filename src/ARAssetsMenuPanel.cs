@@ -160,6 +160,7 @@ public class ARAssetsMenuPanel : MonoBehaviour
             // spaced 200 ms apart, and the loop stops if the panel is destroyed meanwhile.
             if (!m_IsInstanced)
             {
+                m_IsInstanced = true;
                 foreach(AssetCard assetItem in m_CardList)
                 {
                     if (m_IsQuit)
@@ -168,7 +169,6 @@ public class ARAssetsMenuPanel : MonoBehaviour
                     item.GetComponent<ARCardEvent>().AssetCard = assetItem;
                     await Task.Delay(200);
                 }
-                m_IsInstanced = true;
             }
         }
         else

@@ -42,6 +42,8 @@ public class CallBoardPanel : MonoBehaviour
             m_ResObj = Resources.Load<GameObject>("CallBoard/Info Card");
         }
 
+        for (int i = 0; i < m_CardInfoContainer.childCount; i++)
+            Destroy(m_CardInfoContainer.GetChild(i).gameObject);
         for (int i = 0; i < tempList.Count; i++)
         {
             // Only entries whose display_android is exactly the string "true" are shown; any other

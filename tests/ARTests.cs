@@ -88,12 +88,15 @@ namespace Tests
         }
 
         [Fact]
-        public void E2_MenuCardDownloadsEntersAndClears()
+        public void E2_MenuListsEachCardOnceAndACardDownloadsEntersAndClears()
         {
             var menu = Find<ARAssetsMenuPanel>();
-            Ui<Button>(menu.gameObject, "OpenBtn").onClick.Invoke();
+            var open = Ui<Button>(menu.gameObject, "OpenBtn");
+            open.onClick.Invoke();
             ARCardEvent card = null;
             Wait(() => (card = menu.GetComponentsInChildren<ARCardEvent>().FirstOrDefault(c => c.AssetCard._id == m_Lesson[1])) != null);
+            Ui<Button>(menu.gameObject, "CloseBtn").onClick.Invoke();
+            open.onClick.Invoke();
             var down = Field<Button>(card, "m_DownBtn");
             var info = Field<Text>(card, "m_DownInfoText");
             Wait(() => info.text.EndsWith(" mb"));
@@ -119,6 +122,8 @@ namespace Tests
             Wait(() => down.image.sprite.name == "Down");
             Assert.False(enter.gameObject.activeSelf);
             Assert.Equal(1, menu.GetComponent<CanvasGroup>().alpha);
+            var ids = menu.GetComponentsInChildren<ARCardEvent>().Select(c => c.AssetCard._id).ToList();
+            Assert.Equal(ids.Distinct(), ids);
         }
 
         [Fact]

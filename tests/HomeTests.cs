@@ -179,7 +179,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C7_NoticeBoardListsShownNoticesNewestFirstWithDetails()
+        public void C7_NoticeBoardListsShownNoticesOnceNewestFirstWithDetails()
         {
             Build();
             Click("Tabs/Call Board");
@@ -192,7 +192,8 @@ namespace Tests
             Click("Tabs/Call Board");
             var cards = m_Home.transform.Find("Call Board/Cards");
             Assert.True(EngineLoop.RunUntil(() => cards.childCount == 2));
-            EngineLoop.Step();
+            Click("Tabs/Call Board");
+            EngineLoop.Step(2);
             Assert.False(On("Call Board/Empty"));
             Assert.Equal(new[] { "新课", "放假" }, Children(cards).Select(c => Text(c, "Title")));
             Assert.Equal(body.Substring(0, 10) + "...............", Text(cards.GetChild(0), "Intro"));
