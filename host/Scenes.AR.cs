@@ -15,7 +15,9 @@ namespace Host
         {
             b.Add<AddressableManager>(b.Obj("AddressableManager"));
             var qr = b.Obj("QRScanManager");
-            b.Add<QRScanManager>(qr, "m_ActivatePanel", b.Obj("Activate Panel", qr, false));
+            var activate = b.Obj("Activate Panel", qr, false);
+            var scan = b.Add<QRScanManager>(qr, "m_ActivatePanel", activate);
+            b.Button(activate, "CloseBtn", () => scan.ShowActivatePanel(false));
 
             var session = b.Obj("EasyAR Session");
             var device = b.Obj("CameraDevice", session, false);
@@ -44,7 +46,8 @@ namespace Host
 
             var canvas = b.Obj("AR Canvas");
             b.Add<Canvas>(canvas);
-            b.Add<ARPanel>(canvas, "m_LoadingMaskCanvasGroup", b.Add<CanvasGroup>(b.Obj("LoadingMask", canvas, false)), "PopAssetName", "");
+            var arPanel = b.Add<ARPanel>(canvas, "m_LoadingMaskCanvasGroup", b.Add<CanvasGroup>(b.Obj("LoadingMask", canvas, false)), "PopAssetName", "");
+            b.Button(canvas, "LeaveBtn", arPanel.BackBtnClicked);
             b.Add<AREnterCanvasCameraEvent>(canvas);
             b.Add<TransferControl>(b.Obj("Transfer", canvas));
             VoicePanel(b, canvas);
@@ -52,7 +55,8 @@ namespace Host
             ARAssetsMenu(b);
         }
 
-        // The AR resources menu and its card (a template kept under an inactive root, as a prefab reference).
+        // The AR resources menu and its card (a template kept under an inactive root, as a prefab reference); the menu's
+        // open button and red dot are on the home page, which shows while the menu is shut.
         static void ARAssetsMenu(SceneBuilder b)
         {
             var card = b.Obj("AR Card", b.Obj("Prefabs", null, false));
@@ -66,9 +70,10 @@ namespace Host
 
             var menu = b.Obj("AR Assets Menu");
             b.Add<CanvasGroup>(menu);
-            var panel = b.Add<ARAssetsMenuPanel>(menu, "m_RedDotImage", b.Child<Image>(menu, "MenuRedDot"),
+            var open = b.Obj("AR Menu", b.Find<PanelControl>().MainPanelContainer.HomePanel.transform.Find("Home Page").gameObject);
+            var panel = b.Add<ARAssetsMenuPanel>(menu, "m_RedDotImage", b.Child<Image>(open, "RedDot"),
                 "m_AssetsMenuContainer", b.Obj("Cards", menu).transform, "m_AssetTextPrefab", card);
-            b.Button(menu, "OpenBtn", () => panel.ARAssetMenuBtnClicked(true));
+            b.Add<Button>(open).onClick.AddListener(() => panel.ARAssetMenuBtnClicked(true));
             b.Button(menu, "CloseBtn", () => panel.ARAssetMenuBtnClicked(false));
         }
 

@@ -22,11 +22,12 @@ namespace Host
             b.Finish();
         }
 
-        // The main scene: the splash and the managers.
+        // The main scene: the splash, the managers and the touch input (LeanTouch).
         public static void MainScene()
         {
             var b = new SceneBuilder();
             b.Obj("Main Camera").tag = "MainCamera";
+            b.Add<Lean.Touch.LeanTouch>(b.Obj("LeanTouch"));
             Splash(b);
             Login(b);
             Home(b);

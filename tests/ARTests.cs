@@ -91,7 +91,9 @@ namespace Tests
         public void E2_MenuListsEachCardOnceAndACardDownloadsEntersAndClears()
         {
             var menu = Find<ARAssetsMenuPanel>();
-            var open = Ui<Button>(menu.gameObject, "OpenBtn");
+            PanelControl.Ins.SwitchPanel(PanelControl.Ins.MainPanelContainer.HomePanel);
+            var open = Ui<Button>(PanelControl.Ins.MainPanelContainer.HomePanel.gameObject, "Home Page/AR Menu");
+            Assert.True(open.IsInteractable() && open.gameObject.activeInHierarchy);
             open.onClick.Invoke();
             ARCardEvent card = null;
             Wait(() => (card = menu.GetComponentsInChildren<ARCardEvent>().FirstOrDefault(c => c.AssetCard._id == m_Lesson[1])) != null);
@@ -154,10 +156,10 @@ namespace Tests
             var filter = Field<ImageTrackerFrameFilter>(EasyARSessionController.Ins, "m_ImageTrackFrameFilter");
             Assert.True(arCamera.enabled);
             Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
-            AssetsVoicePanel.Ins.PlayVoice("标题", "正文");
-            ARPanel.Ins.BackBtnClicked();
+            AssetsVoicePanel.Ins.PlayVoice("标题", "正文", LessonKit.Clip("c"));
+            Ui<Button>(ARPanel.Ins.gameObject, "LeaveBtn").onClick.Invoke();
             EngineLoop.Step(1);
-            Assert.Equal(0, AssetsVoicePanel.Ins.GetComponent<CanvasGroup>().alpha);
+            Assert.Equal(("", "", (string)null, false), LessonKit.Voice());
             var mask = Field<CanvasGroup>(ARPanel.Ins, "m_LoadingMaskCanvasGroup");
             Assert.True(mask.gameObject.activeSelf);
             EngineLoop.Run(2);
@@ -175,7 +177,8 @@ namespace Tests
             ARPartControl.Ins.OpenARPanel();
             Assert.Equal("正在加载，请稍后", Field<Text>(PopPanel.Ins, "m_PopInfoText").text);
             Wait(() => ActivatePanel.activeSelf);
-            ActivatePanel.SetActive(false);
+            Ui<Button>(ActivatePanel, "CloseBtn").onClick.Invoke();
+            Assert.False(ActivatePanel.activeSelf);
             UserManager.Ins.UserId = "user-1";
             ARPartControl.Ins.OpenARPanel();
             Wait(() => ActivatePanel.activeSelf);

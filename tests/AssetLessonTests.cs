@@ -5,6 +5,7 @@ using EPOOutline;
 using Lean.Touch;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Tests.LessonKit;
@@ -109,7 +110,8 @@ public class AssetLessonTests : LessonTest
     [Fact]
     public void G3_SliderSetsOrbitSpeedAndHoldsGestures()
     {
-        var lean = Go<LeanTouch>("LeanTouch");
+        SceneManager.Load((int)GameScene.MainScene);
+        var lean = Find<LeanTouch>();
         var orbit = Go<CelestialOrbit>("Orbit");
         var spin = Go<CelestialRotation>("Spin");
         var slider = Go<Slider>("Speed", "m_MaxValue", 5f);
