@@ -90,7 +90,7 @@ public class TeacherTests : LessonTest
         second.onClick.Invoke();
         EngineLoop.Run(0.5f);
         Assert.True(earth == null);
-        Assert.Equal("Moon", stage.m_CurrentAssetObj.name);
+        Assert.Equal("Moon(Clone)", stage.m_CurrentAssetObj.name);
         Assert.Equal(Vector3.zero, stage.m_CurrentAssetObj.transform.localPosition);
         Assert.Equal(new Vector3(0, 0, -50), main.localPosition);
         Assert.Equal(0, pivot.Yaw);
