@@ -152,6 +152,9 @@ public class ARAssetsMenuPanel : MonoBehaviour
         {
             if(! await GetCarList())
             {
+                // An empty list leaves the panel hidden, so it takes no clicks either.
+                GetComponent<CanvasGroup>().interactable = false;
+                GetComponent<CanvasGroup>().blocksRaycasts = false;
                 return;
             }
             GetComponent<CanvasGroup>().DOFade(1, time);

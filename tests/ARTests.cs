@@ -129,6 +129,17 @@ namespace Tests
         }
 
         [Fact]
+        public void E2_MenuOnAnEmptyTableStaysHiddenAndTakesNoClicks()
+        {
+            Environment.SetEnvironmentVariable("APP_VERSION", "0.9");
+            var menu = Find<ARAssetsMenuPanel>();
+            menu.ARAssetMenuBtnClicked(true);
+            EngineLoop.Run(0.5f);
+            var group = menu.GetComponent<CanvasGroup>();
+            Assert.False(group.alpha != 0 || group.interactable || group.blocksRaycasts);
+        }
+
+        [Fact]
         public void E3_NewContentDotsFollowTheAppVersion()
         {
             var menu = Find<ARAssetsMenuPanel>();
