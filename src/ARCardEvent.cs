@@ -236,14 +236,19 @@ public class ARCardEvent : MonoBehaviour
             m_DownHandle.Completed += obj =>
             {
                 m_IsDownAssetsing = false;
-                _ChangeStateUI(CardType.Downed_Delete);
+                // A failed download (e.g. the network drops) shows the card again from a new size check.
+                if (obj.Status == AsyncOperationStatus.Succeeded)
+                    _ChangeStateUI(CardType.Downed_Delete);
+                else
+                    StartCoroutine(CheckDownLoaded());
                 // Both handles are released on completion; OnDestroy's IsValid checks stop a
                 // second release.
                 if (m_DownHandle.IsValid())
                     Addressables.Release(m_DownHandle);
                 if (m_SizeHandle.IsValid())
                     Addressables.Release(m_SizeHandle);
-                EventCenter.Broadcast<string>(EventsType.ARAssetDownedFinishEvent, AssetCard._id);
+                if (obj.Status == AsyncOperationStatus.Succeeded)
+                    EventCenter.Broadcast<string>(EventsType.ARAssetDownedFinishEvent, AssetCard._id);
             };
         }
         m_DownBtn.gameObject.SetActive(false);

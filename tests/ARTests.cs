@@ -108,6 +108,13 @@ namespace Tests
             string downed = null;
             Action<string> listener = id => downed = id;
             EventCenter.AddListener(EventsType.ARAssetDownedFinishEvent, listener);
+            // A download that fails (here its key is gone) leaves the card to download again, with nothing broadcast.
+            card.AssetCard.resources.Add("gone");
+            down.onClick.Invoke();
+            Wait(() => Logged("no asset for key(s) gone"));
+            card.AssetCard.resources.Remove("gone");
+            Wait(() => down.gameObject.activeSelf);
+            Assert.True(downed == null && down.image.sprite.name == "Down");
             down.onClick.Invoke();
             EngineLoop.Step(2);
             Assert.EndsWith(" %", info.text);

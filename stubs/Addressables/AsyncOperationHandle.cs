@@ -117,6 +117,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
             m_Op = op;
         }
 
+        public AsyncOperationStatus Status => m_Op?.Status ?? AsyncOperationStatus.None;
+
         public event Action<AsyncOperationHandle> Completed
         {
             add
