@@ -79,11 +79,11 @@ public class ARCardEvent : MonoBehaviour
 
     private async void _ClearBtnClick()
     {
-        // The bool asks Addressables to release the clear operation on completion; 300 ms later
-        // the size is checked again, so the card usually shows Ready.
-        Addressables.ClearDependencyCacheAsync(m_EntryList, true);
+        // The bool asks Addressables to release the clear operation on completion; once it is done
+        // and at least 300 ms have passed, the size is checked again, so the card shows Ready.
+        Task clearTask = Addressables.ClearDependencyCacheAsync(m_EntryList, true).Task;
         _ChangeStateUI(CardType.Deleting);
-        await Task.Delay(300);
+        await Task.WhenAll(clearTask, Task.Delay(300));
         StartCoroutine(CheckDownLoaded());
     }
 
@@ -142,7 +142,12 @@ public class ARCardEvent : MonoBehaviour
             Addressables.Release(m_DownHandle);
         if (m_SizeHandle.IsValid())
             Addressables.Release(m_SizeHandle);
+        // The card's picture stays loaded while the card shows it.
+        if (m_SpriteHandle.IsValid())
+            Addressables.Release(m_SpriteHandle);
     }
+
+    private AsyncOperationHandle<Sprite> m_SpriteHandle;
 
     /// <summary>
     /// 设置图片
@@ -157,13 +162,14 @@ public class ARCardEvent : MonoBehaviour
         // throw; the card still fades in.
         if (loader.Result.Count != 0)
         {
-            var spriteHandle = Addressables.LoadAssetAsync<Sprite>(cardName);
-            yield return spriteHandle;
-            if (spriteHandle.Status == AsyncOperationStatus.Succeeded)
+            m_SpriteHandle = Addressables.LoadAssetAsync<Sprite>(cardName);
+            yield return m_SpriteHandle;
+            if (m_SpriteHandle.Status == AsyncOperationStatus.Succeeded)
             {
-                m_MainImage.overrideSprite = spriteHandle.Result;
+                m_MainImage.overrideSprite = m_SpriteHandle.Result;
             }
         }
+        Addressables.Release(loader);
         DG.Tweening.DOTweenModuleUI.DOFade(GetComponent<CanvasGroup>(), 1, 0.2f);
     }
 
@@ -184,6 +190,8 @@ public class ARCardEvent : MonoBehaviour
         }
         yield return null;
         m_EntryList = m_AssetCard.resources;
+        if (m_SizeHandle.IsValid())
+            Addressables.Release(m_SizeHandle);
         m_SizeHandle = Addressables.GetDownloadSizeAsync(m_EntryList);
 
 
