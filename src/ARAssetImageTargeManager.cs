@@ -159,6 +159,9 @@ public class ARAssetImageTargeManager : SerializedMonoBehaviour
         float angess = 0.35f / Mathf.Tan(a * Mathf.Deg2Rad);
         m_CurrentImagePageConainer = container;
         await Task.Delay(1000);
+        // The page may be destroyed meanwhile, e.g. when this component is disabled.
+        if (container == null)
+            return;
         container.SetParent(ContainerForCamera);
         float time = 1;
         container.DOLocalMove(new Vector3(0, 0, angess + 0.05f), time).SetEase(Ease.OutBack);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
 using UnityEngine.AddressableAssets;
@@ -152,13 +153,13 @@ public class ARAssetManager
             string chapter =_GetChapter(int.Parse( pageNumber.Split('_')[0]),ref colorScheme);
             string[] posStr = cellInfo[3].Split(';');
             // The position cell uses ';' because ',' already separates columns; a malformed cell
-            // makes float.Parse throw and fails the whole load.
-            Vector3 posHeight = new Vector3(float.Parse(posStr[0]), float.Parse(posStr[1]), float.Parse(posStr[2]));
-            float version = float.Parse(cellInfo[4]);
+            // makes float.Parse throw and fails the whole load. The numbers use '.' whatever the device locale.
+            Vector3 posHeight = new Vector3(float.Parse(posStr[0], CultureInfo.InvariantCulture), float.Parse(posStr[1], CultureInfo.InvariantCulture), float.Parse(posStr[2], CultureInfo.InvariantCulture));
+            float version = float.Parse(cellInfo[4], CultureInfo.InvariantCulture);
 
             // Rows newer than the running app are dropped, e.g. version 1.3 is hidden on app 1.2.
             // Application.version must parse as a float, so "1.2.3" would throw.
-            if(float.Parse(Application.version) >= version)
+            if(float.Parse(Application.version, CultureInfo.InvariantCulture) >= version)
             {
 
             InfoItem infoItem = new InfoItem(loadName, titleName, chapter, posHeight,colorScheme,version);

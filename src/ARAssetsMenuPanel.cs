@@ -83,7 +83,7 @@ public class ARAssetsMenuPanel : MonoBehaviour
         }
         // Cleared first, so the dot stays lit only if some item sets it during the loop.
         _SwitchRedDot(false);
-        float currentVersion = float.Parse(Application.version);
+        float currentVersion = float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture);
         foreach (var item in await m_ARAssetManager.AssetConfigItem)
         {
             foreach (var item1 in item.info)

@@ -113,6 +113,7 @@ public class ARLoadingPanel : MonoBehaviour
             {
                 m_CanvasGroup.DOFade(1f, m_Duration);
                 m_LoadingImage.transform.DOScale(Vector3.one, m_Duration).SetEase(Ease.OutBack);
+                PlayLoadingImageAnim(true);
             }
             else
             {

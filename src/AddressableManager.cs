@@ -54,11 +54,9 @@ public class AddressableManager : MonoBehaviour
                             break;
                         case AsyncOperationStatus.Succeeded:
                             Debug.Log("catalog更新成功");
-                            Addressables.Release(updateHandle);
-
-                            Addressables.Release(m_CheckHandle);
                             break;
                     }
+                    Addressables.Release(updateHandle);
 
                 }
                 else
@@ -67,6 +65,7 @@ public class AddressableManager : MonoBehaviour
                 }
                 break;
         }
+        Addressables.Release(m_CheckHandle);
     }
 
 }

@@ -8,6 +8,7 @@ public class EasyARSessionController : MonoBehaviour
     private GameObject m_ARCameraDevice;
     [SerializeField]
     private easyar.ImageTrackerFrameFilter m_ImageTrackFrameFilter;
+    private bool m_IsOpen;
     private void Awake()
     {
         Ins = this;
@@ -16,12 +17,15 @@ public class EasyARSessionController : MonoBehaviour
     {
         ARPartControl.Ins.OnOpenARPart += OnOpenARParted;
         await Task.Delay(3000);
-        this.m_ImageTrackFrameFilter.enabled = false;
+        // Left on if AR was opened meanwhile; nothing to do once this is destroyed.
+        if (this != null && !m_IsOpen)
+            this.m_ImageTrackFrameFilter.enabled = false;
 
     }
 
     private void OnOpenARParted(bool Open)
     {
+        m_IsOpen = Open;
         this.m_ImageTrackFrameFilter.enabled = Open;
     }
     private void OnDestroy()

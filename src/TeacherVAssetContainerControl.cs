@@ -63,6 +63,8 @@ public class TeacherVAssetContainerControl : MonoBehaviour
             Destroy(m_CurrentAssetObj);
             AssetsVoicePanel.Ins.PlayVoice("", "");
         }
+        // A second load in the same frame drops the first one's pending model
+        StopAllCoroutines();
         StartCoroutine(DelayInstance(assetObj));
 
 

@@ -147,7 +147,7 @@ namespace CustomTest
             if (m_CurrentInsObj != null)
             {
                 Destroy(m_CurrentInsObj);
-                m_DropDown.onValueChanged.Invoke(0);
+                m_DropDown.SetValueWithoutNotify(0);
             }
             if (m_CurrentInsObj == null)
             {
