@@ -108,6 +108,13 @@ namespace Tests
             string downed = null;
             Action<string> listener = id => downed = id;
             EventCenter.AddListener(EventsType.ARAssetDownedFinishEvent, listener);
+            // A download that fails (here its key is gone) leaves the card to download again, with nothing broadcast.
+            card.AssetCard.resources.Add("gone");
+            down.onClick.Invoke();
+            Wait(() => Logged("no asset for key(s) gone"));
+            card.AssetCard.resources.Remove("gone");
+            Wait(() => down.gameObject.activeSelf);
+            Assert.True(downed == null && down.image.sprite.name == "Down");
             down.onClick.Invoke();
             EngineLoop.Step(2);
             Assert.EndsWith(" %", info.text);
@@ -126,6 +133,17 @@ namespace Tests
             Assert.Equal(1, menu.GetComponent<CanvasGroup>().alpha);
             var ids = menu.GetComponentsInChildren<ARCardEvent>().Select(c => c.AssetCard._id).ToList();
             Assert.Equal(ids.Distinct(), ids);
+        }
+
+        [Fact]
+        public void E2_MenuOnAnEmptyTableStaysHiddenAndTakesNoClicks()
+        {
+            Environment.SetEnvironmentVariable("APP_VERSION", "0.9");
+            var menu = Find<ARAssetsMenuPanel>();
+            menu.ARAssetMenuBtnClicked(true);
+            EngineLoop.Run(0.5f);
+            var group = menu.GetComponent<CanvasGroup>();
+            Assert.False(group.alpha != 0 || group.interactable || group.blocksRaycasts);
         }
 
         [Fact]
