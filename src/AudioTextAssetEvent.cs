@@ -27,7 +27,7 @@ public class AudioTextAssetEvent : MonoBehaviour
         }
     }
 
-    public string Tittle => m_JObject["title"].ToString();
+    public string Tittle => m_JObject?["title"]?.ToString();
 
     /// <summary>
     /// A clip matches when its asset name equals trigger; returns null when none match.
@@ -50,8 +50,8 @@ public class AudioTextAssetEvent : MonoBehaviour
 
     public string GetText(string trigger)
     {
-        // A trigger missing from "text" yields null, and indexing that throws.
-        return m_JObject["text"][trigger].ToString();
+        // A trigger missing from "text", or no text file, yields null (shown as no text).
+        return m_JObject?["text"]?[trigger]?.ToString();
     }
 
     private void OnDestroy()

@@ -119,12 +119,13 @@ public class CameraMouseOrbitImproved:MonoBehaviour
             if (Input.GetTouch(0).phase == TouchPhase.Moved
                 || Input.GetTouch(1).phase == TouchPhase.Moved)
             {
-                // The old touches change only in that branch, so offset is measured from the start
-                // of the pinch, not from the last frame.
+                // Offset is measured from the last frame's touches.
                 var oldDistance = Vector2.Distance(_oldTouch1.position, _oldTouch2.position);
                 var currentDistance = Vector2.Distance(tempTouch1.position, tempTouch2.position);
                 // 两次触摸的距离差  
                 offset = oldDistance - currentDistance;
+                _oldTouch1 = tempTouch1;
+                _oldTouch2 = tempTouch2;
             }
 
             // 实际移动的摄像机位置因子  

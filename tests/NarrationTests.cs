@@ -31,7 +31,7 @@ public class NarrationTests : LessonTest
     [Fact]
     public void F2_LessonSpeaksThroughAudioTextPanel()
     {
-        var rig = Rig(B, Text("课", "甲", "甲的正文", "乙", "乙的正文"), "甲");
+        var rig = Rig(B, Text("课", "甲", "甲的正文", "乙", "乙的正文"), "甲", "丙");
         B.Finish();
         EngineLoop.Step();
         AudioTextControl.Ins.Play("甲", "标题");
@@ -55,6 +55,9 @@ public class NarrationTests : LessonTest
         EngineLoop.Step();
         Assert.Equal(("乙", "乙的正文", true), Said());
         Assert.False(Field<GameObject>(p, "m_AudioPanel").activeSelf);
+        AudioTextControl.Ins.Play("丙");
+        EngineLoop.Step();
+        Assert.True(Said() == ("丙", "", true) && audio.clip.name == "丙" && audio.isPlaying);
         AudioTextControl.Ins.Stop();
         EngineLoop.Run(0.4f);
         Assert.False(Said().shown || p.GetComponent<CanvasGroup>().interactable || audio.clip != null);
@@ -151,11 +154,13 @@ public class NarrationTests : LessonTest
         Input.touches = Fingers(TouchPhase.Began, 2000);
         EngineLoop.Step();
         Input.touches = Fingers(TouchPhase.Moved, 0);
-        EngineLoop.Step(10);
+        EngineLoop.Step();
+        float first = cam.distance - d;
+        EngineLoop.Step(9);
         Input.touches = new Touch[0];
         float pinched = cam.distance;
         EngineLoop.Run(0.5f);
-        Assert.True(d < pinched && pinched < cam.distance);
+        Assert.True(d < pinched && pinched < cam.distance && pinched - d < 10 * first);
     }
 
     [Fact]
