@@ -31,15 +31,15 @@ public class DordariaTests : LessonRig
         B.Add<Karez_MainAnimatorControl>(Root, "m_Animator", anim);
         var menu = B.Obj("Menu", Root);
         B.Add<Karez_MainTogglePanel>(menu);
-        Toggle Part(Karez_ToggleType type)
+        Toggle Part(Karez_ToggleType type, float z)
         {
             var t = B.Child<Toggle>(menu, type.ToString());
-            B.Add<Karez_MainToggleEvent>(t.gameObject, "m_ToggleType", type, "m_CameraPos", new Vector3(30, 20, 8), "z", -12f);
+            B.Add<Karez_MainToggleEvent>(t.gameObject, "m_ToggleType", type, "m_CameraPos", new Vector3(30, 20, 8), "z", z);
             B.Child<Text>(t.gameObject, "Label");
             return t;
         }
-        var part = Part(Karez_ToggleType.地下暗渠的施工过程);
-        var other = Part((Karez_ToggleType)2); // a part the scene holds by number: its name is not in the enum
+        var part = Part(Karez_ToggleType.地下暗渠的施工过程, -12f);
+        var other = Part((Karez_ToggleType)2, -4f); // a part the scene holds by number: its name is not in the enum
         Start(2);
 
         part.isOn = true;
@@ -56,6 +56,7 @@ public class DordariaTests : LessonRig
         Assert.Equal("默认", anim.CurrentState);
         Assert.Null(Said());
         Assert.Equal(Color.black, part.GetComponentInChildren<Text>().color);
+        Assert.Equal(-12f, Pinch.transform.localPosition.z, 3);
     }
 
     [Fact]
@@ -84,6 +85,7 @@ public class DordariaTests : LessonRig
         EngineLoop.Run(0.4f);
         Assert.Same(lit, b.GetComponent<SpriteRenderer>().sprite);
         Assert.Same(idle, a.GetComponent<SpriteRenderer>().sprite);
+        Assert.True(!Field<GameObject>(a, "m_SelectObj").activeSelf && Field<GameObject>(b, "m_SelectObj").activeSelf);
         Assert.Same(b.GetComponentInChildren<TextMeshPro>().transform, Plate);
         Assert.Equal("2", anim.CurrentState);
         Assert.Equal("2", Said());

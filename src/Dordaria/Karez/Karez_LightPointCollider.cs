@@ -65,8 +65,8 @@ namespace Dordaria.Karez
                 // Any other point's selection clears this point.
                 _Select(false);
             }
-            // Follows the event flag for every point, not only the one that matches.
-            m_SelectObj.SetActive(isSelect);
+            // Follows this point's own selection state.
+            m_SelectObj.SetActive(m_IsSelect);
         }
 
         private void _Select(bool isSelect)

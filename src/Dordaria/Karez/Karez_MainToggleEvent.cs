@@ -3,7 +3,7 @@ using UnityEngine.UI;
 namespace Dordaria.Karez {
     /// <summary>
     /// Menu toggle. Its change is broadcast through the panel so every toggle updates its text
-    /// colour and camera depth.
+    /// colour; the changed toggle sets the camera depth.
     /// </summary>
     public class Karez_MainToggleEvent : MonoBehaviour
     {
@@ -56,13 +56,11 @@ namespace Dordaria.Karez {
                 }
 
                 m_BtnText.color = isShow ? Color.white : Color.black;
-                // Every toggle applies its own z, whether or not the type matches.
                 CameraInteractionControl.Ins.SetCameraZ(z);
             }
             else
             {
                 m_BtnText.color = Color.black;
-                CameraInteractionControl.Ins.SetCameraZ(z);
             }
         }
     }
