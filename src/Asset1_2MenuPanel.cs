@@ -56,6 +56,7 @@ public class Asset1_2MenuPanel : MonoBehaviour
     public void SelectPanel(bool isOut)
     {
         m_OutPanel.SetActive(isOut);
+        m_InPanel.SetActive(!isOut);
         if (isOut)
         {
             // Invoking the listeners by hand makes them run even when the toggle is already off,
