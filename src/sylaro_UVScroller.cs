@@ -27,8 +27,8 @@ public class sylaro_UVScroller : MonoBehaviour
         timeWentX += Time.deltaTime * speedX;
 
 
-        // renderer.material is the first material, copied per renderer, so objects sharing it
+        // renderer.materials are copied per renderer, so objects sharing the target material
         // don't scroll.
-        myrender.material.SetTextureOffset("_MainTex", new Vector2(timeWentX, timeWentY));
+        myrender.materials[targetMaterialSlot].SetTextureOffset("_MainTex", new Vector2(timeWentX, timeWentY));
     }
 }

@@ -27,12 +27,13 @@ public class EffectTests : LessonTest
     [Fact]
     public void K1_UvScrollersOffsetTheTexture()
     {
-        var scrollers = new Component[] { Go<AnimatedUVs>("A", "speedx", 1f), Go<ScrollingUVs_Layers>("S"), Go<sylaro_UVScroller>("Y", "speedX", 2f) };
+        var scrollers = new Component[] { Go<AnimatedUVs>("A", "speedx", 1f), Go<ScrollingUVs_Layers>("S"), Go<sylaro_UVScroller>("Y", "speedX", 2f, "targetMaterialSlot", 1) };
         var renderers = scrollers.Select(s => B.Add<MeshRenderer>(s.gameObject)).ToArray();
+        renderers[2].materials = new[] { new Material(), new Material() };
         B.Finish();
         EngineLoop.Run(1);
         Assert.Equal(new[] { (1f, 0.5f), (1f, 0f), (2f, 0.5f) },
-            renderers.Select(r => r.material.GetTextureOffset("_MainTex")).Select(v => (MathF.Round(v.x, 3), MathF.Round(v.y, 3))));
+            renderers.Select(r => r.materials.Last().GetTextureOffset("_MainTex")).Select(v => (MathF.Round(v.x, 3), MathF.Round(v.y, 3))));
     }
 
     [Fact]
