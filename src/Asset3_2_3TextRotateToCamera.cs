@@ -27,6 +27,6 @@ public class Asset3_2_3TextRotateToCamera : MonoBehaviour
     }
     private void Update()
     {
-        transform.localEulerAngles = m_MainCamera.transform.eulerAngles;
+        transform.eulerAngles = m_MainCamera.transform.eulerAngles;
     }
 }

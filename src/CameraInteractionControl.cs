@@ -83,7 +83,7 @@ public class CameraInteractionControl : MonoBehaviour
         // Yaw, pitch and zoom apply at once, while camera Z and the pivot move to focusPos over
         // 0.3 s.
         _SetCameraPos(pos);
-        m_PinchCamera.DOPause();
+        m_PinchCamera.transform.DOPause();
         m_PinchCamera.transform.DOLocalMoveZ(cameraZ, 0.3f);
         m_PitchYaw.transform.DOPause();
         m_PitchYaw.transform.DOLocalMove(focusPos, 0.3f);
@@ -94,7 +94,7 @@ public class CameraInteractionControl : MonoBehaviour
     public CameraInteractionControl SetCameraPos(Vector3 pos,Vector3 focusPos,bool isReturnZero = false)
     {
         _SetCameraPos(pos);
-        m_PitchYaw.DOPause();
+        m_PitchYaw.transform.DOPause();
         m_PitchYaw.transform.DOLocalMove(focusPos, 0.3f);
 
         return this;

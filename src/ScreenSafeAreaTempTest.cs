@@ -17,7 +17,7 @@ public class ScreenSafeAreaTempTest : MonoBehaviour
         yield return new WaitForEndOfFrame();
         if (m_RectCanvas == null)
         {
-            m_RectCanvas = GetComponentInParent<RectTransform>();
+            m_RectCanvas = GetComponentInParent<Canvas>().GetComponent<RectTransform>();
         }
         // Converts screen pixels to canvas units: with canvas scale 2 and a safe-area x of 88 px,
         // anchored x becomes 44.

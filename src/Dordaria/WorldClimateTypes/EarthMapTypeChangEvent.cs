@@ -45,6 +45,7 @@ namespace Dordaria.WorldClimateTypes
             // turns off.
             if (type == SelectPointManager.WorldClimateEnum.empty)
             {
+                StopAllCoroutines();
                 StartCoroutine(_ChangeMap(true));
                 m_MeshRender.enabled = false;
                 m_CurrentTextur = null;
