@@ -385,9 +385,14 @@ namespace Tests
             Assert.True(On(Video.RebroadcastButton));
             Video.OnRebroadcast();
             Assert.False(On(Video.RebroadcastButton));
+            Wait(1);
             Video.OnCloseValidate();
-            Assert.True(!On(ui) && On(Chunk) && !Glaciers[0].HotspotBool && !Plated(Glaciers[0].m_TextMeshPro));
+            var player = Field<MediaPlayer>(Video, "m_MediaPlayer");
+            Assert.True(!On(ui) && On(Chunk) && !Glaciers[0].HotspotBool && !Plated(Glaciers[0].m_TextMeshPro) && !player.Control.IsPlaying());
             Assert.Equal(new Vector3(1, 2, 3), View);
+            Video.OnValidateUI();
+            EngineLoop.Step(1);
+            Assert.True(player.Control.IsPlaying() && player.Control.GetCurrentTime() < 0.5);
         }
 
         // ---- GreatBarrierReef ----

@@ -48,6 +48,7 @@ namespace King.GlacialLandforms
         {
             AudioTextControl.Ins.Stop();
             VideoUI.SetActive(true);
+            m_MediaPlayer.Control.Play();
         }
         /// <summary>
         /// Returns the glacier scene to its overview: clears hotspot flags, resets the camera,
@@ -56,7 +57,7 @@ namespace King.GlacialLandforms
         public void OnCloseValidate()
         {
             m_MediaPlayer.Control.Rewind();
-            m_MediaPlayer.Control.Play();
+            m_MediaPlayer.Control.Pause();
               HotSpotControl.ins.OnHotSpot();
             CameraInteractionControl.Ins.SetCameraPos(pos, new Vector3(0, 0, 0));
             // m_TextMeshPro is the text of the last glacier hotspot opened.
