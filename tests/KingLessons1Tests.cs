@@ -597,6 +597,10 @@ namespace Tests
             Wait(1.1f);
             Assert.True(Faded(ArrowMesh, 1) && Legends.All(l => l.ArrowSprites[1].sprite.name == "n1"));
             Tap(Arrows[4]);
+            Tap(Arrows[4]);
+            Wait(4.1f);
+            Assert.False(On(Arrows[6].gameObject) || On(Arrows[7].gameObject));
+            Tap(Arrows[4]);
             Wait(4.1f);
             Assert.True(On(Arrows[6].gameObject) && On(Arrows[7].gameObject));
         }

@@ -135,7 +135,7 @@ namespace King.InternationalMigration
                         m_HotArrows.GetComponent<MeshRenderer>().materials[i].DOFade(1, 1f);
                         if (m_ArrowsInt == 4)
                         {
-
+                            CancelInvoke("OnSpecialLine");
                             ControlMenuToggle.ins.m_HotControl[6].gameObject.SetActive(false);
                             ControlMenuToggle.ins.m_HotControl[7].gameObject.SetActive(false);
                             ArrowInTheIllustration[0].GetComponent<ArrowSpritesSwitch>().OnArrowRecover();
