@@ -288,7 +288,7 @@ namespace Tests
             Set(Disaster, false);
             Assert.Equal(new Vector3(5, 5, 50), View);
             Assert.Equal("影响人口迁移的因素", Said());
-            Assert.True(!On(Legend) && !On(Modern) && On(Initial));
+            Assert.True(!On(Legend) && !On(Modern) && On(Initial) && Player.Control.GetCurrentTime() > 1);
         }
 
         [Fact]

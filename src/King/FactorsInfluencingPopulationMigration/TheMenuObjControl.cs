@@ -49,7 +49,7 @@ namespace King.FactorsInfluencingPopulationMigration
                 CameraInteractionControl.Ins.SetCameraPos(isup ? TargetRota : InitialRota, isup ? TargetPos : InitialPos, false);
             }
 
-            if (IsMedia)
+            if (IsMedia && isup)
             {
                 // MediaURL is a path relative to the StreamingAssets folder.
                 TheMenuManagement.ins.MyMediaPlayer.OpenMedia(MediaPathType.RelativeToStreamingAssetsFolder, MediaURL);
