@@ -88,9 +88,8 @@ namespace King
                         // Only drags that are more horizontal than vertical count.
                         if (Mathf.Abs(touchDelPos.x) > Mathf.Abs(touchDelPos.y))
                         {
-                            // Any x delta under 1, including slightly positive ones, counts as a
-                            // leftward step of 0.03.
-                            if (touchDelPos.x < 1)
+                            // A leftward x delta counts as a step of 0.03 down.
+                            if (touchDelPos.x < 0)
                             {
                                 // Stops at exactly 0; in between, dieX can step below 0 while the
                                 // slider clamps its value.

@@ -96,11 +96,13 @@ namespace King.DistributionOfWorldPopulation
         public void OnClosePicture()
         {
             picture.SetActive(false);
+            isPictureText = false;
         }
 
         public void OnCloseVideo()
         {
             Video.SetActive(false);
+            isPictureText = false;
         }
     }
 }

@@ -58,6 +58,7 @@ namespace King.FactorsInfluencingPopulationMigration
                 {
                     AudioTextControl.Ins.Stop();
                     TMPMaskControl.Ins.ShowMask(HotspotBool, gameObject.GetComponent<TMPro.TextMeshPro>(), Vector3.zero);
+                    hotSpot.SetActive(false);
                     // Turning a hotspot off replays the "其他因素" narration.
                     AudioTextControl.Ins.Play("其他因素", "");
                 }

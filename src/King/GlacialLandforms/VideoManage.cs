@@ -64,6 +64,7 @@ namespace King.GlacialLandforms
             TMPMaskControl.Ins.ShowMask(false, m_TextMeshPro, default, default);
             HotSpotControl.ins.Chunk.SetActive(true);
             PlayButton.SetActive(false);
+            isup = false;
             RebroadcastButton.SetActive(false);
             VideoUI.SetActive(false);
            

@@ -47,6 +47,7 @@ namespace King.GreatBarrierReef
                 // 珊瑚 menu.
                 AudioTextControl.Ins.Play("珊瑚", "");
                 TMPMaskControl.Ins.ShowMask(HotspotBool, m_TextMeshPro, default, default);
+                GreatBarrierReefManager.ins.HotspotImage.SetActive(false);
             }
         }
     }

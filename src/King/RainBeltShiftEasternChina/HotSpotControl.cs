@@ -56,6 +56,7 @@ namespace King.RainBeltShiftEasternChina
             {
                 AudioTextControl.Ins.Stop();
                 TMPMaskControl.Ins.ShowMask(HotspotBool, GetComponent<TextMeshPro>());
+                hotSpot.SetActive(false);
             }
 
         }

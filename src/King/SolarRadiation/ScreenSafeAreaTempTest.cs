@@ -21,7 +21,7 @@ namespace King.SolarRadiation
             if (m_RectCanvas == null)
             {
                 //从父级中找 
-                m_RectCanvas = GetComponentInParent<RectTransform>();
+                m_RectCanvas = GetComponentInParent<Canvas>().GetComponent<RectTransform>();
             }
 
             // Scale factor from screen pixels to canvas units; a canvas scale of 0.5 gives 6, so a

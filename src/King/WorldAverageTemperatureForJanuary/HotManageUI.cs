@@ -64,6 +64,7 @@ namespace King.WorldAverageTemperatureForJanuary
             // Outlines, mask, hotspot flags and the land–sea map are reset on every call, so at
             // most one hotspot stays selected.
             BorderColorControl.ins.CancelOutlinable();
+            m_HotUI.SetActive(false);
             TMPMaskControl.Ins.ShowMask(HotBool, m_textMeshPro);
             OnHotContol();
             if (HotBool)

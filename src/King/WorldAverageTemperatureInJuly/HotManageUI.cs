@@ -35,6 +35,7 @@ namespace King.WorldAverageTemperatureInJuly
                 AudioTextControl.Ins.Stop();
             }
             BorderColorControl.ins.CancelOutlinable();
+            m_HotUI.SetActive(false);
             TMPMaskControl.Ins.ShowMask(HotBool, m_textMeshPro);
             // Sets every hotspot back to "next click opens". The chosen one is set to false after
             // the camera arrives.
