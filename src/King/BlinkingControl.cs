@@ -10,6 +10,7 @@ namespace King
     public class BlinkingControl : MonoBehaviour
     {
         private float myValue;
+        private Tween m_Blinking;
         // Start is called before the first frame update
         void Start()
         {
@@ -26,10 +27,15 @@ namespace King
         {
             // Alpha goes 0 to 1 over one second and back, repeating; the Outlinable is looked up
             // on every tween update.
-            DOTween.To(() => myValue, x => myValue = x, 1f, 1).SetLoops(-1, LoopType.Yoyo).OnUpdate(() =>
+            m_Blinking = DOTween.To(() => myValue, x => myValue = x, 1f, 1).SetLoops(-1, LoopType.Yoyo).OnUpdate(() =>
             {
                 this.GetComponent<Outlinable>().OutlineParameters.Color = new Color(0, 1, 1, myValue);
             });
+        }
+
+        private void OnDestroy()
+        {
+            m_Blinking.Kill();
         }
     }
 }

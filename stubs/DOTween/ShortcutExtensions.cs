@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): shortcut tweens on Transform and Material, and DOPause.
+// Stand-in for DOTween (DG.Tweening): shortcut tweens on Transform and Material, DOPause and DOKill.
 using DG.Tweening.Core;
 using UnityEngine;
 
@@ -82,6 +82,11 @@ namespace DG.Tweening
         public static int DOPause(this Material target)
         {
             return TweenEngine.Pause(target);
+        }
+
+        public static int DOKill(this Material target)
+        {
+            return TweenEngine.Kill(target);
         }
 
         // One axis (1 y, 2 z) of a Vector3 property, the others kept as they are at each step.

@@ -32,9 +32,9 @@ namespace King.ApplicationOfWarpAndWeftMesh
             TMPMaskControl.Ins.ShowMask(HotIsup, m_textPro, Vector3.zero);
             if (HotIsup)
             {
-                // Pausing the material's running tweens first keeps the endless pulse from
+                // Killing the material's running tweens first keeps the endless pulse from
                 // competing with the new colour tween.
-                Line.GetComponent<MeshRenderer>().materials[0].DOPause();
+                Line.GetComponent<MeshRenderer>().materials[0].DOKill();
                 // -1 loops with Yoyo repeat forever, swinging between colours over 1 second each
                 // way.
                 Line.GetComponent<MeshRenderer>().materials[0].DOColor(new Color(1f, 0.7884127f, 0f),"_EmissionColor", 1).SetLoops(-1,LoopType.Yoyo);
@@ -42,7 +42,7 @@ namespace King.ApplicationOfWarpAndWeftMesh
             }
             else
             {
-                Line.GetComponent<MeshRenderer>().materials[0].DOPause();
+                Line.GetComponent<MeshRenderer>().materials[0].DOKill();
                 Line.GetComponent<MeshRenderer>().materials[0].DOColor(Color.red,"_EmissionColor", 1);
             }
             // Either click, including a toggle-off, resets the other type's flag and returns its
@@ -50,14 +50,14 @@ namespace King.ApplicationOfWarpAndWeftMesh
             if (type == HotEnum.横)
             {
                 MenuManagement.ins.vertical.GetComponent<HotspotControl>().HotIsup = false;
-                MenuManagement.ins.vertical.GetComponent<HotspotControl>().Line.GetComponent<MeshRenderer>().materials[0].DOPause();
+                MenuManagement.ins.vertical.GetComponent<HotspotControl>().Line.GetComponent<MeshRenderer>().materials[0].DOKill();
                 MenuManagement.ins.vertical.GetComponent<HotspotControl>().Line.GetComponent<MeshRenderer>()
                     .materials[0].DOColor(Color.red,"_EmissionColor", 1);
             }
             else if (type == HotEnum.竖)
             {
                 MenuManagement.ins.Horizontal.GetComponent<HotspotControl>().HotIsup = false;
-                MenuManagement.ins.Horizontal.GetComponent<HotspotControl>().Line.GetComponent<MeshRenderer>().materials[0].DOPause();
+                MenuManagement.ins.Horizontal.GetComponent<HotspotControl>().Line.GetComponent<MeshRenderer>().materials[0].DOKill();
                 MenuManagement.ins.Horizontal.GetComponent<HotspotControl>().Line.GetComponent<MeshRenderer>()
                     .materials[0].DOColor(Color.red, "_EmissionColor",1);
             }
@@ -70,7 +70,7 @@ namespace King.ApplicationOfWarpAndWeftMesh
         {
             HotIsup = false;
             TMPMaskControl.Ins.ShowMask(HotIsup, m_textPro, Vector3.zero);
-            Line.GetComponent<MeshRenderer>().materials[0].DOPause();
+            Line.GetComponent<MeshRenderer>().materials[0].DOKill();
             Line.GetComponent<MeshRenderer>().materials[0].DOColor(Color.red,"_EmissionColor", 1);
         }
     }

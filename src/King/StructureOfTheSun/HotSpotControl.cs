@@ -84,7 +84,7 @@ namespace King.StructureOfTheSun
                     Corona.GetComponent<MeshRenderer>().materials[0].DOFade(0f, 1f);
                     Aperture.SetActive(false);
                     SpecialEffects.SetActive(true);
-                    // Starts an endless yoyo emission tween. CloseBlinkingMater pauses it and sets
+                    // Starts an endless yoyo emission tween. CloseBlinkingMater kills it and sets
                     // the emission back to white.
                     myBlinkingMater();
                 }

@@ -63,8 +63,8 @@ namespace King.StructureOfTheSun
         {
             for (int i = 0; i < BlinkingMater.Length; i++)
             {
-                // Pauses the looping emission tween, then snaps to white with a zero-length tween.
-                BlinkingMater[i].GetComponent<MeshRenderer>().materials[0].DOPause();
+                // Kills the looping emission tween, then snaps to white with a zero-length tween.
+                BlinkingMater[i].GetComponent<MeshRenderer>().materials[0].DOKill();
                 BlinkingMater[i].GetComponent<MeshRenderer>().materials[0].DOColor(Color.white, "_EmissionColor",0);
             }
         }

@@ -37,12 +37,12 @@ namespace King.TheShapeAndSizeOfTheEarth
                 // names.
                 if (Type == type1.ToString() || Type == type2.ToString() || Type == type3.ToString())
                 {
-                    // Pauses the running yoyo tween before a new one starts, so two tweens don't
+                    // Kills the running yoyo tween before a new one starts, so two tweens don't
                     // fight over _EmissionColor.
-                    GetComponent<MeshRenderer>().materials[0].DOPause();
+                    GetComponent<MeshRenderer>().materials[0].DOKill();
                     GetComponent<MeshRenderer>().materials[0].DOColor(Color.red, "_EmissionColor", 0.3f).OnComplete(() =>
                     {
-                        // Loops of -1 make the pulse yoyo forever, until a later DOPause stops it.
+                        // Loops of -1 make the pulse yoyo forever, until a later DOKill stops it.
                         GetComponent<MeshRenderer>().materials[0].DOColor(new Color(1f, 0.7884127f, 0f), "_EmissionColor", 1f).SetLoops(-1, LoopType.Yoyo);
                     });
                 }
@@ -50,7 +50,7 @@ namespace King.TheShapeAndSizeOfTheEarth
             else
             {
                 Debug.Log("11111+++" + isup);
-                GetComponent<MeshRenderer>().materials[0].DOPause();
+                GetComponent<MeshRenderer>().materials[0].DOKill();
                 GetComponent<MeshRenderer>().materials[0].DOColor(Color.red, "_EmissionColor", 1f);
             }
         }
