@@ -263,7 +263,8 @@ namespace DG.Tweening
     {
         public static void Kill(this Tween t)
         {
-            t.killed = true;
+            if (t != null)
+                t.killed = true;
         }
     }
 
