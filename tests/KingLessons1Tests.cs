@@ -288,7 +288,7 @@ namespace Tests
             Set(Disaster, false);
             Assert.Equal(new Vector3(5, 5, 50), View);
             Assert.Equal("影响人口迁移的因素", Said());
-            Assert.True(!On(Legend) && !On(Modern) && On(Initial));
+            Assert.True(!On(Legend) && !On(Modern) && On(Initial) && Player.Control.GetCurrentTime() > 1);
         }
 
         [Fact]
@@ -385,9 +385,14 @@ namespace Tests
             Assert.True(On(Video.RebroadcastButton));
             Video.OnRebroadcast();
             Assert.False(On(Video.RebroadcastButton));
+            Wait(1);
             Video.OnCloseValidate();
-            Assert.True(!On(ui) && On(Chunk) && !Glaciers[0].HotspotBool && !Plated(Glaciers[0].m_TextMeshPro));
+            var player = Field<MediaPlayer>(Video, "m_MediaPlayer");
+            Assert.True(!On(ui) && On(Chunk) && !Glaciers[0].HotspotBool && !Plated(Glaciers[0].m_TextMeshPro) && !player.Control.IsPlaying());
             Assert.Equal(new Vector3(1, 2, 3), View);
+            Video.OnValidateUI();
+            EngineLoop.Step(1);
+            Assert.True(player.Control.IsPlaying() && player.Control.GetCurrentTime() < 0.5);
         }
 
         // ---- GreatBarrierReef ----
@@ -591,6 +596,10 @@ namespace Tests
             Assert.True(Said() == null && !On(EarthVideo) && Glow(Base) == Color.white && !Plated(Field<TextMeshPro>(Arrows[1], "m_TextMeshPro")) && !Player.Control.IsPlaying());
             Wait(1.1f);
             Assert.True(Faded(ArrowMesh, 1) && Legends.All(l => l.ArrowSprites[1].sprite.name == "n1"));
+            Tap(Arrows[4]);
+            Tap(Arrows[4]);
+            Wait(4.1f);
+            Assert.False(On(Arrows[6].gameObject) || On(Arrows[7].gameObject));
             Tap(Arrows[4]);
             Wait(4.1f);
             Assert.True(On(Arrows[6].gameObject) && On(Arrows[7].gameObject));
