@@ -42,7 +42,6 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal bool paused;
-        internal bool killed;
         internal bool started;
         internal TweenCallback onUpdate;
         internal TweenCallback onComplete;
@@ -51,10 +50,10 @@ namespace DG.Tweening
 
         protected abstract void Apply(float eased);
 
-        // Returns false once the tween is over (completed, killed or its target destroyed).
+        // Returns false once the tween is over (completed or its target destroyed).
         internal bool Step(float dt)
         {
-            if (killed || target is UnityEngine.Object o && o == null || target is Component c && c.gameObject == null)
+            if (target is UnityEngine.Object o && o == null || target is Component c && c.gameObject == null)
             {
                 return false;
             }
@@ -195,16 +194,12 @@ namespace DG.Tweening
 
         internal static int Kill(object target)
         {
-            int n = 0;
-            foreach (Tween t in live)
-            {
-                if (t.target == target && !t.killed)
-                {
-                    t.killed = true;
-                    n++;
-                }
-            }
-            return n;
+            return live.RemoveAll(t => t.target == target);
+        }
+
+        internal static void Kill(Tween t)
+        {
+            live.Remove(t);
         }
 
         internal static Tweener Float(object target, DOGetter<float> get, DOSetter<float> set, float end, float duration,
@@ -264,7 +259,7 @@ namespace DG.Tweening
         public static void Kill(this Tween t)
         {
             if (t != null)
-                t.killed = true;
+                TweenEngine.Kill(t);
         }
     }
 
