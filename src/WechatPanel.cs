@@ -66,8 +66,8 @@ public class WechatPanel : MonoBehaviour
     /// </summary>
     private async void _AnonymousLogin()
     {
-        // Without a successful anonymous login, the state stays in Loading, because there is no
-        // else branch.
+        // Without a successful anonymous login, the sign-in buttons show, so the user can sign in
+        // and the login tries the cloud again.
         _ChangeState(UIState.Loading);
         bool isSuccess = await CloudBaseManager.Ins.CloudBaseUserManager.AnonymousLogin(); //云开发-匿名登录
         if (isSuccess)
@@ -87,6 +87,10 @@ public class WechatPanel : MonoBehaviour
                 }
             }
 
+        }
+        else if (!m_IsPlayerIdLogin)
+        {
+            _ChangeState(UIState.Login);
         }
     }
 

@@ -200,14 +200,13 @@ namespace Tests
         }
 
         [Fact]
-        public void B1_FailedAnonymousSignInStaysLoadingWithTheSpinnerTurning()
+        public void B1_FailedAnonymousSignInShowsTheSignInButtons()
         {
             Scene(env: "no env");
-            var spinner = Field<Image>(Wechat, "m_LoadingImage").transform;
-            EngineLoop.Run(3);
             Assert.True(Field<GameObject>(Wechat, "m_LoadingPanel").activeSelf);
-            Assert.False(Buttons.activeSelf);
-            Assert.NotEqual(Quaternion.identity, spinner.rotation);
+            Until(() => Buttons.activeSelf);
+            Assert.False(Field<GameObject>(Wechat, "m_LoadingPanel").activeSelf);
+            Assert.False(Field<Image>(Wechat, "m_LoadingImage").GetComponent<LoadingEvent>().enabled);
         }
 
         [Fact]
