@@ -16,6 +16,8 @@ public class VideoMenuPanel : MonoBehaviour
     private List<CloudBaseVideoManager.VideoInfo> m_ReadyInfos;
 
     private List<GameObject> m_InsObjList = new List<GameObject>();
+    // Raised by OnDisable, so a build still running stops there.
+    private int m_BuildCount;
 
     // Start is called before the first frame update
     void Start()
@@ -33,6 +35,7 @@ public class VideoMenuPanel : MonoBehaviour
             Destroy(go);
         }
         m_InsObjList.Clear();
+        m_BuildCount++;
     }
 
     private void OnEnable()
@@ -42,6 +45,7 @@ public class VideoMenuPanel : MonoBehaviour
 
     public async void GetVideoInfo()
     {
+        int build = m_BuildCount;
         // Both video lists are fetched once and reused on later enables.
         if (m_UpInfos == null)
         {
@@ -50,6 +54,10 @@ public class VideoMenuPanel : MonoBehaviour
         if (m_ReadyInfos == null)
         {
             m_ReadyInfos = await CloudBaseManager.Ins.CloudBaseVideoManager.ReadyVideoInfos;
+        }
+        if (build != m_BuildCount)
+        {
+            return;
         }
 
         if (m_ResVideoFrameObj == null)
@@ -65,10 +73,14 @@ public class VideoMenuPanel : MonoBehaviour
             //创建Item
             GameObject go = Instantiate(m_ResVideoFrameObj, m_GiftTrans) as GameObject;
             go.GetComponent<VideoFrameInfoEvent>().SetInfo(item);
+            m_InsObjList.Add(go);
 
             //解决LayoutGroup重构问题
             await Task.Delay(100);
-            m_InsObjList.Add(go);
+            if (build != m_BuildCount)
+            {
+                return;
+            }
         }
 
         // Upcoming entries are placed after the online ones and built as not clickable.
@@ -77,10 +89,14 @@ public class VideoMenuPanel : MonoBehaviour
             //创建Item
             GameObject go = Instantiate(m_ResVideoFrameObj, m_GiftTrans) as GameObject;
             go.GetComponent<VideoFrameInfoEvent>().SetInfo(item,true);
+            m_InsObjList.Add(go);
 
             //解决LayoutGroup重构问题
             await Task.Delay(100);
-            m_InsObjList.Add(go);
+            if (build != m_BuildCount)
+            {
+                return;
+            }
         }
 
         // The prefab is released after building, and the next enable loads it again.
