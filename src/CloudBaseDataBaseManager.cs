@@ -72,7 +72,7 @@ public class CloudBaseDataBaseManager
         Collection collection = db.Collection(collectionName.ToString());
         DbQueryResponse response = await collection.Where(new { _id = idFileld }).GetAsync();
 
-        if (Newtonsoft.Json.Linq.JObject.Parse(response.Data[0].ToString()).ContainsKey(field))
+        if (response.Data.Count > 0 && Newtonsoft.Json.Linq.JObject.Parse(response.Data[0].ToString()).ContainsKey(field))
         {
             return true;
         }
@@ -86,7 +86,7 @@ public class CloudBaseDataBaseManager
         Database db = m_App.Db;
         Collection collection = db.Collection(collectionName.ToString());
         DbQueryResponse response = await collection.Where(new { _id = RecordId }).GetAsync();
-        return response.Data[0].ToString();
+        return response.Data.Count == 0 ? null : response.Data[0].ToString();
     }
     /// <summary>
     /// 传入集合名与数据id得到数据库Json
@@ -114,7 +114,7 @@ public class CloudBaseDataBaseManager
         Database db = m_App.Db;
         Collection collection = db.Collection(collectionName.ToString());
         DbQueryResponse response = await collection.Where(new Dictionary<string, object> { { filedName, filedValue } }).GetAsync();
-        return response.Data[0].ToString();
+        return response.Data.Count == 0 ? null : response.Data[0].ToString();
     }
     /// <summary>
     /// 判断某个字段是否为空
@@ -125,6 +125,10 @@ public class CloudBaseDataBaseManager
 
         Collection collection = db.Collection(collectionName.ToString());
         DbQueryResponse response = await collection.Where(new { _id = userId }).GetAsync();
+        if (response.Data.Count == 0)
+        {
+            return false;
+        }
         Newtonsoft.Json.Linq.JObject JObject = Newtonsoft.Json.Linq.JObject.Parse(response.Data[0].ToString());
 
         if (JObject.ContainsKey(field))

@@ -91,8 +91,8 @@ public class UserManager : MonoBehaviour
         {
             // 存放新的用户的数据
             string recordByNew = await CloudBaseManager.Ins.CloudBaseDataBaseManager.GetRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, UserId);
-            // An empty result keeps the previous UserInfo_ByCloudBase and raises no event.
-            if (recordByNew.Length > 0)
+            // A missing or empty record keeps the previous UserInfo_ByCloudBase and raises no event.
+            if (!string.IsNullOrEmpty(recordByNew))
             {
                 UserInfo_ByCloudBase = UnityEngine.PlayerIdentity.Utils.DeJson.Deserialize.To<UserRecord>(recordByNew);
                 if (OnGetUserInfoEvent != null)

@@ -91,6 +91,11 @@ namespace Tests
                 cloud.CloudBaseCallBoardManager, cloud.CloudBaseAssetsManager, cloud.CloudBaseActivationManager, cloud.CloudBaseVideoManager }, Assert.NotNull);
             cloud.CloudBaseDataBaseManager.AddData(CloudBaseDataBaseManager.DBCollectionEnum.feedback, new { content = "好" });
             Until(() => Cloud["feedback"] != null);
+            var db = cloud.CloudBaseDataBaseManager;
+            var user = CloudBaseDataBaseManager.DBCollectionEnum.user;
+            var (has, value, record, byField) = (db.IsHasField(user, "nobody", "grade"), db.IsFieldHasValue(user, "nobody", "grade"), db.GetRecord(user, "nobody"), db.GetRecordByField(user, "nickname", "无"));
+            Until(() => has.IsCompleted && value.IsCompleted && record.IsCompleted && byField.IsCompleted);
+            Assert.Equal((false, false, null, null), (has.Result, value.Result, record.Result, byField.Result));
         }
 
         [Fact]
