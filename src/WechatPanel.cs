@@ -188,8 +188,8 @@ public class WechatPanel : MonoBehaviour
     private void _ResetLoadScene()
     {
         _ChangeState(UIState.Reset);
-        // Each time the Reset state appears, another listener is added, so one click can start
-        // several logins.
+        // The listener of an earlier Reset is removed first, so one click starts one login.
+        m_ResetPanel.GetComponentInChildren<Button>().onClick.RemoveAllListeners();
         m_ResetPanel.GetComponentInChildren<Button>().onClick.AddListener(() =>
         {
             _OnCloudBaseLogin();
@@ -206,8 +206,8 @@ public class WechatPanel : MonoBehaviour
         string userId = UserManager.Ins.UserId;
         string userPhotoUrl = PlayerIdentityManager.Current.userInfo.photoUrl;
         string displayName = PlayerIdentityManager.Current.userInfo.displayName;
-        // If this method has not finished in 5 seconds, the Reset panel replaces Loading. The
-        // timer is never cancelled, so it fires even after success.
+        // If this method has not routed the user on in 5 seconds, the Reset panel replaces Loading;
+        // the timer is cancelled once it has.
         Invoke(nameof(_ResetLoadScene), 5);
         // With no CloudBase session, it signs in anonymously first; on failure it reloads scene 1.
         if (await CloudBaseManager.Ins.App.Auth.GetAuthStateAsync()==null)
@@ -269,6 +269,7 @@ public class WechatPanel : MonoBehaviour
             {
                 LoginPanel.Ins.SwitchPanel(LoginPanel.Ins.LoginSubPanel.JobGradePanel);
             }
+            CancelInvoke(nameof(_ResetLoadScene));
         }
     }
     /// <summary>

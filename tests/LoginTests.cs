@@ -237,7 +237,16 @@ namespace Tests
             Assert.Equal(("小明", "file:///a.png", "", "0"), ((string)User["nickname"], (string)User["wxicon"], (string)User["grade"], (string)User["login_count"]));
             Assert.Equal(0, Sub(p => p.WeChatPanel).alpha);
             EngineLoop.Run(5);
-            Assert.True(Field<GameObject>(Wechat, "m_ResetPanel").activeSelf);
+            var reset = Field<GameObject>(Wechat, "m_ResetPanel");
+            Assert.False(reset.activeSelf);
+            // The Reset state shown twice (a slow retry), then one tap on Retry: one login.
+            Wechat.Invoke("_ResetLoadScene", 0);
+            EngineLoop.Step();
+            Wechat.Invoke("_ResetLoadScene", 0);
+            EngineLoop.Step();
+            int logins = EngineLoop.Log.Count(l => l.StartsWith("CloudBase登录中"));
+            Btn(reset.transform, "Retry Button").onClick.Invoke();
+            Assert.Equal(logins + 1, EngineLoop.Log.Count(l => l.StartsWith("CloudBase登录中")));
 
             EngineLoop.Reset();
             var data = Cloud;
