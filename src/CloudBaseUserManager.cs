@@ -82,7 +82,7 @@ public class CloudBaseUserManager
 
         TicketObj ticketObj = DeJson.Deserialize.To<TicketObj>(respon.Data.ToString());
 
-        m_App.Auth.SignOutAsync();
+        await m_App.Auth.SignOutAsync();
         return ticketObj.ticket;
     }
     /// <summary>
