@@ -32,7 +32,7 @@ public class LauncherSceneManager : MonoBehaviour
             // means the scene is ready.
             if (m_AsyncOperation.progress > 0.88)
             {
-                m_IsLoading = true;
+                m_IsLoading = false;
                 // Letting activation through swaps in the main scene.
                 m_AsyncOperation.allowSceneActivation = true;
                 Debug.Log(Random.Range(0, 2));
