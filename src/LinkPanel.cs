@@ -34,11 +34,11 @@ public class LinkPanel : MonoBehaviour
     /// <summary>
     /// 绑定电话号码成功事件
     /// </summary>
-    public void OnLinkPhoneComplete()
+    public async void OnLinkPhoneComplete()
     {
 
         // The task result is ignored; on failure the panel simply stays.
-        _SyncPhoneData();
+        await _SyncPhoneData();
     }
 
 
