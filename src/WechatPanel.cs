@@ -220,8 +220,8 @@ public class WechatPanel : MonoBehaviour
                 return;
             }
         }//判断数据云登录状态
-        // Creates the user record only on first login. A failed write is only logged, and the flow
-        // continues.
+        // Creates the user record only on first login. A failed write stops here, so the Reset panel
+        // offers a retry.
         bool isRecord = await CloudBaseManager.Ins.CloudBaseDataBaseManager.IsCheckRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, userId);//判断是否存在
         Debug.Log("是否是否有记录了" + isRecord + ".....");
         if (!isRecord)
@@ -237,6 +237,7 @@ public class WechatPanel : MonoBehaviour
             else
             {
                 Debug.Log("数据储存失败");
+                return;
             }
         }//判断是否已经有记录，没有则新建记录
         bool isPhoneLogin = false;
