@@ -29,7 +29,7 @@ public class PopPanel : MonoBehaviour
     {
         // Stops any running scale tween and snaps to zero, so a new notice always pops in from
         // nothing.
-        m_PopWindow.transform.DOPause();
+        m_PopWindow.transform.DOKill();
         m_PopWindow.transform.localScale = Vector3.zero;
         m_PopWindow.transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack);
         m_PopInfoText.text = info;

@@ -42,6 +42,7 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal bool paused;
+        internal bool killed;
         internal bool started;
         internal TweenCallback onUpdate;
         internal TweenCallback onComplete;
@@ -50,10 +51,10 @@ namespace DG.Tweening
 
         protected abstract void Apply(float eased);
 
-        // Returns false once the tween is over (completed or its target destroyed).
+        // Returns false once the tween is over (completed, killed or its target destroyed).
         internal bool Step(float dt)
         {
-            if (target is UnityEngine.Object o && o == null || target is Component c && c.gameObject == null)
+            if (killed || target is UnityEngine.Object o && o == null || target is Component c && c.gameObject == null)
             {
                 return false;
             }
@@ -186,6 +187,20 @@ namespace DG.Tweening
                 if (t.target == target && !t.paused)
                 {
                     t.paused = true;
+                    n++;
+                }
+            }
+            return n;
+        }
+
+        internal static int Kill(object target)
+        {
+            int n = 0;
+            foreach (Tween t in live)
+            {
+                if (t.target == target && !t.killed)
+                {
+                    t.killed = true;
                     n++;
                 }
             }

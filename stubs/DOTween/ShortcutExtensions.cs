@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): shortcut tweens on Transform and Material, and DOPause.
+// Stand-in for DOTween (DG.Tweening): shortcut tweens on Transform and Material, DOPause and DOKill.
 using DG.Tweening.Core;
 using UnityEngine;
 
@@ -77,6 +77,11 @@ namespace DG.Tweening
         public static int DOPause(this Component target)
         {
             return TweenEngine.Pause(target);
+        }
+
+        public static int DOKill(this Component target)
+        {
+            return TweenEngine.Kill(target);
         }
 
         public static int DOPause(this Material target)
