@@ -28,7 +28,7 @@ public class SettingPanelManager : MonoBehaviour
         m_LoadingImage.transform.DOPause();
         // A 3-second spin to 500 degrees as busy feedback; it is paused and reset to zero when the
         // work ends.
-        m_LoadingImage.transform.DORotate(new Vector3(0, 0, 500), 3, RotateMode.Fast);
+        m_LoadingImage.transform.DORotate(new Vector3(0, 0, 500), 3, RotateMode.FastBeyond360);
         _WaitClear();
     }
     private List<string> assetKeyList = new List<string>();
@@ -63,7 +63,7 @@ public class SettingPanelManager : MonoBehaviour
         m_LoadingImage = loadingImage;
         m_LoadingImage.gameObject.SetActive(true);
         m_LoadingImage.transform.DOPause();
-        m_LoadingImage.transform.DORotate(new Vector3(0, 0, 500), 3, RotateMode.Fast);
+        m_LoadingImage.transform.DORotate(new Vector3(0, 0, 500), 3, RotateMode.FastBeyond360);
         StartCoroutine(_WaitCheck());
 
     }

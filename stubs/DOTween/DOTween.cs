@@ -30,7 +30,8 @@ namespace DG.Tweening
 
     public enum RotateMode
     {
-        Fast = 0
+        Fast = 0,
+        FastBeyond360 = 1
     }
 
     public abstract class Tween

@@ -50,13 +50,13 @@ namespace DG.Tweening
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             return TweenEngine.Vec3(target, () => target.localEulerAngles, v => target.localEulerAngles = v,
-                a => Shortest(a, endValue), duration);
+                a => mode == RotateMode.FastBeyond360 ? endValue : Shortest(a, endValue), duration);
         }
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return TweenEngine.Vec3(target, () => target.eulerAngles, v => target.eulerAngles = v, a => Shortest(a, endValue),
-                duration);
+            return TweenEngine.Vec3(target, () => target.eulerAngles, v => target.eulerAngles = v,
+                a => mode == RotateMode.FastBeyond360 ? endValue : Shortest(a, endValue), duration);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
@@ -101,7 +101,7 @@ namespace DG.Tweening
             }, endValue, duration, snapping);
         }
 
-        // RotateMode.Fast: each Euler angle turns the shorter way to its end value.
+        // RotateMode.Fast: each Euler angle turns the shorter way to its end value (FastBeyond360 turns all the way to it).
         static Vector3 Shortest(Vector3 from, Vector3 to)
         {
             return new Vector3(from.x + Delta(from.x, to.x), from.y + Delta(from.y, to.y), from.z + Delta(from.z, to.z));
