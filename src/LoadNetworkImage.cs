@@ -50,6 +50,7 @@ public class LoadNetworkImage : MonoBehaviour
             Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             transform.GetComponent<Image>().sprite = sprite;
         }
+        wr.Dispose();
     }
 
     void OnApplicationQuit()

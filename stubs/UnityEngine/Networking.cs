@@ -127,7 +127,7 @@ namespace UnityEngine.Networking
     {
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         readonly string m_Url;
 
@@ -154,6 +154,11 @@ namespace UnityEngine.Networking
                 op.SetDone();
             });
             return op;
+        }
+
+        // No native request or handler memory to release here.
+        public void Dispose()
+        {
         }
     }
 }
