@@ -19,5 +19,7 @@ public class WeChatMiniProgramLiveManager : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("PullWXMiniProgram", "YOUR_WECHAT_APP_ID", "YOUR_MINI_PROGRAM_ID", path);
+        jo.Dispose();
+        jc.Dispose();
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         public static readonly List<(string Target, string Method, object[] Args)> Calls = new List<(string, string, object[])>();
 
@@ -23,6 +23,11 @@ namespace UnityEngine
         {
             Calls.Add((m_Name, methodName, args));
             Debug.Log("Android: " + m_Name + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
+
+        // No Java reference to release here.
+        public void Dispose()
+        {
         }
     }
 
