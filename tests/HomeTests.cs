@@ -144,6 +144,7 @@ namespace Tests
             var list = m_Home.transform.Find("Video Menu/Content");
             Assert.True(EngineLoop.RunUntil(() => list.childCount == 1));
             Click("Tabs/Home Page", "Tabs/Video Menu");
+            EngineLoop.Step();
             Assert.True(EngineLoop.RunUntil(() => list.childCount == 2));
             Wait(0.5f);
             Assert.Equal(new[] { "上线", "下月" }, Children(list).Select(t => Text(t, "Title")));
