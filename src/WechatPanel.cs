@@ -66,8 +66,8 @@ public class WechatPanel : MonoBehaviour
     /// </summary>
     private async void _AnonymousLogin()
     {
-        // Without a successful anonymous login, the state stays in Loading, because there is no
-        // else branch.
+        // Without a successful anonymous login, the sign-in buttons show, so the user can sign in
+        // and the login tries the cloud again.
         _ChangeState(UIState.Loading);
         bool isSuccess = await CloudBaseManager.Ins.CloudBaseUserManager.AnonymousLogin(); //云开发-匿名登录
         if (isSuccess)
@@ -87,6 +87,10 @@ public class WechatPanel : MonoBehaviour
                 }
             }
 
+        }
+        else if (!m_IsPlayerIdLogin)
+        {
+            _ChangeState(UIState.Login);
         }
     }
 
@@ -184,8 +188,8 @@ public class WechatPanel : MonoBehaviour
     private void _ResetLoadScene()
     {
         _ChangeState(UIState.Reset);
-        // Each time the Reset state appears, another listener is added, so one click can start
-        // several logins.
+        // The listener of an earlier Reset is removed first, so one click starts one login.
+        m_ResetPanel.GetComponentInChildren<Button>().onClick.RemoveAllListeners();
         m_ResetPanel.GetComponentInChildren<Button>().onClick.AddListener(() =>
         {
             _OnCloudBaseLogin();
@@ -202,8 +206,8 @@ public class WechatPanel : MonoBehaviour
         string userId = UserManager.Ins.UserId;
         string userPhotoUrl = PlayerIdentityManager.Current.userInfo.photoUrl;
         string displayName = PlayerIdentityManager.Current.userInfo.displayName;
-        // If this method has not finished in 5 seconds, the Reset panel replaces Loading. The
-        // timer is never cancelled, so it fires even after success.
+        // If this method has not routed the user on in 5 seconds, the Reset panel replaces Loading;
+        // the timer is cancelled once it has.
         Invoke(nameof(_ResetLoadScene), 5);
         // With no CloudBase session, it signs in anonymously first; on failure it reloads scene 1.
         if (await CloudBaseManager.Ins.App.Auth.GetAuthStateAsync()==null)
@@ -216,8 +220,8 @@ public class WechatPanel : MonoBehaviour
                 return;
             }
         }//判断数据云登录状态
-        // Creates the user record only on first login. A failed write is only logged, and the flow
-        // continues.
+        // Creates the user record only on first login. A failed write stops here, so the Reset panel
+        // offers a retry.
         bool isRecord = await CloudBaseManager.Ins.CloudBaseDataBaseManager.IsCheckRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, userId);//判断是否存在
         Debug.Log("是否是否有记录了" + isRecord + ".....");
         if (!isRecord)
@@ -233,6 +237,7 @@ public class WechatPanel : MonoBehaviour
             else
             {
                 Debug.Log("数据储存失败");
+                return;
             }
         }//判断是否已经有记录，没有则新建记录
         bool isPhoneLogin = false;
@@ -265,6 +270,7 @@ public class WechatPanel : MonoBehaviour
             {
                 LoginPanel.Ins.SwitchPanel(LoginPanel.Ins.LoginSubPanel.JobGradePanel);
             }
+            CancelInvoke(nameof(_ResetLoadScene));
         }
     }
     /// <summary>

@@ -91,6 +91,11 @@ namespace Tests
                 cloud.CloudBaseCallBoardManager, cloud.CloudBaseAssetsManager, cloud.CloudBaseActivationManager, cloud.CloudBaseVideoManager }, Assert.NotNull);
             cloud.CloudBaseDataBaseManager.AddData(CloudBaseDataBaseManager.DBCollectionEnum.feedback, new { content = "好" });
             Until(() => Cloud["feedback"] != null);
+            var db = cloud.CloudBaseDataBaseManager;
+            var user = CloudBaseDataBaseManager.DBCollectionEnum.user;
+            var (has, value, record, byField) = (db.IsHasField(user, "nobody", "grade"), db.IsFieldHasValue(user, "nobody", "grade"), db.GetRecord(user, "nobody"), db.GetRecordByField(user, "nickname", "无"));
+            Until(() => has.IsCompleted && value.IsCompleted && record.IsCompleted && byField.IsCompleted);
+            Assert.Equal((false, false, null, null), (has.Result, value.Result, record.Result, byField.Result));
         }
 
         [Fact]
@@ -200,14 +205,13 @@ namespace Tests
         }
 
         [Fact]
-        public void B1_FailedAnonymousSignInStaysLoadingWithTheSpinnerTurning()
+        public void B1_FailedAnonymousSignInShowsTheSignInButtons()
         {
             Scene(env: "no env");
-            var spinner = Field<Image>(Wechat, "m_LoadingImage").transform;
-            EngineLoop.Run(3);
             Assert.True(Field<GameObject>(Wechat, "m_LoadingPanel").activeSelf);
-            Assert.False(Buttons.activeSelf);
-            Assert.NotEqual(Quaternion.identity, spinner.rotation);
+            Until(() => Buttons.activeSelf);
+            Assert.False(Field<GameObject>(Wechat, "m_LoadingPanel").activeSelf);
+            Assert.False(Field<Image>(Wechat, "m_LoadingImage").GetComponent<LoadingEvent>().enabled);
         }
 
         [Fact]
@@ -233,7 +237,16 @@ namespace Tests
             Assert.Equal(("小明", "file:///a.png", "", "0"), ((string)User["nickname"], (string)User["wxicon"], (string)User["grade"], (string)User["login_count"]));
             Assert.Equal(0, Sub(p => p.WeChatPanel).alpha);
             EngineLoop.Run(5);
-            Assert.True(Field<GameObject>(Wechat, "m_ResetPanel").activeSelf);
+            var reset = Field<GameObject>(Wechat, "m_ResetPanel");
+            Assert.False(reset.activeSelf);
+            // The Reset state shown twice (a slow retry), then one tap on Retry: one login.
+            Wechat.Invoke("_ResetLoadScene", 0);
+            EngineLoop.Step();
+            Wechat.Invoke("_ResetLoadScene", 0);
+            EngineLoop.Step();
+            int logins = EngineLoop.Log.Count(l => l.StartsWith("CloudBase登录中"));
+            Btn(reset.transform, "Retry Button").onClick.Invoke();
+            Assert.Equal(logins + 1, EngineLoop.Log.Count(l => l.StartsWith("CloudBase登录中")));
 
             EngineLoop.Reset();
             var data = Cloud;
