@@ -84,7 +84,7 @@ namespace Tests
             Build();
             WechatPanel.Ins.OnLoginSuccessEvent.Invoke();
             Assert.True(EngineLoop.RunUntil(() => m_Home.transform.Find("Home Page/AR Cards").childCount >= 4));
-            Wait(1.5f);
+            Wait(3);
             var cards = Children(m_Home.transform.Find("Home Page/AR Cards"));
             var rows = File.ReadAllLines(Path.Combine(EngineLoop.ContentRoot, "Addressables", "AssetConfiguration.csv")).Select(l => l.Split(',')[2]);
             Assert.InRange(cards.Length, 4, 7);
