@@ -46,21 +46,21 @@ public class HomeCard_ARCardPanel : MonoBehaviour
         }
 
         // Picks a count of 4 to 7 cards, since Random.Range on ints excludes the upper bound.
-        int num = _GetRandomNum(1, 4, 8)[0];
+        int cardCount = _GetRandomNum(1, 4, 8)[0];
         // With fewer items than the count no cards are shown, because distinct indices could never
         // all be found.
-        if (infoItems.Count < num)
+        if (infoItems.Count < cardCount)
             return;
 
-        List<int> list = _GetRandomNum(num, 0, infoItems.Count);
+        List<int> cardIndices = _GetRandomNum(cardCount, 0, infoItems.Count);
 
-        foreach (var i in list)
+        foreach (var i in cardIndices)
         {
             // Stops adding cards once this object is destroyed while the loop is awaiting.
             if (m_IsQuit == false)
             {
-                GameObject tempObj = Instantiate(m_ResObj, m_Trans) as GameObject;
-                tempObj.GetComponent<HomeCard_ARCardFramePanel>().SetCard(infoItems[i]);
+                GameObject card = Instantiate(m_ResObj, m_Trans) as GameObject;
+                card.GetComponent<HomeCard_ARCardFramePanel>().SetCard(infoItems[i]);
                 // Spaces the cards 200 ms apart so they appear one after another.
                 await Task.Delay(200);
             }
@@ -81,17 +81,17 @@ public class HomeCard_ARCardPanel : MonoBehaviour
 
     List<int> _GetRandomNum(int num, int minValue = 0, int maxvalue = 5)
     {
-        List<int> tempList = new List<int>();
+        List<int> numbers = new List<int>();
         // Draws until num distinct values exist; it never ends if num exceeds maxvalue minus
         // minValue.
-        while (tempList.Count < num)
+        while (numbers.Count < num)
         {
-            int tempInt = Random.Range(minValue, maxvalue);
-            if (!tempList.Contains(tempInt))
+            int number = Random.Range(minValue, maxvalue);
+            if (!numbers.Contains(number))
             {
-                tempList.Add(tempInt);
+                numbers.Add(number);
             }
         }
-        return tempList;
+        return numbers;
     }
 }

@@ -30,26 +30,26 @@ public class HomeCard_VideoCardPanel : MonoBehaviour
             return;
         isSet = true;
 
-        List<VideoInfo> _videoInfoList = await CloudBaseManager.Ins.CloudBaseVideoManager.UpVideoInfos;
+        List<VideoInfo> videoInfoList = await CloudBaseManager.Ins.CloudBaseVideoManager.UpVideoInfos;
         if (m_ResObj == null)
         {
             m_ResObj = Resources.Load<GameObject>("HomeCard/VideoCardPanel");
         }
         // Picks 3 or 4 cards, since the int Range upper bound is excluded.
-        int num = _GetRandomNum(1, 3, 5)[0];
+        int cardCount = _GetRandomNum(1, 3, 5)[0];
         // With fewer videos than the count no cards are shown.
-        if (_videoInfoList.Count < num)
+        if (videoInfoList.Count < cardCount)
             return;
-        List<int> list = _GetRandomNum(num, 0, _videoInfoList.Count);
-        foreach (var i in list)
+        List<int> cardIndices = _GetRandomNum(cardCount, 0, videoInfoList.Count);
+        foreach (var i in cardIndices)
         {
             if (m_IsQuit == false)
             {
-                GameObject tempObj = Instantiate(m_ResObj, m_Trans) as GameObject;
+                GameObject card = Instantiate(m_ResObj, m_Trans) as GameObject;
                 // Indices come from the range 0 to Count-1, so this check always passes.
-                if (i <= _videoInfoList.Count - 1)
+                if (i <= videoInfoList.Count - 1)
                 {
-                    tempObj.GetComponent<VideoFrameInfoEvent>().SetInfo(_videoInfoList[i], false);
+                    card.GetComponent<VideoFrameInfoEvent>().SetInfo(videoInfoList[i], false);
                 }
             }
         }
@@ -71,15 +71,15 @@ public class HomeCard_VideoCardPanel : MonoBehaviour
     /// </summary>
     List<int> _GetRandomNum(int num, int minValue = 0, int maxvalue = 5)
     {
-        List<int> tempList = new List<int>();
-        while (tempList.Count < num)
+        List<int> numbers = new List<int>();
+        while (numbers.Count < num)
         {
-            int tempInt = UnityEngine.Random.Range(minValue, maxvalue);
-            if (!tempList.Contains(tempInt))
+            int number = UnityEngine.Random.Range(minValue, maxvalue);
+            if (!numbers.Contains(number))
             {
-                tempList.Add(tempInt);
+                numbers.Add(number);
             }
         }
-        return tempList;
+        return numbers;
     }
 }
