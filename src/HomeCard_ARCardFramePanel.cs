@@ -33,14 +33,14 @@ public class HomeCard_ARCardFramePanel : MonoBehaviour
         }
         if (m_Image != null)
         {
-            string iamgeAddr = info.loadName + ".png";
-            var loader = Addressables.LoadResourceLocationsAsync(iamgeAddr);
+            string imageAddr = info.loadName + ".png";
+            var loader = Addressables.LoadResourceLocationsAsync(imageAddr);
             await loader.Task;
             // The sprite is loaded only if its address resolves; otherwise the image keeps its
             // current sprite but still shows.
             if (loader.Result.Count != 0)
             {
-                var handle = Addressables.LoadAssetAsync<Sprite>(iamgeAddr);
+                var handle = Addressables.LoadAssetAsync<Sprite>(imageAddr);
                 await handle.Task;
                 m_Image.sprite = handle.Result;
             }
