@@ -33,10 +33,10 @@ public class CallBoardPanel : MonoBehaviour
     {
         // Awaits the cloud notice list before touching the container, so cards appear only after
         // the fetch finishes.
-        List<CallBoardCardInfo> tempList = await CloudBaseManager.Ins.CloudBaseCallBoardManager.GetCallBoardInfo();
+        List<CallBoardCardInfo> cardInfos = await CloudBaseManager.Ins.CloudBaseCallBoardManager.GetCallBoardInfo();
         // Sorting ascending by number and then inserting each card as first sibling leaves the
         // highest number at the top of the container.
-        tempList = _SortCard(tempList);
+        cardInfos = _SortCard(cardInfos);
         if (m_ResObj == null)
         {
             m_ResObj = Resources.Load<GameObject>("CallBoard/Info Card");
@@ -44,19 +44,19 @@ public class CallBoardPanel : MonoBehaviour
 
         for (int i = 0; i < m_CardInfoContainer.childCount; i++)
             Destroy(m_CardInfoContainer.GetChild(i).gameObject);
-        for (int i = 0; i < tempList.Count; i++)
+        for (int i = 0; i < cardInfos.Count; i++)
         {
             // Only entries whose display_android is exactly the string "true" are shown; any other
             // value, including a different case, is skipped.
-            if (tempList[i].display_android != "true")
+            if (cardInfos[i].display_android != "true")
                 continue;
-            GameObject tempObj = Instantiate(m_ResObj, m_CardInfoContainer) as GameObject;
-            tempObj.transform.SetAsFirstSibling();
-            tempObj.GetComponent<CallBoard_InfoCard>().CardInfo = tempList[i];
+            GameObject card = Instantiate(m_ResObj, m_CardInfoContainer) as GameObject;
+            card.transform.SetAsFirstSibling();
+            card.GetComponent<CallBoard_InfoCard>().CardInfo = cardInfos[i];
         }
         // The empty notice is driven by the full list count, so it stays hidden when entries exist
         // but all are filtered out.
-        if (tempList.Count == 0)
+        if (cardInfos.Count == 0)
         {
             m_EmptyText.gameObject.SetActive(true);
         }
