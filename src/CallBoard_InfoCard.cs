@@ -26,14 +26,14 @@ public class CallBoard_InfoCard : MonoBehaviour
     {
         m_DateText.text = CardInfo.date.ToString();
         m_TitleText.text = CardInfo.title.ToString();
-        string tempStr = CardInfo.body;
+        string introText = CardInfo.body;
         // Bodies longer than 15 characters are cut to their first 10 plus dots; a 12-character
         // body is shown whole.
         if (CardInfo.body.Length > 15)
         {
-            tempStr = CardInfo.body.Substring(0, 10) + "...............";
+            introText = CardInfo.body.Substring(0, 10) + "...............";
         }
-        m_IntroText.text = tempStr;
+        m_IntroText.text = introText;
     }
 
 
@@ -47,14 +47,14 @@ public class CallBoard_InfoCard : MonoBehaviour
         m_CallBoardPanel = GetComponentInParent<CallBoardPanel>();
         m_CallBoardPanel.CallboardDetailsObj.SetActive(true);
         m_Container = m_CallBoardPanel.InfoCardDetailsPageContainer;
-        StartCoroutine(_LoadDeltialPage());
+        StartCoroutine(_LoadDetailPage());
     }
 
     /// <summary>
     /// 加载详情界面
     /// </summary>
     /// <returns></returns>
-    IEnumerator _LoadDeltialPage()
+    IEnumerator _LoadDetailPage()
     {
         if (m_ResObj == null)
         {
