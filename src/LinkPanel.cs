@@ -51,16 +51,16 @@ public class LinkPanel : MonoBehaviour
 
         var userInfo = PlayerIdentityManager.Current.userInfo;
         // Uses the identity user id, not UserManager, to find the record.
-        bool b1 = await CloudBaseManager.Ins.CloudBaseDataBaseManager.IsCheckRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, userInfo.userId);
+        bool hasRecord = await CloudBaseManager.Ins.CloudBaseDataBaseManager.IsCheckRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, userInfo.userId);
 
-        string temp = m_PhoneLinkPanel.PhoneNumber;
-        if (b1)
+        string phoneNumber = m_PhoneLinkPanel.PhoneNumber;
+        if (hasRecord)
         {
             var reData = new
             {
                 nickname = userInfo.displayName,
                 avatarUrl = userInfo.photoUrl,
-                phone = temp,
+                phone = phoneNumber,
                 platform = "待处理",
                 mostRecentEntryTime = System.DateTime.Now.ToString()
             };
