@@ -67,8 +67,8 @@ public class HomePanelManager : MonoBehaviour
             Destroy(m_GiftPanel);
         }
         // Writes count plus one, so the first login stores 1 and the gift never opens again.
-        var _dic = new { login_count = (++loginCount) };
-        if (await CloudBaseManager.Ins.CloudBaseDataBaseManager.UpdateData(CloudBaseDataBaseManager.DBCollectionEnum.user, userId, _dic))
+        var loginCountData = new { login_count = (++loginCount) };
+        if (await CloudBaseManager.Ins.CloudBaseDataBaseManager.UpdateData(CloudBaseDataBaseManager.DBCollectionEnum.user, userId, loginCountData))
         {
             Debug.Log("LoginCount 更新成功 ---->" + loginCount);
         }
@@ -87,17 +87,17 @@ public class HomePanelManager : MonoBehaviour
         }
         var info = await CloudBaseManager.Ins.CloudBaseDataBaseManager.GetRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, userId);
         UserRecord userRecord = info.To<UserRecord>();
-        string temp = userRecord.platform.ToString();
-        Debug.Log(temp + ".............");
+        string platform = userRecord.platform.ToString();
+        Debug.Log(platform + ".............");
         string stringValue = "android";
-        bool b1 = false;
+        bool isOtherPlatform = false;
         // Any stored value other than "android", such as the one JobPanel or LinkPanel write, is
         // overwritten with "android".
-        if (temp != "android")
+        if (platform != "android")
         {
-            b1 = true;
+            isOtherPlatform = true;
         }
-        if (b1 == true)
+        if (isOtherPlatform == true)
         {
             if (await CloudBaseManager.Ins.CloudBaseDataBaseManager.UpdateData(CloudBaseDataBaseManager.DBCollectionEnum.user, userId, new { platform = stringValue }))
             {
