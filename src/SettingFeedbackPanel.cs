@@ -26,18 +26,18 @@ public class SettingFeedbackPanel : MonoBehaviour
         }
         // Defaults used when nobody is logged in; a logged-in user's display name and id replace
         // them.
-        string sendID = "匿名";
+        string senderName = "匿名";
         string userId = "匿名Id";
         if (PlayerIdentityManager.Current.loginStatus == LoginStatus.LoggedIn)
         {
-            sendID = PlayerIdentityManager.Current.userInfo.displayName;
+            senderName = PlayerIdentityManager.Current.userInfo.displayName;
             userId = PlayerIdentityManager.Current.userInfo.userId;
         }
         object feedback = new
         {
             content = m_FeedbackIF.text.ToString(),
             contact = m_PhoneMailIF.text.ToString(),
-            sendId = sendID,
+            sendId = senderName,
             userId = userId
         };
         var ok = await CloudBaseManager.Ins.CloudBaseDataBaseManager.AddData(CloudBaseDataBaseManager.DBCollectionEnum.feedback, feedback);
@@ -51,7 +51,7 @@ public class SettingFeedbackPanel : MonoBehaviour
     /// <summary>
     /// 调用Android方法，弹出Toast
     /// </summary>
-    private void _ShwoToast_UnityCallAndroid(string tipStr)
+    private void _ShowToast_UnityCallAndroid(string tipStr)
     {
         // Android only: it calls ShowToast on the current activity, which must define that method.
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
