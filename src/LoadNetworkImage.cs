@@ -31,26 +31,26 @@ public class LoadNetworkImage : MonoBehaviour
     IEnumerator _DownSprite(string netImageUrl)
     {
         //使用框架中下载图片的方式之一
-        UnityWebRequest wr = new UnityWebRequest(netImageUrl);
+        UnityWebRequest request = new UnityWebRequest(netImageUrl);
         // Passing true keeps the downloaded texture readable on the CPU.
-        DownloadHandlerTexture texD1 = new DownloadHandlerTexture(true);
-        wr.downloadHandler = texD1;
-        yield return wr.SendWebRequest();
+        DownloadHandlerTexture textureHandler = new DownloadHandlerTexture(true);
+        request.downloadHandler = textureHandler;
+        yield return request.SendWebRequest();
 
         int textureWidth = 500;
         int textureHeight = 500;
 
         //加载图片
-        if (!wr.isNetworkError)
+        if (!request.isNetworkError)
         {
             Texture2D texture = new Texture2D(textureWidth, textureHeight);
-            texture = texD1.texture as Texture2D;
+            texture = textureHandler.texture;
             // The sprite covers the whole downloaded texture with its pivot at the centre, so the
             // 500×500 size above has no effect.
             Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             transform.GetComponent<Image>().sprite = sprite;
         }
-        wr.Dispose();
+        request.Dispose();
     }
 
     void OnApplicationQuit()
