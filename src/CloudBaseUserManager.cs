@@ -50,8 +50,7 @@ public class CloudBaseUserManager
     /// <param name="customUserId">用户唯一的ID</param>
     public async Task<bool> Login(string customUserId)
     {
-        string ticket = "";
-        ticket = await Task.Run(() => { return _GetTicket(customUserId); });
+        string ticket = await Task.Run(() => { return _GetTicket(customUserId); });
 
         m_State = await m_App.Auth.SignInWithTicketAsync(ticket);
         Debug.Log(m_State.AuthType);
@@ -77,10 +76,10 @@ public class CloudBaseUserManager
         {
             m_State = await m_App.Auth.SignInAnonymouslyAsync();
         }
-        Dictionary<string, object> del = new Dictionary<string, object>() { { "customUserId", customUserId } };
-        FunctionResponse respon = (await m_App.Function.CallFunctionAsync("CreateTicket", del));
+        Dictionary<string, object> parameters = new Dictionary<string, object>() { { "customUserId", customUserId } };
+        FunctionResponse response = await m_App.Function.CallFunctionAsync("CreateTicket", parameters);
 
-        TicketObj ticketObj = DeJson.Deserialize.To<TicketObj>(respon.Data.ToString());
+        TicketObj ticketObj = DeJson.Deserialize.To<TicketObj>(response.Data.ToString());
 
         await m_App.Auth.SignOutAsync();
         return ticketObj.ticket;
