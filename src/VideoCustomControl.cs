@@ -29,16 +29,16 @@ public class VideoCustomControl : MonoBehaviour
         m_MediaPlayer = GetComponentInChildren<MediaPlayer>();
         // The loading image stays on from Start until the first frame is ready; ReadyToPlay alone
         // keeps it shown.
-        m_MediaPlayer.Events.AddListener(Call);
+        m_MediaPlayer.Events.AddListener(OnMediaPlayerEvent);
 
         //开启视频后 打开 加载动画
         m_LoadingImage.SetActive(true);
     }
 
-    /// <param name="arg0">视频player</param>
+    /// <param name="mediaPlayer">视频player</param>
     /// <param name="eventType">视频对应的类型</param>
-    /// <param name="arg2">arg2</param>
-    private void Call(MediaPlayer arg0, MediaPlayerEvent.EventType eventType, ErrorCode arg2)
+    /// <param name="errorCode">errorCode</param>
+    private void OnMediaPlayerEvent(MediaPlayer mediaPlayer, MediaPlayerEvent.EventType eventType, ErrorCode errorCode)
     {
         switch (eventType)
         {
