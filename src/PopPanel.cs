@@ -37,9 +37,9 @@ public class PopPanel : MonoBehaviour
         // Only the latest notice's timer stays alive, so an earlier timer cannot close a newer
         // notice early.
         if (m_PopCoroutine != null) StopCoroutine(m_PopCoroutine);
-        m_PopCoroutine = StartCoroutine(DisPlayePopWindow(waitTime));
+        m_PopCoroutine = StartCoroutine(HidePopWindowAfter(waitTime));
     }
-    IEnumerator DisPlayePopWindow(float time)
+    IEnumerator HidePopWindowAfter(float time)
     {
         yield return new WaitForSeconds(time);
         m_PopWindow.transform.DOScale(Vector3.zero, 0.3f).SetEase(Ease.InBack);
