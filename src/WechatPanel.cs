@@ -51,10 +51,10 @@ public class WechatPanel : MonoBehaviour
         StartCoroutine(_Init());
         // Subscribes in Start, so it depends on LoginPanel.Ins being set in Awake and on
         // LoginPanel raising the event later than this.
-        LoginPanel.Ins.UserAgreementEvent += UserAgrre;
+        LoginPanel.Ins.UserAgreementEvent += OnUserAgreement;
     }
 
-    private void UserAgrre(bool isAgree)
+    private void OnUserAgreement(bool isAgree)
     {
         if (isAgree)
         {
@@ -105,7 +105,7 @@ public class WechatPanel : MonoBehaviour
     //---------------Button
     public void OnWeChatBtnClicked(Text text)
     {
-        SetLoginTypel(true);
+        SetLoginType(true);
         text.text = "登录中...";
         // Both WeChat and Apple use the first registered provider; only the stored LoginType
         // differs, 0 for WeChat and 1 for the other.
@@ -116,7 +116,7 @@ public class WechatPanel : MonoBehaviour
 
     public void OnAppleBtnClicked(Text text)
     {
-        SetLoginTypel(false);
+        SetLoginType(false);
         string providerId = m_PlayerIdentityCore.loginProviders[0].SubsystemDescriptor.loginProviderID;
         m_PlayerIdentityCore.ExternalLogin(providerId, null);
     }
@@ -124,7 +124,7 @@ public class WechatPanel : MonoBehaviour
     /// 设定登录的方式 微信/手机
     /// </summary>
     /// <param name="isWeChat">true/false</param>
-    private void SetLoginTypel(bool isWeChat)
+    private void SetLoginType(bool isWeChat)
     {
         if (isWeChat)
         {
@@ -318,8 +318,8 @@ public class WechatPanel : MonoBehaviour
             bool ishasRecord = await CloudBaseManager.Ins.CloudBaseDataBaseManager.IsCheckRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, userid);//检查是否有记录
             if (ishasRecord)
             {
-                object phoneAndGrade = new { phone = phoneNumber }; //创建对象
-                bool isSucceed = await CloudBaseManager.Ins.CloudBaseDataBaseManager.UpdateData(CloudBaseDataBaseManager.DBCollectionEnum.user, userid, phoneAndGrade);//储存
+                object phoneData = new { phone = phoneNumber }; //创建对象
+                bool isSucceed = await CloudBaseManager.Ins.CloudBaseDataBaseManager.UpdateData(CloudBaseDataBaseManager.DBCollectionEnum.user, userid, phoneData);//储存
                 if (isSucceed)
                 {
                     Debug.Log("同步数据，手机 成功");
