@@ -23,7 +23,7 @@ public class UserAgreementManager : MonoBehaviour
     }
     public void ShowPrivateAgreement()
     {
-        string userAgreement = "https://docs.example/docs/share/privacy-policy";
-        Application.OpenURL(userAgreement + "?# 《隐私政策》");
+        string privacyPolicy = "https://docs.example/docs/share/privacy-policy";
+        Application.OpenURL(privacyPolicy + "?# 《隐私政策》");
     }
 }
