@@ -113,21 +113,21 @@ public class UserManager : MonoBehaviour
         GetCityByTectentMapForIP.AddressInfo addressInfo = await GetCityByTectentMapForIP.Ins.GetAddress();
         // A nonzero status from the address lookup means failure, and nothing is written.
         if (addressInfo.status != 0) return false;
-        GetCityByTectentMapForIP.Ad_info ad_Info = addressInfo.result.ad_info;
+        GetCityByTectentMapForIP.Ad_info adInfo = addressInfo.result.ad_info;
         // The four parts are joined with underscores: nation "N", province "P", city "C", district
         // "D" give "N_P_C_D".
-        string info = ad_Info.nation + "_" + ad_Info.province + "_" + ad_Info.city + "_" + ad_Info.district;
+        string address = adInfo.nation + "_" + adInfo.province + "_" + adInfo.city + "_" + adInfo.district;
         // Only an existing user record is updated; the address is never used to create one.
         if (await CloudBaseManager.Ins.CloudBaseDataBaseManager.IsCheckRecord(CloudBaseDataBaseManager.DBCollectionEnum.user, m_UserId))
         {
             // Only the add_address field is sent in the update.
-            object new_object = new
+            object addressData = new
             {
-                add_address = info,
+                add_address = address,
             };
-            if (await CloudBaseManager.Ins.CloudBaseDataBaseManager.UpdateData(CloudBaseDataBaseManager.DBCollectionEnum.user, m_UserId, new_object))
+            if (await CloudBaseManager.Ins.CloudBaseDataBaseManager.UpdateData(CloudBaseDataBaseManager.DBCollectionEnum.user, m_UserId, addressData))
             {
-                Debug.Log("同步数据，地址" + info);
+                Debug.Log("同步数据，地址" + address);
                 return true;
             }
             else
