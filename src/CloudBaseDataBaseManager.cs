@@ -31,7 +31,6 @@ public class CloudBaseDataBaseManager
     {
         Database db = m_App.Db;
         Collection collection = db.Collection(collectionName.ToString());
-        Command _ = db.Command;
         DbQueryResponse response = await collection.Where(new { _id = id }).GetAsync();
         if (response.Data.Count == 0)
         {
@@ -51,7 +50,6 @@ public class CloudBaseDataBaseManager
     {
         Database db = m_App.Db;
         Collection collection = db.Collection(collectionName);
-        Command _ = db.Command;
         DbQueryResponse response = await collection.Where(new { _id = id }).GetAsync();
         if (response.Data.Count == 0)
         {
@@ -65,12 +63,12 @@ public class CloudBaseDataBaseManager
     /// <summary>
     /// 检测数据库中某数据下是否存在某个字段
     /// </summary>
-    public async Task<bool> IsHasField(DBCollectionEnum collectionName, string idFileld, string field)
+    public async Task<bool> IsHasField(DBCollectionEnum collectionName, string recordId, string field)
     {
         Database db = m_App.Db;
 
         Collection collection = db.Collection(collectionName.ToString());
-        DbQueryResponse response = await collection.Where(new { _id = idFileld }).GetAsync();
+        DbQueryResponse response = await collection.Where(new { _id = recordId }).GetAsync();
 
         if (response.Data.Count > 0 && Newtonsoft.Json.Linq.JObject.Parse(response.Data[0].ToString()).ContainsKey(field))
         {
@@ -81,22 +79,22 @@ public class CloudBaseDataBaseManager
     /// <summary>
     /// 传入集合名与数据id得到数据库Json
     /// </summary>
-    public async Task<string> GetRecord(DBCollectionEnum collectionName, string RecordId)
+    public async Task<string> GetRecord(DBCollectionEnum collectionName, string recordId)
     {
         Database db = m_App.Db;
         Collection collection = db.Collection(collectionName.ToString());
-        DbQueryResponse response = await collection.Where(new { _id = RecordId }).GetAsync();
+        DbQueryResponse response = await collection.Where(new { _id = recordId }).GetAsync();
         return response.Data.Count == 0 ? null : response.Data[0].ToString();
     }
     /// <summary>
     /// 传入集合名与数据id得到数据库Json
     /// </summary>
-    public async Task<string> GetRecordById(string collectionName, string RecordId)
+    public async Task<string> GetRecordById(string collectionName, string recordId)
     {
         Database db = m_App.Db;
         Collection collection = db.Collection(collectionName);
 
-        DbQueryResponse response = await collection.Where(new { _id = RecordId }).GetAsync();
+        DbQueryResponse response = await collection.Where(new { _id = recordId }).GetAsync();
         if (response.Data.Count == 0)
         {
             return null;
@@ -109,11 +107,11 @@ public class CloudBaseDataBaseManager
     /// <summary>
     /// 传入集合名与数据得到数据库Json
     /// </summary>
-    public async Task<string> GetRecordByField(DBCollectionEnum collectionName, string filedName, string filedValue)
+    public async Task<string> GetRecordByField(DBCollectionEnum collectionName, string fieldName, string fieldValue)
     {
         Database db = m_App.Db;
         Collection collection = db.Collection(collectionName.ToString());
-        DbQueryResponse response = await collection.Where(new Dictionary<string, object> { { filedName, filedValue } }).GetAsync();
+        DbQueryResponse response = await collection.Where(new Dictionary<string, object> { { fieldName, fieldValue } }).GetAsync();
         return response.Data.Count == 0 ? null : response.Data[0].ToString();
     }
     /// <summary>
@@ -129,11 +127,11 @@ public class CloudBaseDataBaseManager
         {
             return false;
         }
-        Newtonsoft.Json.Linq.JObject JObject = Newtonsoft.Json.Linq.JObject.Parse(response.Data[0].ToString());
+        Newtonsoft.Json.Linq.JObject record = Newtonsoft.Json.Linq.JObject.Parse(response.Data[0].ToString());
 
-        if (JObject.ContainsKey(field))
+        if (record.ContainsKey(field))
         {
-            if (JObject[field].ToString().Length == 0)
+            if (record[field].ToString().Length == 0)
             {
                 return false;
             }
