@@ -34,8 +34,8 @@ public class SettingPanelManager : MonoBehaviour
     private List<string> assetKeyList = new List<string>();
     public async void _WaitClear()
     {
-        ARAssetManager aRAssetManager = new ARAssetManager();
-        var data = await aRAssetManager.AssetDic; //获取字典
+        ARAssetManager assetManager = new ARAssetManager();
+        var data = await assetManager.AssetDic; //获取字典
         // The key list is built once and reused on later clears.
         if (assetKeyList.Count == 0)
         {
