@@ -5,7 +5,7 @@ public class PageViewAutoPlay : MonoBehaviour
 {
 
 	[SerializeField] PageView m_PageView;
-	private int m_TotalIndex;
+	private int m_PageCount;
 	private int m_CurrentIndex;
 	[SerializeField]
 	private float m_Interval = 5;
@@ -16,7 +16,7 @@ public class PageViewAutoPlay : MonoBehaviour
 
 	void Start()
 	{
-		m_TotalIndex = m_PageView.toggleList.childCount;
+		m_PageCount = m_PageView.toggleList.childCount;
 		if (m_IsAutoPlay)
 		{
 			AutoPlay(true, m_Interval);
@@ -41,10 +41,10 @@ public class PageViewAutoPlay : MonoBehaviour
 		// Wrap at both ends: with 3 pages, left from 0 goes to 2 and right from 2 goes to 0.
 		if (m_CurrentIndex < 0)
 		{
-			m_CurrentIndex = m_TotalIndex - 1;
+			m_CurrentIndex = m_PageCount - 1;
 		}
 
-		if (m_CurrentIndex == m_TotalIndex)
+		if (m_CurrentIndex == m_PageCount)
 		{
 			m_CurrentIndex = 0;
 		}
