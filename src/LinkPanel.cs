@@ -90,9 +90,9 @@ public class LinkPanel : MonoBehaviour
     /// </summary>
     public void Back()
     {
-        // Logs out before loading the first scene in the build list.
+        // Logs out before loading the main scene.
         PlayerIdentityManager.Current.Logout(null);
         // 跳转到入口场景
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene((int)GameScene.MainScene);
     }
 }

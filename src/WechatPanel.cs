@@ -216,7 +216,7 @@ public class WechatPanel : MonoBehaviour
             if (!isLogin)
             {
                 Debug.Log("cloudBase登录失败");
-                SceneManager.LoadScene(1);
+                SceneManager.LoadScene((int)GameScene.MainScene);
                 return;
             }
         }//判断数据云登录状态
