@@ -240,17 +240,17 @@ public class WechatPanel : MonoBehaviour
                 return;
             }
         }//判断是否已经有记录，没有则新建记录
-        bool isPhoneLogin = false;
+        bool isLoggedIn = false;
         // The loop checks the global login status, not each provider, so it is true whenever any
         // login is active.
         foreach (var item in m_PlayerIdentityCore.loginProviders) //判断本地是否登录
         {
             if (PlayerIdentityManager.Current.loginStatus == LoginStatus.LoggedIn)
             {
-                isPhoneLogin = true;
+                isLoggedIn = true;
             }
         }
-        if (isPhoneLogin)
+        if (isLoggedIn)
         {
             //检查grade是否有值
             bool isHasGradeValue = await CloudBaseManager.Ins.CloudBaseDataBaseManager.IsFieldHasValue(CloudBaseDataBaseManager.DBCollectionEnum.user, userId, "grade");
