@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 public class ARAssetImageTargeManager : SerializedMonoBehaviour
 {
     public static ARAssetImageTargeManager Ins;
-    private bool m_IsFounTarge;
+    private bool m_IsFoundTarget;
     public Dictionary<string, List<ARAssetManager.InfoItem>> InfoItemDic = new Dictionary<string, List<ARAssetManager.InfoItem>>();
 
     [SerializeField] private easyar.ImageTargetController m_CurrentImageTarget;
@@ -33,8 +33,8 @@ public class ARAssetImageTargeManager : SerializedMonoBehaviour
     }
     public bool IsFonunTarget
     {
-        get { return m_IsFounTarge; }
-        set { m_IsFounTarge = value; }
+        get { return m_IsFoundTarget; }
+        set { m_IsFoundTarget = value; }
     }
     public event Action<AREnterPointEvent> OnInstanceObjEvent;
     public event Action<AREnterPointEvent> OnDestroyObjEvent;
@@ -149,14 +149,14 @@ public class ARAssetImageTargeManager : SerializedMonoBehaviour
 
     /// <summary>
     /// Places the page so that a half-height of 0.35 units fills the camera's vertical view, using
-    /// distance = 0.35 / tan(fov/2). Example: fov 60 gives a = 30, tan ≈ 0.577 and distance ≈
+    /// distance = 0.35 / tan(fov/2). Example: fov 60 gives halfFov = 30, tan ≈ 0.577 and distance ≈
     /// 0.606, so the target local z is ≈ 0.656 with the 0.05 margin. Reparenting waits 1 s, then
     /// the page moves and tilts −80° about X over 1 s.
     /// </summary>
     public async void SetCameraUp(Transform container)
     {
-        float a = ContainerForCamera.GetComponent<Camera>().fieldOfView / 2;
-        float angess = 0.35f / Mathf.Tan(a * Mathf.Deg2Rad);
+        float halfFov = ContainerForCamera.GetComponent<Camera>().fieldOfView / 2;
+        float distance = 0.35f / Mathf.Tan(halfFov * Mathf.Deg2Rad);
         m_CurrentImagePageConainer = container;
         await Task.Delay(1000);
         // The page may be destroyed meanwhile, e.g. when this component is disabled.
@@ -164,7 +164,7 @@ public class ARAssetImageTargeManager : SerializedMonoBehaviour
             return;
         container.SetParent(ContainerForCamera);
         float time = 1;
-        container.DOLocalMove(new Vector3(0, 0, angess + 0.05f), time).SetEase(Ease.OutBack);
+        container.DOLocalMove(new Vector3(0, 0, distance + 0.05f), time).SetEase(Ease.OutBack);
         container.DOLocalRotate(new Vector3(-80, 0, 0), time, RotateMode.Fast);
     }
     public void DestroyImagePageContainer()
