@@ -41,24 +41,24 @@ public class ARAssetsMenuPanel : MonoBehaviour
     /// <summary>
     /// Once a non-empty list has loaded, later calls reuse it instead of reloading.
     /// </summary>
-    bool isLoading = false;
+    bool isLoaded = false;
     /// <summary>
     /// 加载列表
     /// </summary>
     /// <returns>是否获取到资源列表 </returns> 
     public  async Task<bool> GetCarList()
     {
-        if (!isLoading)
+        if (!isLoaded)
         {
             if (m_CardList != null)
                 m_CardList.Clear();
             m_CardList = await GetAssetCard();
         }
         
-        // An empty table leaves isLoading false, so the next open tries the load again.
+        // An empty table leaves isLoaded false, so the next open tries the load again.
         if (m_CardList.Count!=0)
         {
-            isLoading = true;
+            isLoaded = true;
             
             return true;
         }
