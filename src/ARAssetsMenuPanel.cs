@@ -33,7 +33,7 @@ public class ARAssetsMenuPanel : MonoBehaviour
 
     private List<AssetCard> m_CardList;
 
-    public List<AssetCard> AssetCarsList
+    public List<AssetCard> AssetCardsList
     {
         get { return m_CardList; }
     }
@@ -46,7 +46,7 @@ public class ARAssetsMenuPanel : MonoBehaviour
     /// 加载列表
     /// </summary>
     /// <returns>是否获取到资源列表 </returns> 
-    public  async Task<bool> GetCarList()
+    public  async Task<bool> GetCardList()
     {
         if (!isLoaded)
         {
@@ -150,7 +150,7 @@ public class ARAssetsMenuPanel : MonoBehaviour
         GetComponent<CanvasGroup>().blocksRaycasts = isShow;
         if (isShow)
         {
-            if(! await GetCarList())
+            if(! await GetCardList())
             {
                 // An empty list leaves the panel hidden, so it takes no clicks either.
                 GetComponent<CanvasGroup>().interactable = false;
