@@ -120,13 +120,13 @@ public class ARAssetsMenuPanel : MonoBehaviour
         List<ARAssetManager.AssetConfigurationItem> arAssetConfigurationItems =
             await m_ARAssetManager.AssetConfigItem;
         List<AssetCard> assetCards = new List<AssetCard>();
-        foreach(ARAssetManager.AssetConfigurationItem item in arAssetConfigurationItems)
+        foreach(ARAssetManager.AssetConfigurationItem configItem in arAssetConfigurationItems)
         {
-            foreach(ARAssetManager.InfoItem item1 in item.info)
+            foreach(ARAssetManager.InfoItem infoItem in configItem.info)
             {
                 // Each card downloads just its own loadName, which is also the card id and the key
                 // for its picture.
-                assetCards.Add(new AssetCard(item1.loadName, item1.titleName, item1.chapter,new List<string>() { item1.loadName}));
+                assetCards.Add(new AssetCard(infoItem.loadName, infoItem.titleName, infoItem.chapter,new List<string>() { infoItem.loadName}));
             }
         }
         
