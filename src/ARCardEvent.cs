@@ -184,7 +184,7 @@ public class ARCardEvent : MonoBehaviour
     {
         // Not rechecked during a download, or the new size handle would overwrite the one
         // _DownAssets reads.
-        if (m_IsDownAssetsing)
+        if (m_IsDownloading)
         {
             yield break;
         }
@@ -239,11 +239,11 @@ public class ARCardEvent : MonoBehaviour
         if (m_SizeHandle.Result > 0)
         {
             m_DownHandle = Addressables.DownloadDependenciesAsync(m_EntryList, Addressables.MergeMode.Union);
-            m_IsDownAssetsing = true;
+            m_IsDownloading = true;
             _ChangeStateUI(CardType.Downing);
             m_DownHandle.Completed += obj =>
             {
-                m_IsDownAssetsing = false;
+                m_IsDownloading = false;
                 // A failed download (e.g. the network drops) shows the card again from a new size check.
                 if (obj.Status == AsyncOperationStatus.Succeeded)
                     _ChangeStateUI(CardType.Downed_Delete);
@@ -265,11 +265,11 @@ public class ARCardEvent : MonoBehaviour
     private AsyncOperationHandle<long> m_SizeHandle;
     private AsyncOperationHandle m_DownHandle;
 
-    private bool m_IsDownAssetsing;
+    private bool m_IsDownloading;
 
     private void Update()
     {
-        if (m_IsDownAssetsing)
+        if (m_IsDownloading)
         {
             // The fill drains as the download goes, from 1 at start to 0 when done.
             m_PercentImage.fillAmount = 1 - m_DownHandle.GetDownloadStatus().Percent;
