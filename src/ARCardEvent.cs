@@ -212,7 +212,7 @@ public class ARCardEvent : MonoBehaviour
         else if (m_SizeHandle.Result > 0)
         {
 
-            float size = float.Parse(m_SizeHandle.Result.ToString());
+            float size = m_SizeHandle.Result;
             if (m_DownInfoText != null)
             {
 
