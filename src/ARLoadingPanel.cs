@@ -38,7 +38,7 @@ public class ARLoadingPanel : MonoBehaviour
         ARAssetImageTargeManager.Ins.OnInstanceObjEvent += OnInstanceObjEvent;
         ARAssetImageTargeManager.Ins.OnRecognitionImageEvent += OnRecognitionImage;
         ARAssetImageTargeManager.Ins.OnLostImageEvent += OnLostImage;
-        ARAssetImageTargeManager.Ins.OnDestroyObjEvent += OnDestoryObj;
+        ARAssetImageTargeManager.Ins.OnDestroyObjEvent += OnDestroyObj;
 
     }
 
@@ -47,10 +47,10 @@ public class ARLoadingPanel : MonoBehaviour
         ARAssetImageTargeManager.Ins.OnInstanceObjEvent -= OnInstanceObjEvent;
         ARAssetImageTargeManager.Ins.OnRecognitionImageEvent -= OnRecognitionImage;
         ARAssetImageTargeManager.Ins.OnLostImageEvent -= OnLostImage;
-        ARAssetImageTargeManager.Ins.OnDestroyObjEvent -= OnDestoryObj;
+        ARAssetImageTargeManager.Ins.OnDestroyObjEvent -= OnDestroyObj;
     }
 
-    private void OnDestoryObj(AREnterPointEvent obj)
+    private void OnDestroyObj(AREnterPointEvent obj)
     {
         m_IsHasIns = false;
     }
