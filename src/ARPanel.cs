@@ -133,10 +133,10 @@ public class ARPanel : MonoBehaviour
 
     private void OnDestroy()
     {
-        _Reslease();
+        _Release();
     }
 
-    void _Reslease()
+    void _Release()
     {
         if(m_InsObj!=null)
         {
