@@ -39,7 +39,7 @@ namespace CustomTest
 
         void Start()
         {
-            List<string> p_Name = new List<string>();
+            List<string> titles = new List<string>();
             if (m_LoadType == LoadType.Prefab)
             {
                 // Only entries with IsLoad set appear, so dropdown indexes do not match
@@ -48,7 +48,7 @@ namespace CustomTest
                 {
                     if (item.IsLoad)
                     {
-                        p_Name.Add(item.TitleName);
+                        titles.Add(item.TitleName);
                     }
                 }
             }
@@ -57,13 +57,13 @@ namespace CustomTest
                 for (int i = 0; i < m_Scenes.Count; i++)
                 {
 
-                    p_Name.Add(m_Scenes[i].TitleName);
+                    titles.Add(m_Scenes[i].TitleName);
                 }
             }
             m_DropDown = GetComponentInChildren<Dropdown>();
             // AddOptions appends to any options the dropdown already has, which is why scene
             // matching below offsets the index by one.
-            m_DropDown.AddOptions(p_Name);
+            m_DropDown.AddOptions(titles);
             m_DropDown.onValueChanged.AddListener((int index) =>
             {
                 _LoadAsset(index);
@@ -114,12 +114,12 @@ namespace CustomTest
             // Destroy takes effect at the end of the frame, so the new instance is created after
             // the old one is gone.
             yield return new WaitForEndOfFrame();
-            string p_Name = m_DropDown.options[index].text;
+            string title = m_DropDown.options[index].text;
             foreach (var item in m_AssetList)
             {
                 // Titles are matched by text; duplicate titles would instantiate every match, and
                 // only the last stays tracked.
-                if (item.TitleName == p_Name)
+                if (item.TitleName == title)
                 {
                     m_CurrentInsObj = Instantiate(item.Prefab) as GameObject;
                     m_CurrentInsObj.transform.localPosition = Vector3.zero;
@@ -128,12 +128,12 @@ namespace CustomTest
         }
         void _LoadAssetByScene(int indexDP)
         {
-            var p_Name = m_DropDown.options[indexDP].text;
+            var title = m_DropDown.options[indexDP].text;
             // Every scene whose title matches is loaded; with duplicates the last LoadScene call
             // wins.
             foreach (var item in m_Scenes)
             {
-                if (p_Name == item.TitleName)
+                if (title == item.TitleName)
                 {
                     SceneManager.LoadScene(item.SceneName);
                 }
