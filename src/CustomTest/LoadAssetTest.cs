@@ -121,7 +121,7 @@ namespace CustomTest
                 // only the last stays tracked.
                 if (item.TitleName == title)
                 {
-                    m_CurrentInsObj = Instantiate(item.Prefab) as GameObject;
+                    m_CurrentInsObj = Instantiate(item.Prefab);
                     m_CurrentInsObj.transform.localPosition = Vector3.zero;
                 }
             }
