@@ -23,10 +23,10 @@ public class EasyARSessionController : MonoBehaviour
 
     }
 
-    private void OnOpenARParted(bool Open)
+    private void OnOpenARParted(bool isOpen)
     {
-        m_IsOpen = Open;
-        this.m_ImageTrackFrameFilter.enabled = Open;
+        m_IsOpen = isOpen;
+        this.m_ImageTrackFrameFilter.enabled = isOpen;
     }
     private void OnDestroy()
     {
