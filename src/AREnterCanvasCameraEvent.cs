@@ -9,8 +9,7 @@ public class AREnterCanvasCameraEvent : MonoBehaviour//UI更换相机赋值
         {
         // Overlays must render through the AR camera; when no ARCameraSetting exists the canvas
         // keeps its current camera.
-        Camera camera =FindObjectOfType<ARCameraSetting>().GetComponent<Camera>();
-        GetComponent<Canvas>().worldCamera = camera;
+        GetComponent<Canvas>().worldCamera = FindObjectOfType<ARCameraSetting>().GetComponent<Camera>();
         }
     }
 }
