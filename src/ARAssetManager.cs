@@ -79,13 +79,13 @@ public class ARAssetManager
     private async Task<List<AssetConfigurationItem>> _GetAsset()
     {
 
-        List<AssetConfigurationItem> assetItem =new List<AssetConfigurationItem>();
+        List<AssetConfigurationItem> assetItems =new List<AssetConfigurationItem>();
         Dictionary<string, List<InfoItem>> dic = await _GetAssetByCsv();
         foreach(var item in dic)
         {
-            assetItem.Add(new AssetConfigurationItem(item.Key,item.Value));
+            assetItems.Add(new AssetConfigurationItem(item.Key,item.Value));
         }
-        return assetItem;
+        return assetItems;
     }
 
 
