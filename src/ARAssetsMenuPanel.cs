@@ -33,7 +33,7 @@ public class ARAssetsMenuPanel : MonoBehaviour
 
     private List<AssetCard> m_CardList;
 
-    public List<AssetCard> AssetCarsList
+    public List<AssetCard> AssetCardsList
     {
         get { return m_CardList; }
     }
@@ -41,24 +41,24 @@ public class ARAssetsMenuPanel : MonoBehaviour
     /// <summary>
     /// Once a non-empty list has loaded, later calls reuse it instead of reloading.
     /// </summary>
-    bool isLoading = false;
+    bool isLoaded = false;
     /// <summary>
     /// 加载列表
     /// </summary>
     /// <returns>是否获取到资源列表 </returns> 
-    public  async Task<bool> GetCarList()
+    public  async Task<bool> GetCardList()
     {
-        if (!isLoading)
+        if (!isLoaded)
         {
             if (m_CardList != null)
                 m_CardList.Clear();
             m_CardList = await GetAssetCard();
         }
         
-        // An empty table leaves isLoading false, so the next open tries the load again.
+        // An empty table leaves isLoaded false, so the next open tries the load again.
         if (m_CardList.Count!=0)
         {
-            isLoading = true;
+            isLoaded = true;
             
             return true;
         }
@@ -120,13 +120,13 @@ public class ARAssetsMenuPanel : MonoBehaviour
         List<ARAssetManager.AssetConfigurationItem> arAssetConfigurationItems =
             await m_ARAssetManager.AssetConfigItem;
         List<AssetCard> assetCards = new List<AssetCard>();
-        foreach(ARAssetManager.AssetConfigurationItem item in arAssetConfigurationItems)
+        foreach(ARAssetManager.AssetConfigurationItem configItem in arAssetConfigurationItems)
         {
-            foreach(ARAssetManager.InfoItem item1 in item.info)
+            foreach(ARAssetManager.InfoItem infoItem in configItem.info)
             {
                 // Each card downloads just its own loadName, which is also the card id and the key
                 // for its picture.
-                assetCards.Add(new AssetCard(item1.loadName, item1.titleName, item1.chapter,new List<string>() { item1.loadName}));
+                assetCards.Add(new AssetCard(infoItem.loadName, infoItem.titleName, infoItem.chapter,new List<string>() { infoItem.loadName}));
             }
         }
         
@@ -150,7 +150,7 @@ public class ARAssetsMenuPanel : MonoBehaviour
         GetComponent<CanvasGroup>().blocksRaycasts = isShow;
         if (isShow)
         {
-            if(! await GetCarList())
+            if(! await GetCardList())
             {
                 // An empty list leaves the panel hidden, so it takes no clicks either.
                 GetComponent<CanvasGroup>().interactable = false;
