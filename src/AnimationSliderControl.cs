@@ -12,7 +12,7 @@ public class AnimationSliderControl : MonoBehaviour
 
     [SerializeField] Slider m_Slider;
 
-    float animLegth;
+    float animLength;
 
     public string ANIM_NAME = "Take 001";
 
@@ -39,7 +39,7 @@ public class AnimationSliderControl : MonoBehaviour
                 {
                     // Remaining tween time matches what is left: a 10 s clip at 0.4 resumes over 6
                     // s.
-                    m_Slider.DOValue(1, animLegth - animLegth * m_Slider.value);
+                    m_Slider.DOValue(1, animLength - animLength * m_Slider.value);
                 }
             }
         }
@@ -52,16 +52,16 @@ public class AnimationSliderControl : MonoBehaviour
     public void Init()
     {
         // Throws if the Animation has no state named ANIM_NAME.
-        animLegth = m_Obj.GetComponent<Animation>()[ANIM_NAME].length;
-        m_Slider.onValueChanged.AddListener(delegate (float arg0)
+        animLength = m_Obj.GetComponent<Animation>()[ANIM_NAME].length;
+        m_Slider.onValueChanged.AddListener(delegate (float value)
         {
             // Reaching 1 while playing rewinds to 0 and starts again through OnEnable, so playback
             // loops.
-            if (m_IsPlay && arg0 == 1)
+            if (m_IsPlay && value == 1)
             {
                 OnEnable();
             }
-            PlaysilderAnimation(m_Obj, arg0 * animLegth);
+            PlaySliderAnimation(m_Obj, value * animLength);
         }
         );
         //初始化锁定播放暂停
@@ -75,7 +75,7 @@ public class AnimationSliderControl : MonoBehaviour
             else
             {
                 m_Slider.DOPause();
-                m_Slider.DOValue(1, animLegth - animLegth * m_Slider.value);
+                m_Slider.DOValue(1, animLength - animLength * m_Slider.value);
                 m_PlayBtn.transform.GetChild(0).GetComponent<Image>().sprite = m_PlayStopSp[1];
             }
             m_IsPlay = !m_IsPlay;
@@ -102,7 +102,7 @@ public class AnimationSliderControl : MonoBehaviour
     /// </summary>
     /// <param name="mainObject">运动物体</param>
     /// <param name="times">播放times秒的动画</param>
-    public void PlaysilderAnimation(GameObject mainObject, float times)
+    public void PlaySliderAnimation(GameObject mainObject, float times)
     {
         if (!mainObject.GetComponent<Animation>().isPlaying)
         {
