@@ -18,24 +18,24 @@ public class Asset1_2MenuInPanel : MonoBehaviour
 	{
 		m_DiheBtn.onClick.AddListener(() =>
 		{
-			Clicek(true);
+			Click(true);
 		});
 		m_DiqiaoBtn.onClick.AddListener(() =>
 		{
-			Clicek(true);
+			Click(true);
 
 		});
 		m_DimanBtn.onClick.AddListener(() =>
 		{
-			Clicek(false);
+			Click(false);
 		});
 		m_YanshiquanBtn.onClick.AddListener(() =>
 		{
-			Clicek(false);
+			Click(false);
 		});
 		m_RuanliucengBtn.onClick.AddListener(() =>
 		{
-			Clicek(false);
+			Click(false);
 		});
 		
 	}
@@ -43,7 +43,7 @@ public class Asset1_2MenuInPanel : MonoBehaviour
 	/// <summary>
 	/// True enables the three inner buttons and locks the first two; false does the opposite.
 	/// </summary>
-	void Clicek(bool isClick)
+	void Click(bool isClick)
 	{
 		m_DiheBtn.interactable = !isClick;
 		m_DiqiaoBtn.interactable = !isClick;
