@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class Asset2_3MenuPanel : AssetVoiceManager
 {
     [SerializeField] private Animator m_Animation;
-    private bool m_IsShowDegnyamian;
+    private bool m_IsShowDengyamian;
     [SerializeField] private List<GameObject> m_DegnyamianList = new List<GameObject>();
     [SerializeField] private List<GameObject> m_RelihuanliuListA = new List<GameObject>();
     [SerializeField] private List<GameObject> m_RelihuanliuListB = new List<GameObject>();
@@ -41,13 +41,13 @@ public class Asset2_3MenuPanel : AssetVoiceManager
     /// </summary>
     public void DengyamianClicked()
     {
-        m_IsShowDegnyamian = !m_IsShowDegnyamian;
+        m_IsShowDengyamian = !m_IsShowDengyamian;
 
         foreach (var item in m_DegnyamianList)
         {
             if (item.GetComponent<OutLineAnim>() != null)
             {
-                item.GetComponent<OutLineAnim>().PlayFlashAnim(m_IsShowDegnyamian);
+                item.GetComponent<OutLineAnim>().PlayFlashAnim(m_IsShowDengyamian);
             }
         }
     }
