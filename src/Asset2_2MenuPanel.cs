@@ -83,9 +83,9 @@ public class Asset2_2MenuPanel : AssetVoiceManager
         // on does nothing here.
         foreach (var item in m_ToggleList)
         {
-            item.onValueChanged.AddListener((arg0) =>
+            item.onValueChanged.AddListener((isOn) =>
             {
-                if (!arg0)
+                if (!isOn)
                 {
                     SetAnimator(-2);
                 }

@@ -108,11 +108,11 @@ public class Asset3_1ManyTogglePanel : MonoBehaviour
         {
             // Each closure captures its own objToggle from the foreach, so every toggle drives
             // only its own list.
-            objToggle.toggle.onValueChanged.AddListener((arg0) =>
+            objToggle.toggle.onValueChanged.AddListener((isOn) =>
             {
                 foreach (var item in objToggle.objList)
                 {
-                    item.SetActive(arg0);
+                    item.SetActive(isOn);
                 }
             });
         }

@@ -35,18 +35,18 @@ public class Asset3_2_1MenuPanel : AssetVoiceManager
     {
         base.Start();
         // Only the pressure-belt toggle also flashes its outline along with showing the arrows.
-        m_TogglePanels.yadaiToggle.onValueChanged.AddListener((arg0) =>
+        m_TogglePanels.yadaiToggle.onValueChanged.AddListener((isOn) =>
         {
-            SwitchToggleObjs(arg0, m_EarthArrowObjs.yadaiObj);
-            _FlashOutline(arg0);
+            SwitchToggleObjs(isOn, m_EarthArrowObjs.yadaiObj);
+            _FlashOutline(isOn);
         });
-        m_TogglePanels.fengdaiToggle.onValueChanged.AddListener((arg0) =>
+        m_TogglePanels.fengdaiToggle.onValueChanged.AddListener((isOn) =>
         {
-            SwitchToggleObjs(arg0, m_EarthArrowObjs.fengdaiObj);
+            SwitchToggleObjs(isOn, m_EarthArrowObjs.fengdaiObj);
         });
-        m_TogglePanels.yangliuToggle.onValueChanged.AddListener((arg0) =>
+        m_TogglePanels.yangliuToggle.onValueChanged.AddListener((isOn) =>
         {
-            SwitchToggleObjs(arg0, m_EarthArrowObjs.yangliuObj);
+            SwitchToggleObjs(isOn, m_EarthArrowObjs.yangliuObj);
         });
     }
     public void SwitchToggleObjs(bool isSelect, GameObject arrowObj)

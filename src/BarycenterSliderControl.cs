@@ -17,9 +17,9 @@ public class BaryCenterSliderControl : MonoBehaviour, IPointerDownHandler, IPoin
     void Start()
     {
         // The slider value is used directly as timeScale.
-        GetComponent<Slider>().onValueChanged.AddListener(delegate (float arg0)
+        GetComponent<Slider>().onValueChanged.AddListener(delegate (float speed)
         {
-            ChangeSpeed(arg0);
+            ChangeSpeed(speed);
         });
 
         // Sets speed to 0.5 without moving the slider handle.
