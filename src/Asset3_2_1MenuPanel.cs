@@ -57,7 +57,7 @@ public class Asset3_2_1MenuPanel : AssetVoiceManager
     {
         OpenVoicePanel(VoiceTextInfo.Asset3_2_1, key);
     }
-    private void _FlashOutline(bool isFalsh)
+    private void _FlashOutline(bool isFlash)
     {
         if (m_YaDaiOutLineAnim == null)
         {
@@ -65,6 +65,6 @@ public class Asset3_2_1MenuPanel : AssetVoiceManager
             // yadaiObj, and that result is kept.
             m_YaDaiOutLineAnim = m_EarthArrowObjs.yadaiObj.GetComponentInChildren<OutLineAnim>();
         }
-        m_YaDaiOutLineAnim.PlayFlashAnim(isFalsh);
+        m_YaDaiOutLineAnim.PlayFlashAnim(isFlash);
     }
 }
