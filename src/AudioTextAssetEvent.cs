@@ -27,7 +27,7 @@ public class AudioTextAssetEvent : MonoBehaviour
         }
     }
 
-    public string Tittle => m_JObject?["title"]?.ToString();
+    public string Title => m_JObject?["title"]?.ToString();
 
     /// <summary>
     /// A clip matches when its asset name equals trigger; returns null when none match.
