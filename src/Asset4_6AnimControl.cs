@@ -8,7 +8,7 @@ public class Asset4_6AnimControl : MonoBehaviour
     /// <summary>
     /// Unused material field.
     /// </summary>
-    private Material mm;
+    private Material m_Material;
     void Start()
     {
     }
