@@ -93,12 +93,12 @@ public class CameraMouseOrbitImproved:MonoBehaviour
         // Only the vertical angle is clamped; yaw is never wrapped or limited.
         rotationXAxis = ClampAngle(rotationXAxis, rotYMinLimit, rotYMaxLimit);//跟着目标旋转  
         Quaternion toRotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
-        RaycastHit data;
+        RaycastHit hit;
 
         if (Input.touchCount == 2)
         {
-            var tempTouch1 = Input.GetTouch(0);
-            var tempTouch2 = Input.GetTouch(1);
+            var currentTouch1 = Input.GetTouch(0);
+            var currentTouch2 = Input.GetTouch(1);
 
             for (var i = 0; i < Input.touchCount; i++)
             {
@@ -108,8 +108,8 @@ public class CameraMouseOrbitImproved:MonoBehaviour
                     || Input.GetTouch(i).phase == TouchPhase.Canceled
                     || Input.GetTouch(i).phase == TouchPhase.Ended)
                 {
-                    _oldTouch1 = tempTouch1;
-                    _oldTouch2 = tempTouch2;
+                    _oldTouch1 = currentTouch1;
+                    _oldTouch2 = currentTouch2;
                     _touchCenter = (_oldTouch1.position + _oldTouch2.position) / 2;
                     return;
                 }
@@ -121,11 +121,11 @@ public class CameraMouseOrbitImproved:MonoBehaviour
             {
                 // Offset is measured from the last frame's touches.
                 var oldDistance = Vector2.Distance(_oldTouch1.position, _oldTouch2.position);
-                var currentDistance = Vector2.Distance(tempTouch1.position, tempTouch2.position);
+                var currentDistance = Vector2.Distance(currentTouch1.position, currentTouch2.position);
                 // 两次触摸的距离差  
                 offset = oldDistance - currentDistance;
-                _oldTouch1 = tempTouch1;
-                _oldTouch2 = tempTouch2;
+                _oldTouch1 = currentTouch1;
+                _oldTouch2 = currentTouch2;
             }
 
             // 实际移动的摄像机位置因子  
@@ -139,7 +139,7 @@ public class CameraMouseOrbitImproved:MonoBehaviour
         // 20.
         zoomSpeed = Mathf.Clamp(distance * 0.3f, 20, 2000);
         distance = Mathf.Clamp(distance, distanceMin, distanceMax);//限制摄像机到目标的距离以控制缩放    
-        Physics.Linecast(targetPos, this.transform.position, out data);
+        Physics.Linecast(targetPos, this.transform.position, out hit);
         Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
         Vector3 position = toRotation * negDistance + targetPos;
 
