@@ -35,9 +35,9 @@ public class AudioTextPanel : MonoBehaviour
         m_ExpanedToggle.onValueChanged.AddListener((bool isOn) =>
         {
             //旋转
-            m_ExpanedToggle.targetGraphic.transform.DOLocalRotate(new Vector3(0, 0, isOn ? -90 : -180), 0.3f);
+            m_ExpanedToggle.targetGraphic.transform.DOLocalRotate(new Vector3(0, 0, isOn ? -90 : -180), m_Duration);
             //显示
-            m_InfoTrans.DOSizeDelta(new Vector2(m_InfoTrans.sizeDelta.x, isOn ? 1800f : 0f), 0.3f);
+            m_InfoTrans.DOSizeDelta(new Vector2(m_InfoTrans.sizeDelta.x, isOn ? 1800f : 0f), m_Duration);
         });
         m_AudioToggle.onValueChanged.AddListener((bool isOn) => 
         {
@@ -112,7 +112,7 @@ public class AudioTextPanel : MonoBehaviour
         m_AudioSource.Play();
         trans.localEulerAngles = Vector3.zero;
         var zAngle = trans.localEulerAngles.z + 90;
-        trans.DOLocalRotate(new Vector3(0, 0, zAngle), 0.3f).SetEase(Ease.OutBack);
+        trans.DOLocalRotate(new Vector3(0, 0, zAngle), m_Duration).SetEase(Ease.OutBack);
         
     }
 }
