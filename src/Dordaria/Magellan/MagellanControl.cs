@@ -69,9 +69,7 @@ namespace Dordaria.Magellan
 
             // Converts a frame to seconds at 60 fps, one frame early. For example, frame 601 gives
             // 600 / 60 = 10 s.
-            double therShhold = (ProcessFrameDic[processType] - 1) / 60f;
-
-            MainPlayableDirector.time = therShhold;
+            MainPlayableDirector.time = (ProcessFrameDic[processType] - 1) / 60f;
 
             // Applies the pose at the new time even while paused.
             MainPlayableDirector.Evaluate();
