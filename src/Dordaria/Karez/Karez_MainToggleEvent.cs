@@ -9,7 +9,7 @@ namespace Dordaria.Karez {
     {
         //组件上指定选中的动画信息
         [SerializeField] private Karez_ToggleType m_ToggleType;
-        private Karez_MainTogglePanel m_MainToggelPanel;
+        private Karez_MainTogglePanel m_MainTogglePanel;
         private Text m_BtnText;
         [SerializeField]
         private Vector3 m_CameraPos;
@@ -19,22 +19,22 @@ namespace Dordaria.Karez {
         private void Start()
         {
             m_BtnText = GetComponentInChildren<Text>();
-            if (m_MainToggelPanel == null)
+            if (m_MainTogglePanel == null)
             {
-                m_MainToggelPanel = GetComponentInParent<Karez_MainTogglePanel>();
+                m_MainTogglePanel = GetComponentInParent<Karez_MainTogglePanel>();
             }
 
             // Sends through the panel rather than acting directly, so sibling toggles also see the
             // change.
-            GetComponent<Toggle>().onValueChanged.AddListener((bool isShow) =>  { m_MainToggelPanel.ToggelClick(m_ToggleType, isShow); });
+            GetComponent<Toggle>().onValueChanged.AddListener((bool isShow) =>  { m_MainTogglePanel.ToggleClick(m_ToggleType, isShow); });
 
-            m_MainToggelPanel.MainToggleClickEvent += ToggleClickEvent;
+            m_MainTogglePanel.MainToggleClickEvent += ToggleClickEvent;
         }
 
         private void OnDestroy()
         {
             // Unsubscribes so the panel's event does not call into a destroyed toggle.
-            m_MainToggelPanel.MainToggleClickEvent -= ToggleClickEvent;
+            m_MainTogglePanel.MainToggleClickEvent -= ToggleClickEvent;
         }
 
         private void ToggleClickEvent(Karez_ToggleType type, bool isShow)

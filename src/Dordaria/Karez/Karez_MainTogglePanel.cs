@@ -9,7 +9,7 @@ namespace Dordaria.Karez {
 
         //一级菜单进入的时候激活事件
         public event System.Action<Karez_ToggleType, bool> MainToggleClickEvent;
-        public void ToggelClick(Karez_ToggleType type, bool show)
+        public void ToggleClick(Karez_ToggleType type, bool show)
         {
             if (MainToggleClickEvent != null)
             {
