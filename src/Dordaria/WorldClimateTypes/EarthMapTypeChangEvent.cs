@@ -13,11 +13,11 @@ namespace Dordaria.WorldClimateTypes
         [SerializeField] SpriteRenderer m_SpRenderEmission;
 
         private MeshRenderer m_MeshRender;
-        private float m_OrgintValue = 1;
+        private float m_OriginValue = 1;
         private float m_FadeValue = 0.2f;
         private float m_Duration = 0.3f;
 
-        private Texture m_CurrentTextur;
+        private Texture m_CurrentTexture;
 
         private bool m_IsFadeBase;
 
@@ -48,10 +48,10 @@ namespace Dordaria.WorldClimateTypes
                 StopAllCoroutines();
                 StartCoroutine(_ChangeMap(true));
                 m_MeshRender.enabled = false;
-                m_CurrentTextur = null;
+                m_CurrentTexture = null;
 
-                m_EarthBase.materials[0].DOFade(m_OrgintValue, m_Duration);
-                m_EarthBase.materials[1].DOFade(m_OrgintValue, m_Duration);
+                m_EarthBase.materials[0].DOFade(m_OriginValue, m_Duration);
+                m_EarthBase.materials[1].DOFade(m_OriginValue, m_Duration);
                 m_IsFadeBase = false;
                 m_SpRenderEmission.DOFade(0, m_Duration);
 
@@ -70,11 +70,11 @@ namespace Dordaria.WorldClimateTypes
 
                 m_MeshRender.enabled = true;
 
-                m_CurrentTextur = SelectPointManager.Ins.climateColorDic[type].Tex;
+                m_CurrentTexture = SelectPointManager.Ins.climateColorDic[type].Tex;
                 // The base and emission maps both take the climate texture, so the overlay lights
                 // itself.
-                m_MeshRender.materials[0].SetTexture("_BaseMap", m_CurrentTextur);
-                m_MeshRender.materials[0].SetTexture("_EmissionMap", m_CurrentTextur);
+                m_MeshRender.materials[0].SetTexture("_BaseMap", m_CurrentTexture);
+                m_MeshRender.materials[0].SetTexture("_EmissionMap", m_CurrentTexture);
 
                 m_IsFadeBase = true;
                 StartCoroutine(_ChangeMap(false));
