@@ -22,10 +22,10 @@ namespace Dordaria.WorldClimateTypes
         {
             m_CanvasGroup = GetComponent<CanvasGroup>();
 
-            SelectPointManager.Ins.SelectCityEvent += OnSelectCityed;
+            SelectPointManager.Ins.SelectCityEvent += OnCitySelected;
         }
 
-        private void OnSelectCityed(CityPointEvent objCityPointEvent)
+        private void OnCitySelected(CityPointEvent cityPoint)
         {
             m_CanvasGroup.DOFade(1, m_Duration);
             // interactable and blocksRaycasts are set together with the fade, so the panel takes
@@ -35,10 +35,10 @@ namespace Dordaria.WorldClimateTypes
 
             // The title is city plus the text before the first underscore of the climate name,
             // e.g. A_b becomes "City-A".
-            m_Text.text = objCityPointEvent.City.ToString() + "-" + objCityPointEvent.CurrentWorldClimate.ToString().Split('_')[0];
+            m_Text.text = cityPoint.City.ToString() + "-" + cityPoint.CurrentWorldClimate.ToString().Split('_')[0];
 
-            m_JG_Image.sprite = objCityPointEvent.Sp_JG;
-            m_TB_Image.sprite = objCityPointEvent.Sp_TB;
+            m_JG_Image.sprite = cityPoint.Sp_JG;
+            m_TB_Image.sprite = cityPoint.Sp_TB;
         }
         public void ClosePanel()
         {

@@ -70,11 +70,11 @@ namespace Dordaria.WorldClimateTypes
             Ins = this;
         }
 
-        public void SelectCity(CityPointEvent type)
+        public void SelectCity(CityPointEvent cityPoint)
         {
             if (SelectCityEvent != null)
             {
-                SelectCityEvent(type);
+                SelectCityEvent(cityPoint);
             }
         }
         public void SelectPoint(WorldClimateEnum type)
