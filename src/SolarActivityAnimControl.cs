@@ -3,27 +3,27 @@ using SolarActivity;
 
 public class SolarActivityAnimControl : MonoBehaviour {
     public static SolarActivityAnimControl Ins;
-    private Animator m_Animtor;
+    private Animator m_Animator;
     private void Awake() {
         Ins = this;
     }
     void Start() {
-        if (m_Animtor == null)
-            m_Animtor = GetComponent<Animator>();
+        if (m_Animator == null)
+            m_Animator = GetComponent<Animator>();
 
     }
 
     /// <summary>
-    /// precent is normalized time 0 to 1 on layer 0; speed 0 freezes the pose, so repeated calls
+    /// percent is normalized time 0 to 1 on layer 0; speed 0 freezes the pose, so repeated calls
     /// scrub.
     /// </summary>
-    public void PlayAnim(float precent) {
-        m_Animtor.Play("SunGameAnimation", 0, precent);
-        m_Animtor.speed = 0;
+    public void PlayAnim(float percent) {
+        m_Animator.Play("SunGameAnimation", 0, percent);
+        m_Animator.speed = 0;
     }
 
     public void SetBoolAnimator(SolarActivityPointControl.PointType type, bool isTrue) {
-        m_Animtor.SetBool(type.ToString(), isTrue);
+        m_Animator.SetBool(type.ToString(), isTrue);
 
     }
 }

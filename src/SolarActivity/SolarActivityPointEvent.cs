@@ -49,9 +49,9 @@ namespace SolarActivity
             }
 
         }
-        private void _SwitchUIState(bool isSelct)
+        private void _SwitchUIState(bool isSelect)
         {
-            GetComponent<SpriteRenderer>().sprite = isSelct ? m_Control.SelectSprite : m_Control.DeSelectSprite;
+            GetComponent<SpriteRenderer>().sprite = isSelect ? m_Control.SelectSprite : m_Control.DeSelectSprite;
         }
 
         private void OnMouseUpAsButton()
