@@ -30,8 +30,8 @@ public class ThermometerControl : MonoBehaviour
     public void GetScaleY()
     {
         m_DragObjPosY = m_DragObj.localPosition.y;
-        var num = 0.02f * (m_DragObjPosY * m_DragObjPosY) - 0.5f * m_DragObjPosY + 1f;
-        _ChangeColor(num);
+        var scaleY = 0.02f * (m_DragObjPosY * m_DragObjPosY) - 0.5f * m_DragObjPosY + 1f;
+        _ChangeColor(scaleY);
     }
 
     /// <summary>
