@@ -51,8 +51,8 @@ public class VideoManage : MonoBehaviour{
         RebroadcastButton.SetActive(false);
     }
 
-    private void MediaEventHandler(MediaPlayer arg0, MediaPlayerEvent.EventType arg1, ErrorCode arg2) {
-        switch (arg1)
+    private void MediaEventHandler(MediaPlayer mediaPlayer, MediaPlayerEvent.EventType eventType, ErrorCode errorCode) {
+        switch (eventType)
         {
             case MediaPlayerEvent.EventType.Closing:
                 Debug.Log("关闭播放器触发");
