@@ -20,10 +20,10 @@ public class TMPMaskControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the single shared mask under tmp and sizes it to the text rect plus sizeOffest; hiding
+    /// Moves the single shared mask under tmp and sizes it to the text rect plus sizeOffset; hiding
     /// only deactivates it, so it stays under the last text.
     /// </summary>
-    public void ShowMask(bool isShow, TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffest = default)
+    public void ShowMask(bool isShow, TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffset = default)
     {
         if (isShow)
         {
@@ -42,8 +42,8 @@ public class TMPMaskControl : MonoBehaviour
             m_SR.transform.localPosition = Vector3.zero;
             var rect = m_SR.GetComponent<RectTransform>();
             rect.localPosition += posOffset;
-            m_SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffest;
-            m_SR.GetComponent<SpriteRenderer>().size = size + sizeOffest;
+            m_SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
+            m_SR.GetComponent<SpriteRenderer>().size = size + sizeOffset;
         }
         if (m_SR != null)
         {
@@ -58,7 +58,7 @@ public class TMPMaskControl : MonoBehaviour
     /// Takes a pooled mask, or makes one when the pool is empty; hand it back through
     /// CloseMaskWithTMP so it can be reused.
     /// </summary>
-    public GameObject ShowMaskWithTMP(TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffest = default)
+    public GameObject ShowMaskWithTMP(TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffset = default)
     {
         if (m_SRsQueue.Count == 0)
         {
@@ -73,8 +73,8 @@ public class TMPMaskControl : MonoBehaviour
         SR.transform.localPosition = Vector3.zero;
         var rect = SR.GetComponent<RectTransform>();
         rect.localPosition += posOffset;
-        SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffest;
-        SR.GetComponent<SpriteRenderer>().size = size + sizeOffest;
+        SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
+        SR.GetComponent<SpriteRenderer>().size = size + sizeOffset;
 
         return SR;
     }
