@@ -70,9 +70,9 @@ public class EarthStructure_EarthAnimControl : MonoBehaviour
 	/// <summary>
 	/// True opens the section named Diman and false the one named Dihe; only one is open at a time.
 	/// </summary>
-	public void ChangeExpandType(bool isType)
+	public void ChangeExpandType(bool openDiman)
 	{
-		if (isType)
+		if (openDiman)
 		{
 			EarthIn_Diman();
 		}
