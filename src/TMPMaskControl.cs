@@ -40,8 +40,7 @@ public class TMPMaskControl : MonoBehaviour
             m_SR.transform.localScale = Vector3.one;
             m_SR.transform.localEulerAngles = Vector3.zero;
             m_SR.transform.localPosition = Vector3.zero;
-            var rect = m_SR.GetComponent<RectTransform>();
-            rect.localPosition += posOffset;
+            m_SR.GetComponent<RectTransform>().localPosition += posOffset;
             m_SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
             m_SR.GetComponent<SpriteRenderer>().size = size + sizeOffset;
         }
@@ -64,19 +63,18 @@ public class TMPMaskControl : MonoBehaviour
         {
             m_SRsQueue.Enqueue(Instantiate(m_MaskSpPrefab));
         }
-        var SR = m_SRsQueue.Dequeue();
-        SR.SetActive(true);
-        SR.transform.SetParent(tmp.transform, true);
+        var maskObj = m_SRsQueue.Dequeue();
+        maskObj.SetActive(true);
+        maskObj.transform.SetParent(tmp.transform, true);
         var size = tmp.GetComponent<RectTransform>().sizeDelta;
-        SR.transform.localScale = Vector3.one;
-        SR.transform.localEulerAngles = Vector3.zero;
-        SR.transform.localPosition = Vector3.zero;
-        var rect = SR.GetComponent<RectTransform>();
-        rect.localPosition += posOffset;
-        SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
-        SR.GetComponent<SpriteRenderer>().size = size + sizeOffset;
+        maskObj.transform.localScale = Vector3.one;
+        maskObj.transform.localEulerAngles = Vector3.zero;
+        maskObj.transform.localPosition = Vector3.zero;
+        maskObj.GetComponent<RectTransform>().localPosition += posOffset;
+        maskObj.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
+        maskObj.GetComponent<SpriteRenderer>().size = size + sizeOffset;
 
-        return SR;
+        return maskObj;
     }
     public void CloseMaskWithTMP(GameObject maskObj)
     {
