@@ -20,10 +20,10 @@ public class TMPMaskControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the single shared mask under tmp and sizes it to the text rect plus sizeOffest; hiding
+    /// Moves the single shared mask under tmp and sizes it to the text rect plus sizeOffset; hiding
     /// only deactivates it, so it stays under the last text.
     /// </summary>
-    public void ShowMask(bool isShow, TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffest = default)
+    public void ShowMask(bool isShow, TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffset = default)
     {
         if (isShow)
         {
@@ -40,10 +40,9 @@ public class TMPMaskControl : MonoBehaviour
             m_SR.transform.localScale = Vector3.one;
             m_SR.transform.localEulerAngles = Vector3.zero;
             m_SR.transform.localPosition = Vector3.zero;
-            var rect = m_SR.GetComponent<RectTransform>();
-            rect.localPosition += posOffset;
-            m_SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffest;
-            m_SR.GetComponent<SpriteRenderer>().size = size + sizeOffest;
+            m_SR.GetComponent<RectTransform>().localPosition += posOffset;
+            m_SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
+            m_SR.GetComponent<SpriteRenderer>().size = size + sizeOffset;
         }
         if (m_SR != null)
         {
@@ -58,25 +57,24 @@ public class TMPMaskControl : MonoBehaviour
     /// Takes a pooled mask, or makes one when the pool is empty; hand it back through
     /// CloseMaskWithTMP so it can be reused.
     /// </summary>
-    public GameObject ShowMaskWithTMP(TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffest = default)
+    public GameObject ShowMaskWithTMP(TMPro.TextMeshPro tmp, Vector3 posOffset = default, Vector2 sizeOffset = default)
     {
         if (m_SRsQueue.Count == 0)
         {
             m_SRsQueue.Enqueue(Instantiate(m_MaskSpPrefab));
         }
-        var SR = m_SRsQueue.Dequeue();
-        SR.SetActive(true);
-        SR.transform.SetParent(tmp.transform, true);
+        var maskObj = m_SRsQueue.Dequeue();
+        maskObj.SetActive(true);
+        maskObj.transform.SetParent(tmp.transform, true);
         var size = tmp.GetComponent<RectTransform>().sizeDelta;
-        SR.transform.localScale = Vector3.one;
-        SR.transform.localEulerAngles = Vector3.zero;
-        SR.transform.localPosition = Vector3.zero;
-        var rect = SR.GetComponent<RectTransform>();
-        rect.localPosition += posOffset;
-        SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffest;
-        SR.GetComponent<SpriteRenderer>().size = size + sizeOffest;
+        maskObj.transform.localScale = Vector3.one;
+        maskObj.transform.localEulerAngles = Vector3.zero;
+        maskObj.transform.localPosition = Vector3.zero;
+        maskObj.GetComponent<RectTransform>().localPosition += posOffset;
+        maskObj.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
+        maskObj.GetComponent<SpriteRenderer>().size = size + sizeOffset;
 
-        return SR;
+        return maskObj;
     }
     public void CloseMaskWithTMP(GameObject maskObj)
     {
