@@ -174,13 +174,13 @@ namespace King.ApplicationOfWarpAndWeftMesh
         /// <summary>
         /// 开启定位纬度值计算
         /// </summary>
-        /// <param name="mun"></param>
-        public void OnPositioning(int mun)
+        /// <param name="index"></param>
+        public void OnPositioning(int index)
         {
 
-            // mun must be a valid index into Positioning, and that object needs a LatitudeCotrol
+            // index must lie within Positioning, and that object needs a LatitudeCotrol
             // component.
-            Positioning[mun].GetComponent<LatitudeCotrol>().isLatitude = true;
+            Positioning[index].GetComponent<LatitudeCotrol>().isLatitude = true;
 
         }
         /// <summary>

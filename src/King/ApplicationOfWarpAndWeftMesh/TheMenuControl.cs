@@ -32,13 +32,13 @@ namespace King.ApplicationOfWarpAndWeftMesh
                 MenuManagement.ins.OnToggleControl(type.ToString(), isup);
                 if (isup)
                 {
-                    CloecType(type.ToString());
+                    SetPositioningType(type.ToString());
                 }
                 else
                 {
                     // A single space matches no TheMenuEnum name, so every LatitudeCotrol gets a
                     // type that no menu entry uses.
-                    CloecType(" ");
+                    SetPositioningType(" ");
                 }
             });
         }
@@ -50,7 +50,7 @@ namespace King.ApplicationOfWarpAndWeftMesh
 
 
 
-        void CloecType(string type)
+        void SetPositioningType(string type)
         {
             // Assumes every entry in MenuManagement.ins.Positioning has a LatitudeCotrol
             // component.
