@@ -22,12 +22,12 @@ namespace King
 
         }
 
-        public void ButtonClick(string btnStr, bool iusp)
+        public void ButtonClick(string btnStr, bool isup)
         {
             // With no subscriber the press is dropped.
             if (ToggleEvent != null)
             {
-                ToggleEvent(btnStr,iusp);
+                ToggleEvent(btnStr,isup);
             }
         }
     }

@@ -43,30 +43,30 @@ namespace King.GreatBarrierReef
         // Start is called before the first frame update
         void Start()
         {
-            GetComponent<Toggle>().onValueChanged.AddListener((iusp) =>
+            GetComponent<Toggle>().onValueChanged.AddListener((isup) =>
             {
-                OnFormingProcessMenu(iusp);
+                OnFormingProcessMenu(isup);
                 });
         
         }
-        void OnFormingProcessMenu(bool iusp)
+        void OnFormingProcessMenu(bool isup)
         {
-            FormingProcessMenuText.color = iusp? FormingProcessMenuColor: new Color(1, 1, 1, 1);
+            FormingProcessMenuText.color = isup? FormingProcessMenuColor: new Color(1, 1, 1, 1);
             // When on, the camera focuses on this stage. When off, it returns to the formation
             // overview with the same offset MenuManager uses.
-            CameraInteractionControl.Ins.SetCameraPos(iusp? CameraPot : DefaultCameraPot, iusp?CameraPos : new Vector3(-0.03f, -0.13f, -0.24f));
+            CameraInteractionControl.Ins.SetCameraPos(isup? CameraPot : DefaultCameraPot, isup?CameraPos : new Vector3(-0.03f, -0.13f, -0.24f));
 
             // All models are hidden first, so only this stage's cut-half shows.
             GreatBarrierReefManager.ins.CloseCutHalf();
             // Hotspot numbers are hidden while a stage is selected.
-            GreatBarrierReefManager.ins.OnHotsMun(iusp?false:true);
+            GreatBarrierReefManager.ins.OnHotsMun(isup?false:true);
 
             // Water is moved to this stage's slot even when the toggle turns off.
             GreatBarrierReefManager.ins.OnWaterPos((int)type);
-            GreatBarrierReefManager.ins.Water.SetActive(iusp);
+            GreatBarrierReefManager.ins.Water.SetActive(isup);
             if (LightIsup)
             {
-                ExternalLightEmitting.GetComponent<Outlinable>().OutlineParameters.Enabled = iusp;
+                ExternalLightEmitting.GetComponent<Outlinable>().OutlineParameters.Enabled = isup;
             }
 
 
@@ -83,7 +83,7 @@ namespace King.GreatBarrierReef
                 GreatBarrierReefManager.ins.FormingProcess.SetActive(true);
             }
             // Turning off restores every full model and its hotspots.
-            if (!iusp)
+            if (!isup)
             {
                 GreatBarrierReefManager.ins.OnModel();
                 AudioTextControl.Ins.Stop();

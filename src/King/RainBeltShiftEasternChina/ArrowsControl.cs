@@ -72,13 +72,13 @@ namespace King.RainBeltShiftEasternChina
         }
 
         //显示与隐藏
-        public void OnShowHidden(bool iusp)
+        public void OnShowHidden(bool isup)
         {
             // Hides through the CanvasGroup rather than deactivating, so the object stays in place
             // and keeps its parent.
-            GetComponent<CanvasGroup>().alpha = iusp ? 1 : 0;
-            GetComponent<CanvasGroup>().interactable = iusp;
-            GetComponent<CanvasGroup>().blocksRaycasts = iusp;
+            GetComponent<CanvasGroup>().alpha = isup ? 1 : 0;
+            GetComponent<CanvasGroup>().interactable = isup;
+            GetComponent<CanvasGroup>().blocksRaycasts = isup;
         }
     }
 
