@@ -6,10 +6,10 @@ namespace King.Eurasia
     {
         void Start()
         {
-            TheMenuManagement.ins.MyTheMenuEvent += OnThemuManage;
+            TheMenuManagement.ins.MyTheMenuEvent += OnTheMenuEvent;
         }
 
-        private void OnThemuManage(EnumManage.TheMenuEnum type, bool isup)
+        private void OnTheMenuEvent(EnumManage.TheMenuEnum type, bool isup)
         {
             if (type == EnumManage.TheMenuEnum.亚欧大陆)
             {
