@@ -66,9 +66,9 @@ namespace King.FactorsInfluencingPopulationMigration
         /// </summary>
         public void CloseHotSpot()
         {
-            foreach (var ModernKeyClass in HotSpotDic.Keys)
+            foreach (var hotSpotName in HotSpotDic.Keys)
             {
-                HotSpotDic[ModernKeyClass].GetComponent<HotSpotControl>().HotspotBool = false;
+                HotSpotDic[hotSpotName].GetComponent<HotSpotControl>().HotspotBool = false;
             }
         }
     }
