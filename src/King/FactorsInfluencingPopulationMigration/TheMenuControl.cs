@@ -26,7 +26,7 @@ namespace King.FactorsInfluencingPopulationMigration
                 OnfaceChangeColor(isup);
                 if (GetComponent<TheMenuObjControl>() != null)
                 {
-                    GetComponent<TheMenuObjControl>().OnTheMEnuObj(isup,type);
+                    GetComponent<TheMenuObjControl>().OnTheMenuObj(isup,type);
                 }
             });
         }

@@ -40,7 +40,7 @@ namespace King.FactorsInfluencingPopulationMigration
             
         }
 
-        public void OnTheMEnuObj(bool isup, TheMenuControl.TheMenuEnum type)
+        public void OnTheMenuObj(bool isup, TheMenuControl.TheMenuEnum type)
         {
             if (IsPos)
             {
