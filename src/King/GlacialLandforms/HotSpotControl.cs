@@ -23,7 +23,7 @@ namespace King.GlacialLandforms
         /// <summary>
         /// 执行开关
         /// </summary>
-        public void OnHotSpot()
+        public void CloseHotSpot()
         {
             for (int i = 0; i < HotSpot.Length; i++)
             {
@@ -32,12 +32,12 @@ namespace King.GlacialLandforms
         }
 
         /// <summary>
-        /// mun is a HotspotManage.Hotspot value and indexes HotSpot, so array order must match the
+        /// index is a HotspotManage.Hotspot value and indexes HotSpot, so array order must match the
         /// enum. Only 0 hides Chunk.
         /// </summary>
-        public void OnHotSpotClose(int mun)
+        public void OnHotSpot(int index)
         {
-            if (mun == 0)
+            if (index == 0)
             {
                 Chunk.SetActive(false);
             }
@@ -45,8 +45,8 @@ namespace King.GlacialLandforms
             {
                 Chunk.SetActive(true);
             }
-            // Re-marks the chosen hotspot as open after OnHotSpot cleared them all.
-            HotSpot[mun].GetComponent<HotspotManage>().HotspotBool = true;
+            // Re-marks the chosen hotspot as open after CloseHotSpot cleared them all.
+            HotSpot[index].GetComponent<HotspotManage>().HotspotBool = true;
         }
     }
 }

@@ -62,8 +62,8 @@ namespace King.GlacialLandforms
                 {
                     // Clear all first, then mark this one open, so other hotspots open on their
                     // next click.
-                    HotSpotControl.ins.OnHotSpot();
-                    HotSpotControl.ins.OnHotSpotClose((int)HotspotType);
+                    HotSpotControl.ins.CloseHotSpot();
+                    HotSpotControl.ins.OnHotSpot((int)HotspotType);
                     TMPMaskControl.Ins.ShowMask(HotspotBool, m_TextMeshPro, new Vector3(0, 0, 0.002f), default);
                     // VideoManage hides this text when its panel closes.
                     VideoManage.ins.m_TextMeshPro = m_TextMeshPro;

@@ -58,7 +58,7 @@ namespace King.GlacialLandforms
         {
             m_MediaPlayer.Control.Rewind();
             m_MediaPlayer.Control.Pause();
-              HotSpotControl.ins.OnHotSpot();
+              HotSpotControl.ins.CloseHotSpot();
             CameraInteractionControl.Ins.SetCameraPos(pos, new Vector3(0, 0, 0));
             // m_TextMeshPro is the text of the last glacier hotspot opened.
             TMPMaskControl.Ins.ShowMask(false, m_TextMeshPro, default, default);
