@@ -97,10 +97,10 @@ namespace King.GlacialLandforms
         /// <summary>
         /// 视频监听
         /// </summary>
-        private void MediaEventHandler(MediaPlayer arg0, MediaPlayerEvent.EventType arg1, ErrorCode arg2)
+        private void MediaEventHandler(MediaPlayer mediaPlayer, MediaPlayerEvent.EventType eventType, ErrorCode errorCode)
         {
 
-            switch (arg1)
+            switch (eventType)
             {
                 case MediaPlayerEvent.EventType.Started://开始播放触发
                     Debug.Log("开始播放触发");
