@@ -94,13 +94,13 @@ namespace King.InternationalMigration
                         if (m_ArrowsInt == 4)
                         {
                             Invoke("OnSpecialLine", 4f);
-                            OnArrowRecover(i);
+                            HighlightLegendArrow(i);
                         }
                         else if(m_ArrowsInt != 5 && m_ArrowsInt != 6)
                         {
                             ControlMenuToggle.ins.m_HotControl[6].gameObject.SetActive(false);
                             ControlMenuToggle.ins.m_HotControl[7].gameObject.SetActive(false);
-                            OnArrowRecover(i);
+                            HighlightLegendArrow(i);
                         }
                     }
                     else
@@ -165,7 +165,7 @@ namespace King.InternationalMigration
         /// Resets both legend panels, then highlights entry num, which is this arrow's material
         /// index.
         /// </summary>
-        void OnArrowRecover(int num)
+        void HighlightLegendArrow(int num)
         {
             ArrowInTheIllustration[0].GetComponent<ArrowSpritesSwitch>().OnArrowRecover();
             ArrowInTheIllustration[0].GetComponent<ArrowSpritesSwitch>().OnArrowSwitch(num, this.gameObject.name);
