@@ -49,7 +49,7 @@ namespace King.InternalMigration
         /// after another.
         /// </summary>
         [Header("连续播放判定")]
-        bool PlayerBool;
+        bool ChainedPlayback;
         [Header("箭头视频")]
         [SerializeField]
         GameObject[] m_arrowsMediaPlayer;
@@ -109,14 +109,14 @@ namespace King.InternalMigration
             {
                 // Cleared so a finished clip does not advance the chain while a single step is
                 // shown.
-                PlayerBool = false;
+                ChainedPlayback = false;
                 m_mediaPlayer.Loop = true;
                 OnArrowVideo(ControlInt, path);
                 m_arrowsTheEarth[0].SetActive(true);
             }
             else if (ControlInt == 4)
             {
-                PlayerBool = false;
+                ChainedPlayback = false;
                 Debug.Log("1978");
                 OnSwitch();
             }
@@ -125,8 +125,8 @@ namespace King.InternalMigration
                 m_arrowsTheEarth[0].SetActive(true);
                 // OnAudios(5) above plays nothing, so the chain starts with step 0's narration.
                 OnAudios(0);
-                // The first FinishedPlaying raises numInt to 1 and plays step 1.
-                numInt = 0;
+                // The first FinishedPlaying raises chainStep to 1 and plays step 1.
+                chainStep = 0;
                 // Looping is off so the clip can end and raise FinishedPlaying.
                 m_mediaPlayer.Loop = false;
                 OnPlay(path);
@@ -147,7 +147,7 @@ namespace King.InternalMigration
                 // Fades in the first ControlInt arrow materials. For example, 3 shows arrows 0-2
                 // and 0 shows none. TheArrowMap needs at least ControlInt materials.
                 OnarrowsTheEarth(ControlInt);
-                ControlIntc = ControlInt;
+                LastArrowStep = ControlInt;
             }
             earth_base.GetComponent<MeshRenderer>().materials[1].DOFade(0, 1f);
             EarthLegend.GetComponent<MeshRenderer>().materials[1].DOFade(0, 1f);
@@ -208,7 +208,7 @@ namespace King.InternalMigration
             m_arrowsTheEarth[0].SetActive(false);
         }
         /// <summary>
-        /// Sets PlayerBool, so the end of this clip advances the chain.
+        /// Sets ChainedPlayback, so the end of this clip advances the chain.
         /// </summary>
         void OnPlay(string path)
         {
@@ -218,15 +218,15 @@ namespace King.InternalMigration
             m_mediaPlayer.Control.Play();
             m_mediaPlayer.OpenMedia(MediaPathType.AbsolutePathOrURL, path, true);
             LegendManagement.Ins.OnTheArrowSelected(0);
-            PlayerBool = true;
+            ChainedPlayback = true;
         }
 
         /// <summary>
         /// Index of the current chained step; raised by one on every FinishedPlaying while
-        /// PlayerBool is set.
+        /// ChainedPlayback is set.
         /// </summary>
-        int numInt;
-        int ControlIntc;
+        int chainStep;
+        int LastArrowStep;
         /// <summary>
         /// 视频播放完成执行
         /// </summary>
@@ -242,8 +242,8 @@ namespace King.InternalMigration
             }
             else if (num == 4)
             {
-                PlayerBool = false;
-                numInt = 0;
+                ChainedPlayback = false;
+                chainStep = 0;
                 OnSwitch();
             }
         }
@@ -276,10 +276,10 @@ namespace King.InternalMigration
                     break;
                 case MediaPlayerEvent.EventType.FinishedPlaying:
                     Debug.Log("Finished");      
-                    if (PlayerBool)
+                    if (ChainedPlayback)
                     {
-                        numInt += 1;
-                        OnLoopPlayback(numInt);
+                        chainStep += 1;
+                        OnLoopPlayback(chainStep);
                     }                        
                     break;
                 default:
