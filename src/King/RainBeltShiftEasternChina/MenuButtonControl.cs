@@ -25,16 +25,16 @@ namespace King.RainBeltShiftEasternChina
 
         }
 
-        private void SelectConfirm(bool iusp, MenuButtonControl point)
+        private void SelectConfirm(bool selected, MenuButtonControl point)
         {
             // The event reaches all buttons; only the named one reacts and all others drop their
             // selection.
             if (point.gameObject == gameObject)
             {
-                IsSlider = iusp;
+                IsSlider = selected;
                 if (IsSlider)
                 {
-                    MenuButtonManager.ins.OnButtonManager(type.ToString(), iusp, WarmAirMassPos, ColdAirMass);
+                    MenuButtonManager.ins.OnButtonManager(type.ToString(), selected, WarmAirMassPos, ColdAirMass);
                     // September alone starts narration on selection; other months stop any playing
                     // narration.
                     if (type == SelectMenuManager.MonthrType.m_9)
@@ -57,7 +57,7 @@ namespace King.RainBeltShiftEasternChina
                 else
                 {
                     // Deselecting passes zero positions for both air masses.
-                    MenuButtonManager.ins.OnButtonManager(type.ToString(), iusp, Vector3.zero, Vector3.zero);
+                    MenuButtonManager.ins.OnButtonManager(type.ToString(), selected, Vector3.zero, Vector3.zero);
                     AudioTextControl.Ins.Stop();
                     MenuButtonManager.ins.CloseHotSpot();
                     CloseHotSpot();

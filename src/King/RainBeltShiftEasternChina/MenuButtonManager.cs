@@ -53,11 +53,11 @@ namespace King.RainBeltShiftEasternChina
         /// With true, starts playback at the first month button and narration. With false, stops
         /// everything and eases both air masses back to their resting positions over one second.
         /// </summary>
-        public void OnPlayback(bool iusp)
+        public void OnPlayback(bool play)
         {
             num = 0;
-            isup = iusp;
-            if (iusp)
+            isup = play;
+            if (play)
             {
                 // Playback selects the first month itself; num becomes 1 so that the next
                 // completed move selects Monthr[1].
@@ -70,7 +70,7 @@ namespace King.RainBeltShiftEasternChina
                 return;
             }
             ArrowsControl.ins.AwakeBool = false;
-            ArrowsControl.ins.OnShowHidden(iusp);
+            ArrowsControl.ins.OnShowHidden(play);
             AudioTextControl.Ins.Stop();
             CloseCloud();
             OnMenuIusp(true);
@@ -85,20 +85,20 @@ namespace King.RainBeltShiftEasternChina
             ColdAirMass.transform.DOMove(new Vector3(0.232f, 0.06840151f, -0.165f), 1).SetEase(Ease.Linear);
 
         }
-        public void OnMenuIusp(bool iusp)
+        public void OnMenuIusp(bool buttonsEnabled)
         {
             // Enables or disables every month button, so no new month can be chosen while a move
             // is in flight.
             for(int i = 0; i < SelectMenuManager.ins.Monthr.Length; i++)
             {
-                SelectMenuManager.ins.Monthr[i].gameObject.GetComponent<MenuButtonControl>().enabled = iusp;
+                SelectMenuManager.ins.Monthr[i].gameObject.GetComponent<MenuButtonControl>().enabled = buttonsEnabled;
             }
         }
 
         /// <summary>
         /// 月份按钮
         /// </summary>
-        public void OnButtonManager(string type, bool iusp, Vector3 WarmAirMasspos = new Vector3(), Vector3 ColdAirMasspos = new Vector3())
+        public void OnButtonManager(string type, bool selected, Vector3 WarmAirMasspos = new Vector3(), Vector3 ColdAirMasspos = new Vector3())
         {
            
             OnMenuIusp(false);
@@ -113,7 +113,7 @@ namespace King.RainBeltShiftEasternChina
             {
                 ClouSeptember.SetActive(false);
             }
-            if (iusp)
+            if (selected)
             {
                 // The month move takes four seconds. Only the warm mass's completion drives the
                 // next step, so both durations must stay equal or the clouds would appear before
@@ -155,7 +155,7 @@ namespace King.RainBeltShiftEasternChina
                 ColdAirMass.transform.DOPause();
                 ColdAirMass.transform.DOMove(ColdAirMasspos, 4).SetEase(Ease.Linear);
                 CoseHotSpotMarking();
-                Debug.Log("11111:"+iusp);
+                Debug.Log("11111:"+selected);
             }
             else
             {
