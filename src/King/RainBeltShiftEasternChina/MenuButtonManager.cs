@@ -73,7 +73,7 @@ namespace King.RainBeltShiftEasternChina
             ArrowsControl.ins.OnShowHidden(play);
             AudioTextControl.Ins.Stop();
             CloseCloud();
-            OnMenuIusp(true);
+            SetMonthButtonsEnabled(true);
 
 
             // Pausing first stops any running move tween, so the return move is not fighting a
@@ -85,7 +85,7 @@ namespace King.RainBeltShiftEasternChina
             ColdAirMass.transform.DOMove(new Vector3(0.232f, 0.06840151f, -0.165f), 1).SetEase(Ease.Linear);
 
         }
-        public void OnMenuIusp(bool buttonsEnabled)
+        public void SetMonthButtonsEnabled(bool buttonsEnabled)
         {
             // Enables or disables every month button, so no new month can be chosen while a move
             // is in flight.
@@ -101,7 +101,7 @@ namespace King.RainBeltShiftEasternChina
         public void OnButtonManager(string type, bool selected, Vector3 WarmAirMasspos = new Vector3(), Vector3 ColdAirMasspos = new Vector3())
         {
            
-            OnMenuIusp(false);
+            SetMonthButtonsEnabled(false);
             // Months outside April to August start with all clouds hidden; the others keep their
             // clouds and only the September cloud is hidden.
             if (type == "m_1" || type == "m_2" || type == "m_3" ||
@@ -145,7 +145,7 @@ namespace King.RainBeltShiftEasternChina
                     else
                     {
                         // Outside playback the buttons come back only once the move has finished.
-                        OnMenuIusp(true);
+                        SetMonthButtonsEnabled(true);
                         OnMonthDetermination(type);
                     }
 
@@ -167,7 +167,7 @@ namespace King.RainBeltShiftEasternChina
                 CloseHotSpot();
                 CloseCloud();
                 CoseHotSpotMarking();
-                OnMenuIusp(true);
+                SetMonthButtonsEnabled(true);
             }
         }
         /// <summary>
