@@ -154,7 +154,7 @@ namespace King.RainBeltShiftEasternChina
                 
                 ColdAirMass.transform.DOPause();
                 ColdAirMass.transform.DOMove(ColdAirMasspos, 4).SetEase(Ease.Linear);
-                CoseHotSpotMarking();
+                CloseHotSpotMarking();
                 Debug.Log("11111:"+selected);
             }
             else
@@ -166,7 +166,7 @@ namespace King.RainBeltShiftEasternChina
 
                 CloseHotSpot();
                 CloseCloud();
-                CoseHotSpotMarking();
+                CloseHotSpotMarking();
                 SetMonthButtonsEnabled(true);
             }
         }
@@ -302,7 +302,7 @@ namespace King.RainBeltShiftEasternChina
         /// <summary>
         /// 关闭热点标识
         /// </summary>
-        public void CoseHotSpotMarking()
+        public void CloseHotSpotMarking()
         {
             for (int i = 0; i < HotSpotMarking.Length; i++)
             {
