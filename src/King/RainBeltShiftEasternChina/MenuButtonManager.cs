@@ -137,8 +137,8 @@ namespace King.RainBeltShiftEasternChina
                         ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[num]);
                         ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[num].GetComponent<MenuButtonControl>());
                         // In August the clouds are shown at once and then cleared half a second
-                        // later by aaa.
-                        StartCoroutine(aaa(type));
+                        // later by CloseAugustCloudsLater.
+                        StartCoroutine(CloseAugustCloudsLater(type));
                         num++;
                        OnMonthDetermination(type);
                     }
@@ -173,7 +173,7 @@ namespace King.RainBeltShiftEasternChina
         /// <summary>
         /// Half a second after an August move in playback, hides all clouds again.
         /// </summary>
-        IEnumerator aaa(string type)
+        IEnumerator CloseAugustCloudsLater(string type)
         {
            
             yield return new WaitForSeconds(0.5f);
