@@ -40,7 +40,7 @@ namespace King.RainBeltShiftEasternChina
         /// Index into SelectMenuManager.Monthr of the next month to select during playback; reset
         /// to 0 on every OnPlayback call.
         /// </summary>
-        int num;
+        int nextMonth;
         void Awake()
         {
             ins = this;
@@ -55,18 +55,18 @@ namespace King.RainBeltShiftEasternChina
         /// </summary>
         public void OnPlayback(bool play)
         {
-            num = 0;
+            nextMonth = 0;
             isup = play;
             if (play)
             {
-                // Playback selects the first month itself; num becomes 1 so that the next
+                // Playback selects the first month itself; nextMonth becomes 1 so that the next
                 // completed move selects Monthr[1].
                 ArrowsControl.ins.AwakeBool = true;
                 SelectMenuManager.ins.Monthr[0].GetComponent<MenuButtonControl>().IsSlider = false;
                 ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[0]);
                 ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[0].GetComponent<MenuButtonControl>());
                 AudioTextControl.Ins.Play("中国东部雨带的推移");
-                num++;
+                nextMonth++;
                 return;
             }
             ArrowsControl.ins.AwakeBool = false;
@@ -125,7 +125,7 @@ namespace King.RainBeltShiftEasternChina
                 {
 
                     // After December playback is over and the menu takes input again.
-                    if (num == SelectMenuManager.ins.Monthr.Length)
+                    if (nextMonth == SelectMenuManager.ins.Monthr.Length)
                     {
                         isup = false;
                     }
@@ -133,13 +133,13 @@ namespace King.RainBeltShiftEasternChina
                     {
                         Debug.Log("type--" + type);
                         ArrowsControl.ins.AwakeBool = true ;
-                        // During playback this uses Monthr[num] before num is incremented.
-                        ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[num]);
-                        ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[num].GetComponent<MenuButtonControl>());
+                        // During playback this uses Monthr[nextMonth] before nextMonth is incremented.
+                        ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[nextMonth]);
+                        ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[nextMonth].GetComponent<MenuButtonControl>());
                         // In August the clouds are shown at once and then cleared half a second
                         // later by CloseAugustCloudsLater.
                         StartCoroutine(CloseAugustCloudsLater(type));
-                        num++;
+                        nextMonth++;
                        OnMonthDetermination(type);
                     }
                     else
@@ -181,7 +181,7 @@ namespace King.RainBeltShiftEasternChina
             {
                 CloseCloud();
             }
-            Debug.Log("dangqian---" + num);
+            Debug.Log("dangqian---" + nextMonth);
 
         }
         /// <summary>
