@@ -26,13 +26,13 @@ namespace King.SolarRadiation
 
             // Scale factor from screen pixels to canvas units; a canvas scale of 0.5 gives 6, so a
             // safe-area x of 44 becomes 264.
-            float m_iPMP = 3 / m_RectCanvas.localScale.x;
+            float canvasUnitsPerPixel = 3 / m_RectCanvas.localScale.x;
 
-            Debug.Log(m_iPMP + ">>>>>>");
+            Debug.Log(canvasUnitsPerPixel + ">>>>>>");
             Vector2 _pos = GetComponent<RectTransform>().anchoredPosition;
             // Only the horizontal offset follows the safe area; the vertical position is kept as
             // it was.
-            GetComponent<RectTransform>().anchoredPosition = new Vector2(Screen.safeArea.x * m_iPMP, _pos.y);
+            GetComponent<RectTransform>().anchoredPosition = new Vector2(Screen.safeArea.x * canvasUnitsPerPixel, _pos.y);
 
         }
 
