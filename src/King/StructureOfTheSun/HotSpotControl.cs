@@ -86,7 +86,7 @@ namespace King.StructureOfTheSun
                     SpecialEffects.SetActive(true);
                     // Starts an endless yoyo emission tween. CloseBlinkingMater kills it and sets
                     // the emission back to white.
-                    myBlinkingMater();
+                    StartBlinkingMater();
                 }
 
             }
@@ -104,7 +104,7 @@ namespace King.StructureOfTheSun
             }
         }
 
-        void myBlinkingMater()
+        void StartBlinkingMater()
         {
             BlinkingMater.GetComponent<MeshRenderer>().materials[0].DOColor(ObjectivesColor, "_EmissionColor", 1).SetLoops(-1, LoopType.Yoyo);
         }
