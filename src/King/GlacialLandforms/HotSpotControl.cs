@@ -37,7 +37,7 @@ namespace King.GlacialLandforms
         /// </summary>
         public void OnHotSpot(int index)
         {
-            if (index == 0)
+            if (index == (int)HotspotManage.Hotspot.U形谷)
             {
                 Chunk.SetActive(false);
             }
