@@ -51,7 +51,7 @@ namespace King.ApplicationOfWarpAndWeftMesh
             LeanTouch.OnFingerDown += OnFingerDowned;
             MenuEvent += OnMenu;
         }
-        private void OnFingerDowned(LeanFinger obj)
+        private void OnFingerDowned(LeanFinger finger)
         {
             // Any touch stops the loading effect even while "定位置" is open.
             Models.GetComponent<LoadingEvent>().enabled = false;
