@@ -69,9 +69,9 @@ namespace King.InternalMigration
             // Subscribed once; OnVideoEvent is what advances the chained playback.
             monitor(m_mediaPlayer);
         }
-        void monitor(MediaPlayer m_mediaPlayer)
+        void monitor(MediaPlayer mediaPlayer)
         {
-            m_mediaPlayer.Events.AddListener(OnVideoEvent);
+            mediaPlayer.Events.AddListener(OnVideoEvent);
         }
         /// <summary>
         /// 开关
