@@ -31,7 +31,7 @@ namespace King.InternationalMigration
         {
             GetComponent<Toggle>().onValueChanged.AddListener(delegate (bool isup)
             {
-                OnfaceChangeColor(isup);
+                OnToggleChanged(isup);
             });
         }
 
@@ -43,7 +43,7 @@ namespace King.InternationalMigration
         /// Needs at least two m_Legend entries. Legends and arrow controls follow isup; only the
         /// off branch hides the video globe and resets narration, mask and globe.
         /// </summary>
-        private void OnfaceChangeColor(bool isup)
+        private void OnToggleChanged(bool isup)
         {
 
             m_Legend[0].SetActive(isup);
