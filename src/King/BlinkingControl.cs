@@ -9,7 +9,7 @@ namespace King
     /// </summary>
     public class BlinkingControl : MonoBehaviour
     {
-        private float myValue;
+        private float outlineAlpha;
         private Tween m_Blinking;
         // Start is called before the first frame update
         void Start()
@@ -27,9 +27,9 @@ namespace King
         {
             // Alpha goes 0 to 1 over one second and back, repeating; the Outlinable is looked up
             // on every tween update.
-            m_Blinking = DOTween.To(() => myValue, x => myValue = x, 1f, 1).SetLoops(-1, LoopType.Yoyo).OnUpdate(() =>
+            m_Blinking = DOTween.To(() => outlineAlpha, x => outlineAlpha = x, 1f, 1).SetLoops(-1, LoopType.Yoyo).OnUpdate(() =>
             {
-                this.GetComponent<Outlinable>().OutlineParameters.Color = new Color(0, 1, 1, myValue);
+                this.GetComponent<Outlinable>().OutlineParameters.Color = new Color(0, 1, 1, outlineAlpha);
             });
         }
 
