@@ -51,7 +51,7 @@ namespace King.ApplicationOfWarpAndWeftMesh
             LeanTouch.OnFingerDown += OnFingerDowned;
             MenuEvent += OnMenu;
         }
-        private void OnFingerDowned(LeanFinger obj)
+        private void OnFingerDowned(LeanFinger finger)
         {
             // Any touch stops the loading effect even while "定位置" is open.
             Models.GetComponent<LoadingEvent>().enabled = false;
@@ -174,13 +174,13 @@ namespace King.ApplicationOfWarpAndWeftMesh
         /// <summary>
         /// 开启定位纬度值计算
         /// </summary>
-        /// <param name="mun"></param>
-        public void OnPositioning(int mun)
+        /// <param name="index"></param>
+        public void OnPositioning(int index)
         {
 
-            // mun must be a valid index into Positioning, and that object needs a LatitudeCotrol
+            // index must lie within Positioning, and that object needs a LatitudeCotrol
             // component.
-            Positioning[mun].GetComponent<LatitudeCotrol>().isLatitude = true;
+            Positioning[index].GetComponent<LatitudeCotrol>().isLatitude = true;
 
         }
         /// <summary>

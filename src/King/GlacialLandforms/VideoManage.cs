@@ -58,7 +58,7 @@ namespace King.GlacialLandforms
         {
             m_MediaPlayer.Control.Rewind();
             m_MediaPlayer.Control.Pause();
-              HotSpotControl.ins.OnHotSpot();
+              HotSpotControl.ins.CloseHotSpot();
             CameraInteractionControl.Ins.SetCameraPos(pos, new Vector3(0, 0, 0));
             // m_TextMeshPro is the text of the last glacier hotspot opened.
             TMPMaskControl.Ins.ShowMask(false, m_TextMeshPro, default, default);
@@ -97,10 +97,10 @@ namespace King.GlacialLandforms
         /// <summary>
         /// 视频监听
         /// </summary>
-        private void MediaEventHandler(MediaPlayer arg0, MediaPlayerEvent.EventType arg1, ErrorCode arg2)
+        private void MediaEventHandler(MediaPlayer mediaPlayer, MediaPlayerEvent.EventType eventType, ErrorCode errorCode)
         {
 
-            switch (arg1)
+            switch (eventType)
             {
                 case MediaPlayerEvent.EventType.Started://开始播放触发
                     Debug.Log("开始播放触发");

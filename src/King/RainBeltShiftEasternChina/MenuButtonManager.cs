@@ -40,7 +40,7 @@ namespace King.RainBeltShiftEasternChina
         /// Index into SelectMenuManager.Monthr of the next month to select during playback; reset
         /// to 0 on every OnPlayback call.
         /// </summary>
-        int num;
+        int nextMonth;
         void Awake()
         {
             ins = this;
@@ -53,27 +53,27 @@ namespace King.RainBeltShiftEasternChina
         /// With true, starts playback at the first month button and narration. With false, stops
         /// everything and eases both air masses back to their resting positions over one second.
         /// </summary>
-        public void OnPlayback(bool iusp)
+        public void OnPlayback(bool play)
         {
-            num = 0;
-            isup = iusp;
-            if (iusp)
+            nextMonth = 0;
+            isup = play;
+            if (play)
             {
-                // Playback selects the first month itself; num becomes 1 so that the next
+                // Playback selects the first month itself; nextMonth becomes 1 so that the next
                 // completed move selects Monthr[1].
                 ArrowsControl.ins.AwakeBool = true;
                 SelectMenuManager.ins.Monthr[0].GetComponent<MenuButtonControl>().IsSlider = false;
                 ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[0]);
                 ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[0].GetComponent<MenuButtonControl>());
                 AudioTextControl.Ins.Play("中国东部雨带的推移");
-                num++;
+                nextMonth++;
                 return;
             }
             ArrowsControl.ins.AwakeBool = false;
-            ArrowsControl.ins.OnShowHidden(iusp);
+            ArrowsControl.ins.OnShowHidden(play);
             AudioTextControl.Ins.Stop();
             CloseCloud();
-            OnMenuIusp(true);
+            SetMonthButtonsEnabled(true);
 
 
             // Pausing first stops any running move tween, so the return move is not fighting a
@@ -85,23 +85,23 @@ namespace King.RainBeltShiftEasternChina
             ColdAirMass.transform.DOMove(new Vector3(0.232f, 0.06840151f, -0.165f), 1).SetEase(Ease.Linear);
 
         }
-        public void OnMenuIusp(bool iusp)
+        public void SetMonthButtonsEnabled(bool buttonsEnabled)
         {
             // Enables or disables every month button, so no new month can be chosen while a move
             // is in flight.
             for(int i = 0; i < SelectMenuManager.ins.Monthr.Length; i++)
             {
-                SelectMenuManager.ins.Monthr[i].gameObject.GetComponent<MenuButtonControl>().enabled = iusp;
+                SelectMenuManager.ins.Monthr[i].gameObject.GetComponent<MenuButtonControl>().enabled = buttonsEnabled;
             }
         }
 
         /// <summary>
         /// 月份按钮
         /// </summary>
-        public void OnButtonManager(string type, bool iusp, Vector3 WarmAirMasspos = new Vector3(), Vector3 ColdAirMasspos = new Vector3())
+        public void OnButtonManager(string type, bool selected, Vector3 WarmAirMasspos = new Vector3(), Vector3 ColdAirMasspos = new Vector3())
         {
            
-            OnMenuIusp(false);
+            SetMonthButtonsEnabled(false);
             // Months outside April to August start with all clouds hidden; the others keep their
             // clouds and only the September cloud is hidden.
             if (type == "m_1" || type == "m_2" || type == "m_3" ||
@@ -113,7 +113,7 @@ namespace King.RainBeltShiftEasternChina
             {
                 ClouSeptember.SetActive(false);
             }
-            if (iusp)
+            if (selected)
             {
                 // The month move takes four seconds. Only the warm mass's completion drives the
                 // next step, so both durations must stay equal or the clouds would appear before
@@ -125,7 +125,7 @@ namespace King.RainBeltShiftEasternChina
                 {
 
                     // After December playback is over and the menu takes input again.
-                    if (num == SelectMenuManager.ins.Monthr.Length)
+                    if (nextMonth == SelectMenuManager.ins.Monthr.Length)
                     {
                         isup = false;
                     }
@@ -133,19 +133,19 @@ namespace King.RainBeltShiftEasternChina
                     {
                         Debug.Log("type--" + type);
                         ArrowsControl.ins.AwakeBool = true ;
-                        // During playback this uses Monthr[num] before num is incremented.
-                        ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[num]);
-                        ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[num].GetComponent<MenuButtonControl>());
+                        // During playback this uses Monthr[nextMonth] before nextMonth is incremented.
+                        ArrowsControl.ins.OnSetPos(SelectMenuManager.ins.Monthr[nextMonth]);
+                        ArrowsControl.ins.SelectConfirm(SelectMenuManager.ins.Monthr[nextMonth].GetComponent<MenuButtonControl>());
                         // In August the clouds are shown at once and then cleared half a second
-                        // later by aaa.
-                        StartCoroutine(aaa(type));
-                        num++;
+                        // later by CloseAugustCloudsLater.
+                        StartCoroutine(CloseAugustCloudsLater(type));
+                        nextMonth++;
                        OnMonthDetermination(type);
                     }
                     else
                     {
                         // Outside playback the buttons come back only once the move has finished.
-                        OnMenuIusp(true);
+                        SetMonthButtonsEnabled(true);
                         OnMonthDetermination(type);
                     }
 
@@ -154,8 +154,8 @@ namespace King.RainBeltShiftEasternChina
                 
                 ColdAirMass.transform.DOPause();
                 ColdAirMass.transform.DOMove(ColdAirMasspos, 4).SetEase(Ease.Linear);
-                CoseHotSpotMarking();
-                Debug.Log("11111:"+iusp);
+                CloseHotSpotMarking();
+                Debug.Log("11111:"+selected);
             }
             else
             {
@@ -166,14 +166,14 @@ namespace King.RainBeltShiftEasternChina
 
                 CloseHotSpot();
                 CloseCloud();
-                CoseHotSpotMarking();
-                OnMenuIusp(true);
+                CloseHotSpotMarking();
+                SetMonthButtonsEnabled(true);
             }
         }
         /// <summary>
         /// Half a second after an August move in playback, hides all clouds again.
         /// </summary>
-        IEnumerator aaa(string type)
+        IEnumerator CloseAugustCloudsLater(string type)
         {
            
             yield return new WaitForSeconds(0.5f);
@@ -181,7 +181,7 @@ namespace King.RainBeltShiftEasternChina
             {
                 CloseCloud();
             }
-            Debug.Log("dangqian---" + num);
+            Debug.Log("dangqian---" + nextMonth);
 
         }
         /// <summary>
@@ -302,7 +302,7 @@ namespace King.RainBeltShiftEasternChina
         /// <summary>
         /// 关闭热点标识
         /// </summary>
-        public void CoseHotSpotMarking()
+        public void CloseHotSpotMarking()
         {
             for (int i = 0; i < HotSpotMarking.Length; i++)
             {
