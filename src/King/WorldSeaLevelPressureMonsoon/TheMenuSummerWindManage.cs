@@ -32,9 +32,9 @@ namespace King.WorldSeaLevelPressureMonsoon
         // Start is called before the first frame update
         void Start()
         {
-            TheMenuEvent.ins.theMenuEvent += JulyManage;
+            TheMenuEvent.ins.theMenuEvent += SummerWindManage;
         }
-        void JulyManage(EnumManage.TheMenuEnum type, bool isup)
+        void SummerWindManage(EnumManage.TheMenuEnum type, bool isup)
         {
             // Any other menu type hides the partial arrows, so switching menus always clears them.
             if (type == EnumManage.TheMenuEnum.夏季风)

@@ -46,9 +46,9 @@ namespace King.WorldSeaLevelPressureMonsoon
         {
             // Subscribes in Start, so this runs for every menu event, not only the winter monsoon
             // one.
-            TheMenuEvent.ins.theMenuEvent += JulyManage;
+            TheMenuEvent.ins.theMenuEvent += WinterWindManage;
         }
-        void JulyManage(EnumManage.TheMenuEnum type, bool isup)
+        void WinterWindManage(EnumManage.TheMenuEnum type, bool isup)
         {
             if (type == EnumManage.TheMenuEnum.冬季风)
             {
