@@ -43,7 +43,7 @@ namespace King.WorldSeaLevelPressureMonsoon
                 JulyObj.SetActive(isup);
                 // All blinking objects follow the inverse of the toggle, then entries 2 and 3 are
                 // forced on, so Blinking needs at least four entries.
-                CloseBlinking(!isup);
+                OnBlinking(!isup);
                 DesignationBlinking(2);
                 DesignationBlinking(3);
                 // Labels, default globe, animated arrows and arrow toggles are shown only while
@@ -68,7 +68,7 @@ namespace King.WorldSeaLevelPressureMonsoon
                 ArrowsPartial.SetActive(false);
             }
         }
-        void CloseBlinking(bool isup)
+        void OnBlinking(bool isup)
         {
             for (int i = 0; i < Blinking.Length; i++)
             {

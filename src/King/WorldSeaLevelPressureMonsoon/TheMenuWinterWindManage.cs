@@ -57,7 +57,7 @@ namespace King.WorldSeaLevelPressureMonsoon
                 JanuaryObj.SetActive(isup);
                 // All blinking markers take the state !isup first, then index 2 is forced on in
                 // both directions, so Blinking needs at least three elements.
-                CloseBlinking(!isup);
+                OnBlinking(!isup);
                 DesignationBlinking(2);
                 TheMenuManage.ins.OnJanuaryMonsoon(!isup);
                 TheMenuManage.ins.DefaultEarth.SetActive(!isup);
@@ -88,7 +88,7 @@ namespace King.WorldSeaLevelPressureMonsoon
         /// The argument is the active state applied to every marker, so passing true shows them
         /// all.
         /// </summary>
-        void CloseBlinking(bool isup)
+        void OnBlinking(bool isup)
         {
             for (int i = 0; i < Blinking.Length; i++)
             {
