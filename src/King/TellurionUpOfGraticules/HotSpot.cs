@@ -36,11 +36,11 @@ namespace King.TellurionUpOfGraticules
        
 
         /// <summary>
-        /// mun must be a valid index into m_HotSpotManage.
+        /// index must be a valid position in m_HotSpotManage.
         /// </summary>
-        public void OnHotSpot(int mun)
+        public void OnHotSpot(int index)
         {
-            m_HotSpotManage[mun].HotSpotBool = true;
+            m_HotSpotManage[index].HotSpotBool = true;
         }
 
         public void OnCancelHotSpot()
@@ -61,14 +61,14 @@ namespace King.TellurionUpOfGraticules
             }
         }
 
-       public void OnParallelLatitude(int mun, bool isup)
+       public void OnParallelLatitude(int index, bool isup)
         {
-            ParallelLatitude[mun].GetComponent<MeshRenderer>().sharedMaterials[0].SetColor("_EmissionColor", isup ? Color.red : new Color(1, 1, 1));
+            ParallelLatitude[index].GetComponent<MeshRenderer>().sharedMaterials[0].SetColor("_EmissionColor", isup ? Color.red : new Color(1, 1, 1));
             // Index 2 also lights index 0, and index 4 also lights index 3, so those lines are
             // highlighted in pairs.
-            if (mun ==2)
+            if (index ==2)
                 ParallelLatitude[0].GetComponent<MeshRenderer>().sharedMaterials[0].SetColor("_EmissionColor", isup ? Color.red : new Color(1, 1, 1));
-            else if (mun == 4)
+            else if (index == 4)
                 ParallelLatitude[3].GetComponent<MeshRenderer>().sharedMaterials[0].SetColor("_EmissionColor", isup ? Color.red : new Color(1, 1, 1));
             
         }

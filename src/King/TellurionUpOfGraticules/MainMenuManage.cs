@@ -54,10 +54,10 @@ namespace King.TellurionUpOfGraticules
         /// Menu 0 has no hotspot group. Menu n uses HotSpot[n - 1], so HotSpot is one shorter than
         /// MenuModel.
         /// </summary>
-        public void OnHotSpot(int mun)
+        public void OnHotSpot(int menu)
         {
-            if (mun!=0)
-            HotSpot[mun-1].SetActive(true);
+            if (menu!=0)
+            HotSpot[menu-1].SetActive(true);
         }
 
         public void CloseHotSpot()
