@@ -49,7 +49,7 @@ namespace King.TellurionUpOfGraticules
                 MainMenuManage.ins.OnMenuModel((int)menuType);
                 MainMenuManage.ins.OnHotSpot((int)menuType);
                 // Only 极点 starts narration on selection.
-                if((int)menuType==0)
+                if(menuType==Menu.极点)
                 AudioTextControl.Ins.Play(menuType.ToString(), "");
             }
             else
