@@ -21,9 +21,9 @@ namespace King.TellurionUpOfGraticules
         {
             // Sends the enum member name as a string. Listeners match on these names, for example
             // "东西半球", so renaming a member breaks them.
-            GetComponent<Toggle>().onValueChanged.AddListener((bool iusp) => {
-                BottomMenuManage.ins.ButtonClick(type.ToString(), iusp);
-                OnToggleImag(iusp);
+            GetComponent<Toggle>().onValueChanged.AddListener((bool isup) => {
+                BottomMenuManage.ins.ButtonClick(type.ToString(), isup);
+                OnToggleImag(isup);
             });
         }
 

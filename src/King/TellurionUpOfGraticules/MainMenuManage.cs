@@ -41,11 +41,11 @@ namespace King.TellurionUpOfGraticules
             MenuModel[menu].SetActive(true);
         }
 
-        public void CloseMenuModel(bool iusp)
+        public void CloseMenuModel(bool isup)
         {
             for (int i = 0; i < MenuModel.Length; i++)
             {
-                MenuModel[i].SetActive(iusp);
+                MenuModel[i].SetActive(isup);
 
             }
         }

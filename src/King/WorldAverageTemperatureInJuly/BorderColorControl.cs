@@ -26,9 +26,9 @@ namespace King.WorldAverageTemperatureInJuly
         /// <summary>
         /// num indexes m_outlinable. HotManageUI uses 0 through 3.
         /// </summary>
-        public void OnOutlinable(int num, bool iusp)
+        public void OnOutlinable(int num, bool isup)
         {
-            m_outlinable[num].OutlineParameters.Color = iusp ? m_color[1] : m_color[0];
+            m_outlinable[num].OutlineParameters.Color = isup ? m_color[1] : m_color[0];
         }
         public void CancelOutlinable()
         {
