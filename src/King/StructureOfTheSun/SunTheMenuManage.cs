@@ -9,7 +9,7 @@ namespace King.StructureOfTheSun
         [SerializeField] Vector3 DefaultPos;
         void Start()
         {
-            TheMenuEvent.ins.MyTheMenuEvent += OnTheMeunEvent;
+            TheMenuEvent.ins.MyTheMenuEvent += OnTheMenuEvent;
         }
 
         // Update is called once per frame
@@ -20,7 +20,7 @@ namespace King.StructureOfTheSun
         /// Narration plays and the camera returns to DefaultPos on every switch of this entry.
         /// Turning off then stops the narration right away.
         /// </summary>
-        public void OnTheMeunEvent(TheMenuEnum.TheMenuenum type, bool isup)
+        public void OnTheMenuEvent(TheMenuEnum.TheMenuenum type, bool isup)
         {
             if (type == TheMenuEnum.TheMenuenum.太阳)
             {
