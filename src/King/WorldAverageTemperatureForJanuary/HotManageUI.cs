@@ -66,7 +66,7 @@ namespace King.WorldAverageTemperatureForJanuary
             BorderColorControl.ins.CancelOutlinable();
             m_HotUI.SetActive(false);
             TMPMaskControl.Ins.ShowMask(HotBool, m_textMeshPro);
-            OnHotContol();
+            OnHotControl();
             if (HotBool)
             {
                 // The case work waits until the camera move completes, so the panel and highlight
@@ -83,7 +83,7 @@ namespace King.WorldAverageTemperatureForJanuary
                             m_HotImage.sprite = m_HotImageReplace[0];
                             m_HotText.text = m_HotImageReplace[0].name;
                             // HotBool is always true inside this callback, so this stores false.
-                            // That is the opposite of the true set by OnHotContol.
+                            // That is the opposite of the true set by OnHotControl.
                             HotControl[0].GetComponent<HotControl>().m_HotBool = HotBool?false:true;
                             break;
                         case "气温与海陆分布的关系":
@@ -130,7 +130,7 @@ namespace King.WorldAverageTemperatureForJanuary
         /// Marks every hotspot true. HotHaiLu is hidden inside the loop, so with an empty
         /// HotControl array it keeps its current state.
         /// </summary>
-        void OnHotContol()
+        void OnHotControl()
         {
             for (int i = 0; i < HotControl.Length; i++)
             {

@@ -39,7 +39,7 @@ namespace King.WorldAverageTemperatureInJuly
             TMPMaskControl.Ins.ShowMask(HotBool, m_textMeshPro);
             // Sets every hotspot back to "next click opens". The chosen one is set to false after
             // the camera arrives.
-            OnHotContol();
+            OnHotControl();
             if (HotBool)
             {
                 // The switch runs only after the camera move completes. The labels must match
@@ -106,7 +106,7 @@ namespace King.WorldAverageTemperatureInJuly
         /// <summary>
         /// 热点控制
         /// </summary>
-        void OnHotContol()
+        void OnHotControl()
         {
             // Runs for every hotspot, so the sea-land map is always hidden afterwards.
             for (int i = 0; i < HotControl.Length; i++)
