@@ -1,4 +1,4 @@
-// The main scene's AR mode (jobs A4, E1-E14): the AR session and camera, the textbook pages with their entry points,
+// The main scene's AR mode: the AR session and camera, the textbook pages with their entry points,
 // the AR canvas (its UI is the prefab AR/AR Panel, made when AR opens), the 3-D scene and the AR resources menu.
 using easyar;
 using UnityEngine;

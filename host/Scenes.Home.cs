@@ -1,4 +1,4 @@
-// The main scene's home panels, settings and their prefabs' managers (jobs C1-C10, D1-D8).
+// The main scene's home panels, settings and their prefabs' managers.
 using RenderHeads.Media.AVProVideo.Demos;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The main scene's managers, the login gate and its sub-panels, PanelControl, PopPanel, URLManager (jobs A3-A10, B1-B9).
+// The main scene's managers, the login gate and its sub-panels, PanelControl, PopPanel, URLManager.
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.PlayerIdentity;

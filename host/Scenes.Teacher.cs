@@ -1,4 +1,4 @@
-// The teacher edition's scene, a program of its own (jobs J1-J4): the activation gate, the time lock, the quit button
+// The teacher edition's scene, a program of its own: the activation gate, the time lock, the quit button
 // and the asset viewer with its model buttons.
 using Lean.Common;
 using Lean.Touch;
