@@ -35,7 +35,7 @@ public class Asset1_2MenuPanel : MonoBehaviour
             if (isOn)
             {
                 SelectPanel(true);
-                foreach (var item in m_InToggleList.GetComponentsInChildren<Toggle>())
+                foreach (var item in m_InToggleList.GetComponentsInChildren<Toggle>(true))
                 {
                     item.isOn = false;
                 }

@@ -139,17 +139,18 @@ public class AssetLessonTests : LessonTest
         var inT = B.Child<Toggle>(menu, "In");
         var expand = B.Child<Toggle>(menu, "Expand", "m_IsOn", true);
         var outPanel = B.Obj("OutPanel", menu);
-        var inList = B.Obj("InList", menu);
+        var inPanel = B.Obj("InPanel", menu, false);
+        var inList = B.Obj("InList", inPanel);
         var layerT = B.Child<Toggle>(inList, "地核", "m_IsOn", true);
         var core = Part("Core");
-        var panel = B.Add<Asset1_2MenuPanel>(menu, "m_OutToggle", outT, "m_OutPanel", outPanel, "m_InToggle", inT, "m_InPanel", B.Obj("InPanel", menu, false),
+        var panel = B.Add<Asset1_2MenuPanel>(menu, "m_OutToggle", outT, "m_OutPanel", outPanel, "m_InToggle", inT, "m_InPanel", inPanel,
             "m_OutToggleList", B.Obj("OutList", menu), "m_InToggleList", inList, "m_ExpanedToggle", expand, "m_AnimControl", earth);
         var btns = "Dihe Diqiao Diman Yanshiquan Ruanliuceng".Split(' ').Select(n => B.Child<Button>(menu, n)).ToArray();
         B.Add<Asset1_2MenuInPanel>(B.Obj("InMenu"), btns.SelectMany(x => new object[] { "m_" + x.name + "Btn", x }).ToArray());
         B.Finish();
         EngineLoop.Step();
         inT.isOn = true;
-        Assert.True(!outPanel.activeSelf && Field<GameObject>(panel, "m_InPanel").activeSelf);
+        Assert.True(!outPanel.activeSelf && inPanel.activeSelf);
         earth.EarthIn();
         earth.EarthIn_Dihe();
         Assert.True(outA.GetBool("OpenIn") && inA.GetBool("Open Dihe"));
@@ -165,7 +166,7 @@ public class AssetLessonTests : LessonTest
         outT.isOn = true;
         earth.EarthOut();
         panel.ShowOutLine(null);
-        Assert.True(outPanel.activeSelf && !Field<GameObject>(panel, "m_InPanel").activeSelf && !expand.isOn && !layerT.isOn && !Flashing(core));
+        Assert.True(outPanel.activeSelf && !inPanel.activeSelf && !expand.isOn && !layerT.isOn && !Flashing(core));
         Assert.False(inA.GetBool("Open Diman") || outA.GetBool("OpenIn"));
     }
 
