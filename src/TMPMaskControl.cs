@@ -32,17 +32,7 @@ public class TMPMaskControl : MonoBehaviour
 				m_SR = Instantiate(m_MaskSpPrefab);
                 m_SR1 = m_SR;
             }
-            // Local scale, rotation and position are reset right after, so the mask lines up with
-            // tmp's origin whatever the world-position flag keeps.
-            m_SR.transform.SetParent(tmp.transform, true);
-
-            var size = tmp.GetComponent<RectTransform>().sizeDelta;
-            m_SR.transform.localScale = Vector3.one;
-            m_SR.transform.localEulerAngles = Vector3.zero;
-            m_SR.transform.localPosition = Vector3.zero;
-            m_SR.GetComponent<RectTransform>().localPosition += posOffset;
-            m_SR.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
-            m_SR.GetComponent<SpriteRenderer>().size = size + sizeOffset;
+            _FitMask(m_SR, tmp, posOffset, sizeOffset);
         }
         if (m_SR != null)
         {
@@ -65,6 +55,17 @@ public class TMPMaskControl : MonoBehaviour
         }
         var maskObj = m_SRsQueue.Dequeue();
         maskObj.SetActive(true);
+        _FitMask(maskObj, tmp, posOffset, sizeOffset);
+        return maskObj;
+    }
+
+    /// <summary>
+    /// Puts the mask under tmp and sizes it to the text rect plus sizeOffset. Local scale, rotation
+    /// and position are reset right after parenting, so the mask lines up with tmp's origin whatever
+    /// the world-position flag keeps.
+    /// </summary>
+    private void _FitMask(GameObject maskObj, TMPro.TextMeshPro tmp, Vector3 posOffset, Vector2 sizeOffset)
+    {
         maskObj.transform.SetParent(tmp.transform, true);
         var size = tmp.GetComponent<RectTransform>().sizeDelta;
         maskObj.transform.localScale = Vector3.one;
@@ -73,8 +74,6 @@ public class TMPMaskControl : MonoBehaviour
         maskObj.GetComponent<RectTransform>().localPosition += posOffset;
         maskObj.GetComponent<RectTransform>().sizeDelta = size + sizeOffset;
         maskObj.GetComponent<SpriteRenderer>().size = size + sizeOffset;
-
-        return maskObj;
     }
     public void CloseMaskWithTMP(GameObject maskObj)
     {
